@@ -1,0 +1,116 @@
+using System;
+using Mileren.MELREZA.Common;
+
+namespace Mileren.Edr.Client.DataObjects
+{
+	[OraTypeMapping("TO_OPERATION", "TT_OPERATION")]
+	internal class OPERATION : DataClass
+	{
+		private double? op_type;
+		private string cert_sr;
+		private string cert_num;
+		private string old_cert_sr;
+		private string old_cert_num;
+		private DateTime? liq_comm_date;
+		private DateTime? reg_folder_date;
+		private IDataClass op_type_ex;
+
+		/// <summary>
+		/// Properties without a DataView attribute, such as this one and the certificate fields,
+		/// are not part of the DEFAULT view.
+		/// </summary>
+		public DateTime? Reg_folder_date {
+			get {
+				return reg_folder_date;
+			}
+			set {
+				reg_folder_date = value;
+			}
+		}
+
+		public DateTime? Liq_comm_date {
+			get {
+				return liq_comm_date;
+			}
+			set {
+				liq_comm_date = value;
+			}
+		}
+
+		
+		/// <summary>
+		/// Setting the type clears the cached dictionary entry, so Op_type_ex loads the matching
+		/// entry again on its next read.
+		/// </summary>
+		[DataView("DEFAULT", "op_type", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		public double? Op_type {
+			get { return op_type; }
+			set {
+				op_type = value;
+				op_type_ex = null;
+			}
+		}
+		
+		/// <summary>
+		/// Loaded lazily from the OP_TYPE dictionary and cached until Op_type changes.
+		/// </summary>
+		[DataView("EXTENDED", "op_type", FTEnum.DataClass, StreamerAccess.ReadOnly)]
+		public IDataClass Op_type_ex {
+			get {
+				// A null result is not cached, so a failed lookup is tried again on every read.
+				if (op_type_ex == null) {
+					op_type_ex = DataAdapter.GetDictInstance("OP_TYPE", op_type);
+				}
+				return op_type_ex;
+			}
+		}
+
+		public string Cert_sr {
+			get {
+				return cert_sr;
+			}
+			set {
+				cert_sr = value;
+			}
+		}
+
+		public string Cert_num {
+			get {
+				return cert_num;
+			}
+			set {
+				cert_num = value;
+			}
+		}
+
+		public string Old_cert_sr {
+			get {
+				return old_cert_sr;
+			}
+			set {
+				old_cert_sr = value;
+			}
+		}
+
+		public string Old_cert_num {
+			get {
+				return old_cert_num;
+			}
+			set {
+				old_cert_num = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns an empty string when op_type is null, so no dictionary lookup is made for an
+		/// untyped operation.
+		/// </summary>
+		public override string ToString()
+		{
+			string res = string.Empty;
+			if (op_type != null)
+				res += Op_type_ex.ToString();
+			return res;
+		}
+	}
+}

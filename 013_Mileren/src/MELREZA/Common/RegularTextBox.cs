@@ -1,0 +1,168 @@
+using System;
+using System.Windows.Forms;
+using System.Text.RegularExpressions;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace Mileren.MELREZA.Common
+{
+    public class RegularTextBox : TextBox
+    {
+        private const int OCM_COMMAND = 0x2111;
+        private const int EM_CHARFROMPOS = 0x00D7;
+
+        private string bufferText = "";
+        private const string niText = "<NOT INITIALIZED TEXT>";
+        private int bufferIndex;
+        private string additionalPattern = string.Empty;
+        private bool allowEdit;
+        private System.ComponentModel.IContainer components;
+
+        /// <summary>
+        /// By default this accepts any text without an inner line break.
+        /// </summary>
+        private string mPattern = @"^.*$";
+
+        #region add props
+
+        public string AdditionalPattern
+        {
+            get { return additionalPattern; }
+            set { additionalPattern = value; }
+        }
+
+        public string Pattern
+        {
+            get { return mPattern; }
+            set { mPattern = value; }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// additionalPattern is tested first. If it is null or empty, only Pattern applies. Pattern
+        /// must not be null.
+        /// </summary>
+        private bool IsTextGood(string text)
+        {
+			if (string.IsNullOrEmpty(additionalPattern))
+			{
+	            return Regex.IsMatch(text, mPattern);
+			}
+			else
+			{
+	            return Regex.IsMatch(text, additionalPattern) && Regex.IsMatch(text, mPattern);
+			}
+        }
+
+        [System.Security.Permissions.SecurityPermission(
+            System.Security.Permissions.SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.UnmanagedCode)]
+        protected override void WndProc(ref Message m)
+        {
+            // Reflected WM_COMMAND (0x2000 + 0x0111). Base handling is skipped, so TextChanged is
+            // raised only by the explicit calls below, and only for accepted text.
+            if (m.Msg == OCM_COMMAND)
+            {
+                // Empty text is always accepted and the patterns never see it. The buffer and
+                // caret reset.
+                if (Text.Length > 0)
+                {
+                    if (IsTextGood(Text))
+                    {
+                        // Remembers the last accepted text and the caret's character index, so
+                        // that rejected edits can be rolled back.
+                        bufferText = Text;
+
+                        POINT p;
+                        NativeMethods.GetCaretPos(out p);
+                        bufferIndex = (int)NativeMethods.SendMessage(Handle, EM_CHARFROMPOS,
+                            IntPtr.Zero, Common.MakeLParam(p.x, p.y));
+                        OnTextChanged(EventArgs.Empty);
+                    }
+                    else
+                    {
+                        // If nothing has been accepted since construction, the rejected text
+                        // becomes the buffer instead of being reverted.
+                        if (bufferText == niText)
+                        {
+                            bufferText = Text;
+                        }
+                        else
+                        {
+                            // Rolls back to the last accepted text and caret position, and raises
+                            // no TextChanged.
+                            if (IsTextGood(bufferText))
+                            {
+                                Text = bufferText;
+                                if (bufferIndex > -1)
+                                {
+                                    SelectionStart = bufferIndex;
+                                }
+                                else
+                                {
+                                    SelectionStart = 0;
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    bufferText = "";
+                    bufferIndex = 0;
+                    OnTextChanged(EventArgs.Empty);
+                }
+            }
+            else
+            {
+                base.WndProc(ref m);
+            }
+        }
+
+        public RegularTextBox()
+        {
+            // Sentinel marking "nothing accepted yet". WndProc checks it.
+            bufferText = niText;
+            AllowEdit = true;
+        }
+
+        [Browsable(true)]
+        public bool AllowEdit
+        {
+            get { return allowEdit; }
+            set
+            {
+                allowEdit = value;
+                ReadOnly = !value;
+                if (value)
+                {
+                    // set normal colors for a editable textbax
+                    BackColor = Color.FromKnownColor(KnownColor.Window);
+                }
+                else
+                {
+                    // set gray shaded colors for a non-editable textbox
+                    ControlBase.SetBackColorSilent(this, Parent.BackColor);
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+        }
+
+        #endregion
+    }
+}
