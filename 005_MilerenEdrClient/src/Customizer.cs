@@ -1,4 +1,3 @@
-using CommonVisuals;
 
 using Mileren.Edr.Client.Forms;
 

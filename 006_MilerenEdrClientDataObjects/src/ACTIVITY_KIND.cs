@@ -43,7 +43,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Вид діяльності
         ///</summary>
-        [DataView("DEFAULT", "activity_type", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "activity_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public double? Activity_type
         {
             get { return activity_type; }
@@ -56,7 +56,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Тип зміни
         ///</summary>
-        [DataView("DEFAULT", "change_type", FTEnum.Integer, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "change_type", FTEnum.ftInt32, StreamerAccess.ReadWrite)]
         public int? Change_type
         {
             get { return change_type; }
@@ -65,7 +65,7 @@ namespace Mileren.Edr.Client.DataObjects
 		///<summary>
 		/// Основна діяльність
 		///</summary>
-		[DataView("DEFAULT", "primary_activity", FTEnum.String, StreamerAccess.Normal)]
+		[DataView("DEFAULT", "primary_activity", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Primary_activity
         {
             get { if (primary_activity == null) { return String.Empty; } else { return primary_activity; } }
@@ -79,7 +79,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///&quot; extended&quot; класу.
         /// </para>
         /// </summary>
-        [DataView("EXTENDED","activity_type", FTEnum.Object, StreamerAccess.Low)]
+        [DataView("EXTENDED","activity_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Activity_type_ex
         {
             get

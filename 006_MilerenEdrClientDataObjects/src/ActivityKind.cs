@@ -31,7 +31,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Наименование
         ///</summary>
-        [DataView("DEFAULT", "name", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Name
         {
             // A missing name reads as an empty string so Equals can call Name.Equals without a
@@ -42,7 +42,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Код
         ///</summary>
-        [DataView("DEFAULT", "code", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "code", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Code
         {
             get { return code; }
@@ -52,7 +52,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Идентификатор
         ///</summary>
-        [DataView("DEFAULT", "id", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Id
         {
             get { return id; }
@@ -61,7 +61,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Код родителя
         ///</summary>
-        [DataView("DEFAULT", "parent_id", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "parent_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Parent_id
         {
             get { return parent_id; }
@@ -78,7 +78,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Начало действия версии
         ///</summary>
-        [DataView("DEFAULT", "rv_start_date", FTEnum.Date, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "rv_start_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public DateTime? RV_start_date
         {
             get { return rv_start_date; }
@@ -87,7 +87,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Окончание действия версии
         ///</summary>
-        [DataView("DEFAULT", "rv_end_date", FTEnum.Date, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "rv_end_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public DateTime? RV_end_date
         {
             get { return rv_end_date; }

@@ -60,7 +60,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         ///  Насельний пункт               
         /// </summary>
-        [DataView("DEFAULT", "settlement", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "settlement", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Settlement
         {
             get { if (settlement == null) { return String.Empty; } else { return settlement; } }
@@ -69,7 +69,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Район
         /// </summary>
-        [DataView("DEFAULT", "district", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "district", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string District
         {
             get { if (district == null) { return String.Empty; } else { return district; } }
@@ -79,7 +79,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Тип адреси
         ///</summary>
-        [DataView("DEFAULT", "ad_type", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "ad_type", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Ad_type
         {
             get { if (ad_type == null) { return String.Empty; } else { return ad_type; } }
@@ -96,7 +96,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///&quot; extended&quot; класу.
         /// </para>
         /// </summary>
-        [DataView("EXTENDED", "ad_type", FTEnum.Object, StreamerAccess.Low)]
+        [DataView("EXTENDED", "ad_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Ad_type_ex
         {
             get
@@ -113,7 +113,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Вулиця
         ///</summary>
-        [DataView("DEFAULT", "street", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "street", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Street
         {
             get { if (street == null) { return String.Empty; } else { return street; } }
@@ -122,7 +122,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Тип споруди та номер
         ///</summary>
-        [DataView("DEFAULT", "ad_building_type", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "ad_building_type", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Ad_building_type
         {
             get { if (ad_building_type == null) { return String.Empty; } else { return ad_building_type; } }
@@ -139,7 +139,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///&quot; extended&quot; класу.
         /// </para>
         /// </summary>
-        [DataView("EXTENDED", "ad_building_type", FTEnum.Object, StreamerAccess.Low)]
+        [DataView("EXTENDED", "ad_building_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Ad_building_type_ex
         {
             get
@@ -154,7 +154,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Споруда
         ///</summary>
-        [DataView("DEFAULT", "building", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "building", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Building
         {
             get { if (building == null) { return String.Empty; } else { return building; } }
@@ -163,7 +163,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Тип будинку та номер
         ///</summary>
-        [DataView("DEFAULT", "ad_house_type", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "ad_house_type", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Ad_house_type
         {
             get { if (ad_house_type == null) { return String.Empty; } else { return ad_house_type; } }
@@ -180,7 +180,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///&quot; extended&quot; класу.
         /// </para>
         /// </summary>
-        [DataView("EXTENDED", "ad_house_type", FTEnum.Object, StreamerAccess.Low)]
+        [DataView("EXTENDED", "ad_house_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Ad_house_type_ex
         {
             get
@@ -195,7 +195,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Будинок
         ///</summary>
-        [DataView("DEFAULT", "house", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "house", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string House
         {
             get { if (house == null) { return String.Empty; } else { return house; } }
@@ -204,7 +204,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Тип квартири та номер
         ///</summary>
-        [DataView("DEFAULT", "ad_num_type", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "ad_num_type", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Ad_num_type
         {
             get { if (ad_num_type == null) { return String.Empty; } else { return ad_num_type; } }
@@ -221,7 +221,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///&quot; extended&quot; класу.
         /// </para>
         /// </summary>
-        [DataView("EXTENDED", "ad_num_type", FTEnum.Object, StreamerAccess.Low)]
+        [DataView("EXTENDED", "ad_num_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Ad_num_type_ex
         {
             get
@@ -236,7 +236,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Квартира
         ///</summary>
-        [DataView("DEFAULT", "num", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "num", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Num
         {
             get { if (num == null) { return String.Empty; } else { return num; } }
@@ -245,7 +245,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Індекс
         ///</summary>
-        [DataView("DEFAULT", "zip_code", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "zip_code", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Zip_code
         {
             get { if (zip_code == null) { return String.Empty; } else { return zip_code; } }
@@ -254,7 +254,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Країна
         ///</summary>
-        [DataView("DEFAULT", "country", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "country", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Country
         {
             get { if (country == null) { return String.Empty; } else { return country; } }
@@ -271,7 +271,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///&quot; extended&quot; класу.
         /// </para>
         /// </summary>
-        [DataView("EXTENDED", "country", FTEnum.Object, StreamerAccess.Low)]
+        [DataView("EXTENDED", "country", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Country_ex
         {
             get
@@ -286,7 +286,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Область
         ///</summary>
-        [DataView("DEFAULT", "region", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "region", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Region
         {
             get { if (region == null) { return String.Empty; } else { return region; } }
@@ -304,7 +304,7 @@ namespace Mileren.Edr.Client.DataObjects
         ///<summary>
         /// Адреса у вигляді строки
         ///</summary>
-        [DataView("DEFAULT", "preview", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "preview", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Preview
         {
             get { if (preview == null) { return String.Empty; } else { return preview; } }

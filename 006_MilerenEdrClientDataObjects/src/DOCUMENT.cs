@@ -1,5 +1,4 @@
 using Mileren.MELREZA.Common;
-using Mileren.Edr.Client.Utils;
 
 namespace Mileren.Edr.Client.DataObjects
 {
@@ -17,14 +16,14 @@ namespace Mileren.Edr.Client.DataObjects
 
 
 
-		[DataViewAttribute("DEFAULT", "doc_state", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_state", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Doc_state
 		{
 			get { return this.doc_state; }
 			set { doc_state = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "doc_type", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_type", FTEnum.ftString, StreamerAccess.Read)]
 		public string Doc_type
 		{
 			get { return this.doc_type; }

@@ -1389,7 +1389,7 @@ namespace Mileren.Edr.Client.DataObjects
                 case "CL_STATE":
                     {
                         dc = LoadCountries();
-                        dc.Sort("Name", DataClassCollectionSortMode.String);
+                        dc.Sort("Name", DataClassCollectionSortMode.Ascending);
                         break;
                     }
                 case "OWN_TYPE":

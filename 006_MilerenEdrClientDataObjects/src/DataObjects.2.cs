@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using CommonVisuals;
 using Mileren.MELREZA.Common;
 
 namespace Mileren.Edr.Client.DataObjects
@@ -31,7 +30,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Виды деятельности
     /// </summary>
     [DataView("DEFAULT",
-    "activity_kinds", FTEnum.ftCollection, StreamerAccess.saRead, typeof(ACTIVITY_KIND))
+    "activity_kinds", FTEnum.ftIDataClassCollection, StreamerAccess.Read, typeof(ACTIVITY_KIND))
     ]
     public IDataClassCollection Activity_kinds
     {
@@ -54,7 +53,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Члены
     /// </summary>
     [DataView("DEFAULT",
-    "members", FTEnum.ftCollection, StreamerAccess.saRead, typeof(SUBJECT_DATA))
+    "members", FTEnum.ftIDataClassCollection, StreamerAccess.Read, typeof(SUBJECT_DATA))
     ]
     public IDataClassCollection Members
     {
@@ -243,7 +242,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// 3 - ФЛ-предприниматель
     /// </summary>
     [DataView("DEFAULT",
-              "sbj_type", FTEnum.ftI4, StreamerAccess.saRead)]
+              "sbj_type", FTEnum.ftInt32, StreamerAccess.Read)]
     public double? Sbj_type
     {
       get
@@ -271,7 +270,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// 3 - ФЛ-предприниматель
     /// </summary>
     [DataView("EXTENDED",
-              "sbj_type", FTEnum.ftObject, StreamerAccess.saReadWrite)]
+              "sbj_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
     public IDataClass Sbj_type_ex
     {
       get
@@ -288,7 +287,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Роль субъекта
     /// </summary>
     [DataView("DEFAULT",
-              "sbj_role", FTEnum.ftString, StreamerAccess.saRead)]
+              "sbj_role", FTEnum.ftString, StreamerAccess.Read)]
     public double? Sbj_role
     {
       get
@@ -307,7 +306,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Роль субъекта
     /// </summary>
     [DataView("EXTENDED",
-              "sbj_role", FTEnum.ftObject, StreamerAccess.saReadWrite)]
+              "sbj_role", FTEnum.ftIDataClass, StreamerAccess.Write)]
     public IDataClass Sbj_role_ex
     {
       get
@@ -349,7 +348,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// 10300 - 'Частная'
     /// </summary>
     [DataView("EXTENDED",
-              "own_type", FTEnum.ftObject, StreamerAccess.saReadWrite)]
+              "own_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
     public IDataClass Own_type_ex
     {
       get
@@ -481,7 +480,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Код субъекта
     /// </summary>
     [DataView("DEFAULT",
-              "code", FTEnum.ftString, StreamerAccess.saRead)]
+              "code", FTEnum.ftString, StreamerAccess.Read)]
     public string Code
     {
       get
@@ -501,7 +500,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Полное условное название субъекта
     /// </summary>
     [DataView("DEFAULT",
-              "name", FTEnum.ftString, StreamerAccess.saRead)]
+              "name", FTEnum.ftString, StreamerAccess.Read)]
     public string Name
     {
       get
@@ -521,7 +520,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Сокращенное условное название субъекта
     /// </summary>
     [DataView("DEFAULT",
-              "short_name", FTEnum.ftString, StreamerAccess.saRead)]
+              "short_name", FTEnum.ftString, StreamerAccess.Read)]
     public string Short_name
     {
       get
@@ -613,7 +612,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Адрес регистрации
     /// </summary>
     [DataView("DEFAULT",
-              "address", FTEnum.ftObject, StreamerAccess.saRead)]
+              "address", FTEnum.ftIDataClass, StreamerAccess.Read)]
     public ADDRESS Address
     {
       get
@@ -771,7 +770,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Наличие данных о вышестоящем органе управления
     /// </summary>
     [DataView("DEFAULT",
-              "include_olf", FTEnum.ftI2, StreamerAccess.saRead)]
+              "include_olf", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Include_olf
     {
       get
@@ -802,7 +801,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// 700 - Акционерное общество, состоящее из одного акционера
     /// </summary>
     [DataView("DEFAULT",
-              "olf_type", FTEnum.ftString, StreamerAccess.saRead)]
+              "olf_type", FTEnum.ftString, StreamerAccess.Read)]
     public string Olf_type
     {
       get
@@ -838,7 +837,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// 700 - Акционерное общество, состоящее из одного акционера
     /// </summary>
     [DataView("EXTENDED",
-              "olf_type", FTEnum.ftObject, StreamerAccess.saReadWrite)]
+              "olf_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
     public IDataClass Olf_type_ex
     {
       get
@@ -853,7 +852,7 @@ namespace Mileren.Edr.Client.DataObjects
     /// Организационно-правовая форма
     /// </summary>
     [DataView("DEFAULT",
-              "olf_subtype", FTEnum.ftString, StreamerAccess.saRead)]
+              "olf_subtype", FTEnum.ftString, StreamerAccess.Read)]
     public string Olf_subtype
     {
       get

@@ -112,7 +112,7 @@ namespace Mileren.Edr.Client.DataObjects {
         public REPORT_CRITERION() {
         }
         
-        [DataViewAttribute("DEFAULT", "chk_req_id", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_req_id", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_req_id {
             get {
                 return this.chk_req_id;
@@ -122,7 +122,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "req_id", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "req_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Req_id {
             get {
                 return this.req_id;
@@ -132,7 +132,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_req_op_id", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_req_op_id", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_req_op_id {
             get {
                 return this.chk_req_op_id;
@@ -142,7 +142,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "op_id", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "op_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Op_id {
             get {
                 return this.op_id;
@@ -152,7 +152,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "rn_id", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "rn_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Rn_id {
             get {
                 return this.rn_id;
@@ -162,7 +162,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_rf_id", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_rf_id", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_rf_id {
             get {
                 return this.chk_rf_id;
@@ -172,7 +172,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "rf_id", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "rf_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Rf_id {
             get {
                 return this.rf_id;
@@ -182,7 +182,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_rf_num", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_rf_num", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_rf_num {
             get {
                 return this.chk_rf_num;
@@ -192,7 +192,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "rf_num", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "rf_num", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Rf_num {
             get {
                 return this.rf_num;
@@ -202,7 +202,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_sbj_data", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_sbj_data", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_sbj_data {
             get {
                 return this.chk_sbj_data;
@@ -212,7 +212,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_activity_address", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_activity_address", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_activity_address {
             get {
                 return this.chk_activity_address;
@@ -222,7 +222,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "activity_type", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "activity_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Activity_type {
             get {
                 return this.activity_type;
@@ -236,7 +236,7 @@ namespace Mileren.Edr.Client.DataObjects {
         /// The EXTENDED view exposes this entry read-only under the same field name as the raw
         /// code.
         /// </summary>
-        [DataViewAttribute("EXTENDED", "activity_type", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "activity_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Activity_type_ex {
             get {
                 // Null is returned only when nothing is cached and no code is set. Once an entry
@@ -259,7 +259,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
 
-        [DataViewAttribute("DEFAULT", "address", FTEnum.None, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "address", FTEnum.ftNone, StreamerAccess.ReadWrite)]
         public ADDRESS Address {
             // This getter never returns null: the first read creates an empty ADDRESS. So reading
             // it is enough to make the address non-null, and a null check on this property cannot
@@ -275,7 +275,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_natural_name", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_natural_name", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_natural_name {
             get {
                 return this.chk_natural_name;
@@ -285,7 +285,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "natural_surname", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "natural_surname", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Natural_surname {
             get {
                 return this.natural_surname;
@@ -295,7 +295,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "natural_name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "natural_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Natural_name {
             get {
                 return this.natural_name;
@@ -305,7 +305,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_natural_name_address", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_natural_name_address", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_natural_name_address {
             get {
                 return this.chk_natural_name_address;
@@ -315,7 +315,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_natural_code_passport", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_natural_code_passport", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_natural_code_passport {
             get {
                 return this.chk_natural_code_passport;
@@ -325,7 +325,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "natural_code", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "natural_code", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Natural_code {
             get {
                 return this.natural_code;
@@ -335,7 +335,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "passport", FTEnum.None, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "passport", FTEnum.ftNone, StreamerAccess.ReadWrite)]
         public PASSPORT Passport {
             // Like Address, reading this creates an empty PASSPORT when none is set, so the
             // property never yields null.
@@ -350,7 +350,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_cert", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_cert", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_cert {
             get {
                 return this.chk_cert;
@@ -360,7 +360,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "cert_series", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "cert_series", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Cert_series {
             get {
                 return this.cert_series;
@@ -370,7 +370,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "cert_number", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "cert_number", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Cert_number {
             get {
                 return this.cert_number;
@@ -380,7 +380,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_name_behalf", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_name_behalf", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_name_behalf {
             get {
                 return this.chk_name_behalf;
@@ -390,7 +390,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_code_behalf", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_code_behalf", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_code_behalf {
             get {
                 return this.chk_code_behalf;
@@ -400,7 +400,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_legal_name", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_legal_name", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_legal_name {
             get {
                 return this.chk_legal_name;
@@ -410,7 +410,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "legal_olf", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "legal_olf", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Legal_olf {
             get {
                 return this.legal_olf;
@@ -423,7 +423,7 @@ namespace Mileren.Edr.Client.DataObjects {
         /// <summary>
         /// Read-only counterpart of Legal_olf, resolved from the OLF_TYPE reference list.
         /// </summary>
-        [DataViewAttribute("EXTENDED", "legal_olf", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "legal_olf", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Legal_olf_ex {
             get {
                 // The dictionary entry is fetched once and then reused. Assigning Legal_olf
@@ -435,7 +435,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "legal_name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "legal_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Legal_name {
             get {
                 return this.legal_name;
@@ -445,7 +445,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_legal_name_address", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_legal_name_address", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_legal_name_address {
             get {
                 return this.chk_legal_name_address;
@@ -459,7 +459,7 @@ namespace Mileren.Edr.Client.DataObjects {
         /// The property name differs from its view field name "chk_legal_code". When renaming
         /// either, keep the attribute string unchanged, because the data view binds by that string.
         /// </summary>
-        [DataViewAttribute("DEFAULT", "chk_legal_code", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_legal_code", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_legal_id_code {
             get {
                 return this.chk_legal_code;
@@ -473,7 +473,7 @@ namespace Mileren.Edr.Client.DataObjects {
         /// Bound through the view field "legal_code", not the property name. The attribute string
         /// must stay as it is for the binding to hold.
         /// </summary>
-        [DataViewAttribute("DEFAULT", "legal_code", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "legal_code", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Legal_id_code {
             get {
                 return this.legal_code;
@@ -483,7 +483,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_code_legal_founder", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_code_legal_founder", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_code_legal_founder {
             get {
                 return this.chk_code_legal_founder;
@@ -493,7 +493,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_name_legal_founder", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_name_legal_founder", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_name_legal_founder {
             get {
                 return this.chk_name_legal_founder;
@@ -503,7 +503,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_branch_code", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_branch_code", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_branch_code {
             get {
                 return this.chk_branch_code;
@@ -513,7 +513,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_legal_code_branch_address", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_legal_code_branch_address", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_legal_code_branch_address {
             get {
                 return this.chk_legal_code_branch_address;
@@ -523,7 +523,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_legal_name_branch_address", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_legal_name_branch_address", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_legal_name_branch_address {
             get {
                 return this.chk_legal_name_branch_address;
@@ -533,7 +533,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_rep_id", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_rep_id", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_rep_id {
             get {
                 return this.chk_rep_id;
@@ -543,7 +543,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "Rep_id", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "Rep_id", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Rep_id {
             get {
                 return this.rep_id;
@@ -553,7 +553,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_exact_legal_name", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_exact_legal_name", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_exact_legal_name {
             get {
                 return this.chk_exact_legal_name;
@@ -563,7 +563,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "chk_exact_natural_name", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "chk_exact_natural_name", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Chk_exact_natural_name {
             get {
                 return this.chk_exact_natural_name;
@@ -591,7 +591,7 @@ namespace Mileren.Edr.Client.DataObjects {
         public REPORT_PARAM() {
         }
         
-        [DataViewAttribute("DEFAULT", "crit", FTEnum.None, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "crit", FTEnum.ftNone, StreamerAccess.ReadWrite)]
         public REPORT_CRITERION Crit {
             // The first read creates empty criteria, so Crit is never null. Callers can set fields
             // on it without assigning it first.
@@ -606,7 +606,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "item", FTEnum.Collection, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "item", FTEnum.ftIDataClassCollection, StreamerAccess.ReadWrite)]
         public Mileren.MELREZA.Common.IDataClassCollection Item {
             get {
                 // The collection is created through the factory on first access, so Item is never
@@ -625,7 +625,7 @@ namespace Mileren.Edr.Client.DataObjects {
         /// Both bounds are optional. Nothing here checks that Begin_date is not later than
         /// Finish_date.
         /// </summary>
-        [DataViewAttribute("DEFAULT", "begin_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "begin_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public System.Nullable<System.DateTime> Begin_date {
             get {
                 return this.begin_date;
@@ -635,7 +635,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "finish_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "finish_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public System.Nullable<System.DateTime> Finish_date {
             get {
                 return this.finish_date;
@@ -708,7 +708,7 @@ namespace Mileren.Edr.Client.DataObjects {
         public REQUEST() {
         }
         
-        [DataViewAttribute("DEFAULT", "id", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Id {
             get {
                 return this.id;
@@ -718,7 +718,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "req_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "req_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public System.Nullable<System.DateTime> Req_date {
             get {
                 return this.req_date;
@@ -728,7 +728,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "reg_folder_num", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "reg_folder_num", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Reg_folder_num {
             get {
                 return this.reg_folder_num;
@@ -738,7 +738,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "reg_folder_id", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "reg_folder_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Reg_folder_id {
             get {
                 return this.reg_folder_id;
@@ -748,7 +748,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
 
-        [DataViewAttribute("DEFAULT", "op_type", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "op_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Op_type {
             get {
                 return this.op_type;
@@ -758,7 +758,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("EXTENDED", "op_type", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "op_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Op_type_ex {
             get {
                 // The first read fetches the OP_TYPE entry for the current Op_type and caches it.
@@ -770,7 +770,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "way_of_receipt", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "way_of_receipt", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Way_of_receipt {
             get {
                 return this.way_of_receipt;
@@ -780,7 +780,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("EXTENDED", "way_of_receipt", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "way_of_receipt", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Way_of_receipt_ex {
             get {
                 // Cached after the first read in the same way as Op_type_ex. Changing
@@ -792,7 +792,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "subject", FTEnum.None, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "subject", FTEnum.ftNone, StreamerAccess.ReadWrite)]
         public SUBJECT_DATA Subject {
             get {
                 // Subject is created empty on first read, so it is never null when read through
@@ -807,7 +807,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "sender_type", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "sender_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Sender_type {
             get {
                 return this.sender_type;
@@ -817,7 +817,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("EXTENDED", "sender_type", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "sender_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Sender_type_ex {
             get {
                 // Cached after the first read. A later change to Sender_type is not reflected
@@ -829,7 +829,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "sender_type_extension", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "sender_type_extension", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Sender_type_extension {
             get {
                 return this.sender_type_extension;
@@ -839,7 +839,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "sender", FTEnum.None, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "sender", FTEnum.ftNone, StreamerAccess.ReadWrite)]
         public SUBJECT_DATA Sender {
             get {
                 // Sender is created empty on first read in the same way as Subject. A request read
@@ -855,7 +855,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "trust_num", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "trust_num", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Trust_num {
             get {
                 return this.trust_num;
@@ -865,7 +865,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "trust_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "trust_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public System.Nullable<System.DateTime> Trust_date {
             get {
                 return this.trust_date;
@@ -875,7 +875,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "trust_type", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "trust_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Trust_type {
             get {
                 return this.trust_type;
@@ -885,7 +885,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("EXTENDED", "trust_type", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "trust_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Trust_type_ex {
             get {
                 // Cached after the first read. A later change to Trust_type is not reflected here.
@@ -896,7 +896,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "trust_publisher", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "trust_publisher", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Trust_publisher {
             get {
                 return this.trust_publisher;
@@ -906,7 +906,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "letter_num", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "letter_num", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Letter_num {
             get {
                 return this.letter_num;
@@ -916,7 +916,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "letter_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "letter_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public System.Nullable<System.DateTime> Letter_date {
             get {
                 return this.letter_date;
@@ -926,7 +926,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "req_status", FTEnum.Double, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "req_status", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public System.Nullable<double> Req_status {
             get {
                 return this.req_status;
@@ -936,7 +936,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("EXTENDED", "req_status", FTEnum.None, StreamerAccess.Read)]
+        [DataViewAttribute("EXTENDED", "req_status", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Req_status_ex {
             get {
                 // Cached after the first read, so a status change made through Req_status will not
@@ -948,7 +948,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
         }
         
-        [DataViewAttribute("DEFAULT", "op_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "op_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public System.Nullable<System.DateTime> Op_date {
             get {
                 return this.op_date;
@@ -962,7 +962,7 @@ namespace Mileren.Edr.Client.DataObjects {
         /// Stored as a nullable int but described to the data view as Bool, like the chk_ flags of
         /// REPORT_CRITERION.
         /// </summary>
-        [DataViewAttribute("DEFAULT", "sender_org_type", FTEnum.Bool, StreamerAccess.ReadWrite)]
+        [DataViewAttribute("DEFAULT", "sender_org_type", FTEnum.ftBool, StreamerAccess.ReadWrite)]
         public System.Nullable<int> Sender_org_type {
             get {
                 return this.sender_org_type;

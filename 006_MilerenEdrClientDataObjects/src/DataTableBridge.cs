@@ -4,7 +4,6 @@ using System.Data;
 using System.Reflection;
 
 using Mileren.MELREZA.Common;
-using Mileren.Edr.Client.DataAdapter;
 using System.Windows.Forms;
 
 namespace Mileren.Edr.Client.DataObjects
@@ -85,7 +84,7 @@ namespace Mileren.Edr.Client.DataObjects
 				if (row.Table.Columns[dva.FieldName] != null)
 				{
 					//для составных типов генерируем исключение
-					if (dva.FieldType == FTEnum.FTEntity || dva.FieldType == FTEnum.FTCollection)
+					if (dva.FieldType == FTEnum.ftIDataClass || dva.FieldType == FTEnum.ftIDataClassCollection)
 					{
 						// Entity and collection members cannot be read from a cell; they are
 						// skipped only when the IGNORE_COMPLEX_TYPE param exists and holds true,

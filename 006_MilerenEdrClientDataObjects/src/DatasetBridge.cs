@@ -80,7 +80,7 @@ namespace Mileren.Edr.Client.DataObjects
 						if(dcol != null)
 						{
 							//обработка атрибутов
-							if(dva.FieldType == FTEnum.Complex) //CDC
+							if(dva.FieldType == FTEnum.ftIDataClass) //CDC
 							{
 								IDataClass val = (IDataClass)dc[viewName, dva.FieldName];
 								
@@ -93,7 +93,7 @@ namespace Mileren.Edr.Client.DataObjects
 									
 								row[dcol] = vax;
 							}
-							if(dva.FieldType == FTEnum.Serializable) //SDC
+							if(dva.FieldType == FTEnum.ftIDataClassCollection) //SDC
 							{
 								string sVal = "";
 								IDataClassCollection val = (IDataClassCollection)dc[viewName, dva.FieldName];
@@ -149,12 +149,12 @@ namespace Mileren.Edr.Client.DataObjects
 				DataViewAttribute dva = (DataViewAttribute)de.Value;
 				// Only fields for this view, not read-only (GS), and not already present get extra
 				// columns: string for collections, double for nested-object keys.
-				if(dva.AccessMode != StreamerAccess.GS && dva.ViewName == viewName && t.Columns.Contains(dva.FieldName) == false)
+				if(dva.AccessMode != StreamerAccess.Write && dva.ViewName == viewName && t.Columns.Contains(dva.FieldName) == false)
 				{
 					Type tp = null;
-					if(dva.FieldType == FTEnum.Serializable)
+					if(dva.FieldType == FTEnum.ftIDataClassCollection)
 						tp = typeof(string);
-					else if(dva.FieldType == FTEnum.Complex)
+					else if(dva.FieldType == FTEnum.ftIDataClass)
 					 	tp = typeof(double);
 					
 					if(tp != null)
@@ -214,9 +214,9 @@ namespace Mileren.Edr.Client.DataObjects
 				DataViewAttribute dva = (DataViewAttribute)de.Value;
 				if(dva != null)
 				{
-					if(dva.AccessMode != StreamerAccess.GS)
+					if(dva.AccessMode != StreamerAccess.Write)
 					{
-						if(dva.FieldType == FTEnum.Serializable)
+						if(dva.FieldType == FTEnum.ftIDataClassCollection)
 						{
 							IDataClassCollection coll = (IDataClassCollection)dc[viewName, dva.FieldName];
 							if(coll == null)
@@ -264,7 +264,7 @@ namespace Mileren.Edr.Client.DataObjects
 								dc[viewName, dva.FieldName] = coll;
 							}
 						}
-						else if(dva.FieldType == FTEnum.Complex)
+						else if(dva.FieldType == FTEnum.ftIDataClass)
 						{
 							// The existing nested object is filled in place, so it must already be
 							// non-null for its type to locate the table.

@@ -17,14 +17,14 @@ namespace Mileren.Edr.Client.DataObjects
 		#region Public
 
 
-		[DataViewAttribute("DEFAULT", "doc_publisher", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_publisher", FTEnum.ftString, StreamerAccess.Read)]
 		public string Doc_publisher
 		{
 			get { return this.publisher; }
 			set { publisher = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "death_date", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "death_date", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? Death_date
 		{
 			get { return this.deathDate; }

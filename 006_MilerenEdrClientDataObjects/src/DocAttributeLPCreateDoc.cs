@@ -14,14 +14,14 @@ namespace Mileren.Edr.Client.DataObjects
 		#region Public
 
 
-		[DataViewAttribute("DEFAULT", "doc_name", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_name", FTEnum.ftString, StreamerAccess.Read)]
 		public string Doc_name
 		{
 			get { return this.doc_name; }
 			set { doc_name = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "doc_date_create", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_date_create", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? Doc_date_create
 		{
 			get { return this.doc_date_create; }

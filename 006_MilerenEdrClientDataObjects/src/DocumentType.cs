@@ -19,7 +19,7 @@ namespace Mileren.Edr.Client.DataObjects
 		#endregion
 
 		#region Public
-		[DataViewAttribute("EXTENDED", "additional", FTEnum.FTEntity, StreamerAccess.Write)]
+		[DataViewAttribute("EXTENDED", "additional", FTEnum.ftIDataClass, StreamerAccess.Write)]
 		public IDataClass Additional_Ex
 		{
 			// The first successful parse is cached and never reset, so later High_value changes

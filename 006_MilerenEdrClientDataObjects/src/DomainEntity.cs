@@ -33,62 +33,62 @@ namespace Mileren.Edr.Client.DataObjects
 
 		public DomainEntity() { }
 
-		[DataViewAttribute("DEFAULT", "group_id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "group_id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Group_id
 		{
 			get { return this.group_id; }
 			set { group_id = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Id
 		{
 			get { return this.id; }
 			set { id = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "name", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "name", FTEnum.ftString, StreamerAccess.Read)]
 		public string Name
 		{
 			get { return this.name; }
 			set { name = value; }
 		}
-		[DataViewAttribute("DEFAULT", "domain_name", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "domain_name", FTEnum.ftString, StreamerAccess.Read)]
 		public string Domain_name
 		{
 			get { return this.domain_name; }
 			set { domain_name = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "abbreviation", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "abbreviation", FTEnum.ftString, StreamerAccess.Read)]
 		public string Abbreviation
 		{
 			get { return this.abbreviation; }
 			set { abbreviation = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "high_value", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "high_value", FTEnum.ftString, StreamerAccess.Read)]
 		public string High_value
 		{
 			get { return this.high_value; }
 			set { high_value = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "sort_order", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "sort_order", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Sort_order
 		{
 			get { return this.sort_order; }
 			set { sort_order = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "rv_start_date", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "rv_start_date", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? RV_start_date
 		{
 			get { return this.rv_start_date; }
 			set { rv_start_date = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "rv_end_date", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "rv_end_date", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? RV_end_date
 		{
 			get { return this.rv_end_date; }

@@ -24,35 +24,35 @@ namespace Mileren.Edr.Client.DataObjects
 		#region Public
 
 
-		[DataViewAttribute("DEFAULT", "ctl_path", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "ctl_path", FTEnum.ftString, StreamerAccess.Read)]
 		public string Ctl_path
 		{
 			get { return this.ctl_path; }
 			set { ctl_path = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "ctl_name", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "ctl_name", FTEnum.ftString, StreamerAccess.Read)]
 		public string Ctl_name
 		{
 			get { return this.ctl_name; }
 			set { ctl_name = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "err_message", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "err_message", FTEnum.ftString, StreamerAccess.Read)]
 		public string Err_message
 		{
 			get { return this.err_message; }
 			set { err_message = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "err_code", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "err_code", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Err_code
 		{
 			get { return this.err_code; }
 			set { err_code = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "skipping", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "skipping", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Skipping
 		{
 			get { return this.skipping; }
@@ -60,21 +60,21 @@ namespace Mileren.Edr.Client.DataObjects
 		}
 
 
-		[DataViewAttribute("DEFAULT", "id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Id
 		{
 			get { return this.id; }
 			set { id = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "parent_id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "parent_id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Parent_id
 		{
 			get { return this.parent_id; }
 			set { parent_id = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "ctl_type", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "ctl_type", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Ctl_type
 		{
 			get { return this.ctl_type; }

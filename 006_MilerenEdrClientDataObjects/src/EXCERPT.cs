@@ -23,28 +23,28 @@ namespace Mileren.Edr.Client.DataObjects
 		public EXCERPT() { }
 
 
-		[DataViewAttribute("DEFAULT", "id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Id
 		{
 			get { return this.id; }
 			set { id = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "req_type", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "req_type", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Req_type
 		{
 			get { return this.req_type; }
 			set { req_type = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "req_first_name", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "req_first_name", FTEnum.ftString, StreamerAccess.Read)]
 		public string Req_first_name
 		{
 			get { return this.req_first_name; }
 			set { req_first_name = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "document", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "document", FTEnum.ftString, StreamerAccess.Read)]
 		public string Document
 		{
 			get { return this.document; }

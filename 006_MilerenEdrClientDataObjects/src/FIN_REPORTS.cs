@@ -26,7 +26,7 @@ namespace Mileren.Edr.Client.DataObjects
         private Double? ak_ak_id;
 
 
-        [DataView("DEFAULT", "is_empty", FTEnum.Integer, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "is_empty", FTEnum.ftInt32, StreamerAccess.ReadWrite)]
         public int Is_empty
         {
             get { return is_empty; }
@@ -39,7 +39,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Вид деятельности лица - множественный выбор [D3, N]
         /// </summary>
-        [DataView("DEFAULT", "ak_ak_id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "ak_ak_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Ak_Ak_Id
         {
             get
@@ -70,7 +70,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Код и название вида деятельности, полученные
         /// на основе ak_ak_id
         /// </summary>
-        [DataView("DEFAULT", "finActivity_kinds", FTEnum.Object, StreamerAccess.ReadWrite, typeof(ACTIVITY_KIND))]
+        [DataView("DEFAULT", "finActivity_kinds", FTEnum.ftIDataClass, StreamerAccess.ReadWrite, typeof(ACTIVITY_KIND))]
         public IDataClass finActivity_kinds
         {
             get
@@ -92,7 +92,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Подотчёты
         /// </summary>
-        [DataView("DEFAULT", "fin_subreports", FTEnum.Collection, StreamerAccess.ReadWrite, typeof(FIN_SUBREPORTS))]
+        [DataView("DEFAULT", "fin_subreports", FTEnum.ftIDataClassCollection, StreamerAccess.ReadWrite, typeof(FIN_SUBREPORTS))]
         public IDataClassCollection Fin_SubReports
         {
             get
@@ -115,7 +115,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Дата подачи отчетности
         /// </summary>
-        [DataView("DEFAULT", "fin_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "fin_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public DateTime? FinDate
         {
             get
@@ -131,7 +131,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Вид сметно-договорной либо проектно-сметной документации
         /// </summary>
-        [DataView("DEFAULT", "sub_type_Id", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "sub_type_Id", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Sub_Type_Id
         {
             get
@@ -151,7 +151,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Условно-константная ссылка на листовое значение
         /// из коллекции отобранных
         /// </summary>
-        [DataView("EXTENDED", "sub_type_id", FTEnum.Object, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "sub_type_id", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Sub_Type_ex
         {
             get
@@ -171,7 +171,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Форма СОФГП - множественный выбор:
         /// классификатор справочника fin_report_type
         /// </summary>
-        [DataView("DEFAULT", "type_Id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "type_Id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Type_Id
         {
             get
@@ -190,7 +190,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Условно-константная ссылка на листовое значение
         /// из коллекции отобранных
         /// </summary>
-        [DataView("EXTENDED", "type_id", FTEnum.Object, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "type_id", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Type_ex
         {
             get

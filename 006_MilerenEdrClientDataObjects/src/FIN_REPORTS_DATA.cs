@@ -24,7 +24,7 @@ namespace Mileren.Edr.Client.DataObjects
         private string format1;
         private string format2;
 
-        [DataView("DEFAULT", "notes", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "notes", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Notes
         {
             get
@@ -37,7 +37,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
         }
 
-        [DataView("DEFAULT", "value1", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "value1", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Value1
         {
             get
@@ -50,14 +50,14 @@ namespace Mileren.Edr.Client.DataObjects
             }
         }
 
-        [DataView("DEFAULT", "format1", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "format1", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Format1
         {
             get { return format1; }
             set{format1 = value;}
         }
 
-        [DataView("DEFAULT", "value2", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "value2", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Value2
         {
             get
@@ -70,14 +70,14 @@ namespace Mileren.Edr.Client.DataObjects
             }
         }
 
-        [DataView("DEFAULT", "format2", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "format2", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Format2
         {
             get { return format2; }
             set{format2 = value;}
         }
 
-        [DataView("DEFAULT", "fValue1", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "fValue1", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string FValue1
             {
             get
@@ -98,7 +98,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "fValue2", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "fValue2", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string FValue2
             {
             get
@@ -116,7 +116,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "frp_id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "frp_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Frp_Id
         {
             get
@@ -129,7 +129,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
         }
 
-        [DataView("EXTENDED", "name", FTEnum.String, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "name", FTEnum.ftString, StreamerAccess.Write)]
         public string Name
             {
             get
@@ -140,7 +140,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("EXTENDED", "code", FTEnum.String, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "code", FTEnum.ftString, StreamerAccess.Write)]
         public string Code
             {
             get

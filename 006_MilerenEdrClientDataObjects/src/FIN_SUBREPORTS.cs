@@ -22,7 +22,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Показатели из финансовых документов, обязательные для отражения в ЕГР ЮЛиЧП
         /// </summary>
-        [DataView("DEFAULT", "fin_params", FTEnum.Collection, StreamerAccess.ReadWrite, typeof(FIN_REPORTS_DATA))]
+        [DataView("DEFAULT", "fin_params", FTEnum.ftIDataClassCollection, StreamerAccess.ReadWrite, typeof(FIN_REPORTS_DATA))]
         public IDataClassCollection FinParams
         {
             get
@@ -42,7 +42,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Код типа финансового документа
         /// </summary>
-        [DataView("DEFAULT", "type_Id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "type_Id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Type_Id
         {
             get
@@ -61,7 +61,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Вид финансового документа - множественный выбор:
         /// классификатор справочника finreportsubtype
         /// </summary>
-        [DataView("EXTENDED", "type_id", FTEnum.Object, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "type_id", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass Type_ex
         {
             get

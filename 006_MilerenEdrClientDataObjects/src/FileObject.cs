@@ -31,7 +31,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// "id" maps onto the same name field as Name, so setting either property changes both.
         /// </summary>
-        [DataView("DEFAULT", "id", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "id", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public 
             string Id
             {
@@ -39,7 +39,7 @@ namespace Mileren.Edr.Client.DataObjects
             set { name = value; }
             }
 
-        [DataView("DEFAULT", "name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public 
             string Name
             {
@@ -53,7 +53,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "type", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "type", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public 
             String Type
             {
@@ -67,7 +67,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "status", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "status", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public 
             string Status
             {
@@ -81,7 +81,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "create_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "create_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public 
             DateTime Create_date
             {
@@ -99,7 +99,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Nullable, unlike Create_date, so a row without a write date maps to null instead of
         /// DateTime.MinValue.
         /// </summary>
-        [DataView("DEFAULT", "write_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "write_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
         public 
             DateTime? Write_date
             {
@@ -113,7 +113,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "full_name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "full_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public
             string Full_name
             {
@@ -127,7 +127,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "directory_name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "directory_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public 
             string Directory_name
             {

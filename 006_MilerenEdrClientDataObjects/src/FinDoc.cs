@@ -12,7 +12,7 @@ namespace Mileren.Edr.Client.DataObjects
 		#region Public
 		private string decision_type;
 
-		[DataViewAttribute("DEFAULT", "decision_type", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "decision_type", FTEnum.ftString, StreamerAccess.Read)]
 		public string Decision_type
 		{
 			get { return this.decision_type; }

@@ -28,7 +28,7 @@ namespace Mileren.Edr.Client.DataObjects
         private IDataClass
             style_ex;
 
-        [DataView("DEFAULT", "name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public
             String Name
             {
@@ -42,7 +42,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "code", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "code", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public
             String Code
             {
@@ -56,7 +56,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("DEFAULT", "id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public
             Double? Id
             {
@@ -73,7 +73,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// The property is named Type but maps to the "type_id" column.
         /// </summary>
-        [DataView("DEFAULT", "type_id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "type_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public 
             Double? Type
             {
@@ -94,7 +94,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// Условно-константная ссылка на листовое значение
         /// из коллекции отобранных
         /// </summary>
-        [DataView("EXTENDED", "type_id", FTEnum.Object, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "type_id", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public IDataClass
             Type_ex
             {
@@ -114,7 +114,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Maps to the "style_id" column. Setting it invalidates the cached Style_ex.
         /// </summary>
-        [DataView("DEFAULT", "style_id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "style_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public 
             Double? Style
             {
@@ -129,7 +129,7 @@ namespace Mileren.Edr.Client.DataObjects
                 }
             }
 
-        [DataView("EXTENDED", "style_id", FTEnum.Object, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "style_id", FTEnum.ftIDataClass, StreamerAccess.Write)]
         public 
             IDataClass Style_ex
             {

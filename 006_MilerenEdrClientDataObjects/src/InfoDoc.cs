@@ -20,14 +20,14 @@ namespace Mileren.Edr.Client.DataObjects
 
 		}
 
-		[DataViewAttribute("DEFAULT", "doc_number", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_number", FTEnum.ftString, StreamerAccess.Read)]
 		public string Doc_number
 		{
 			get { return this.docNumber; }
 			set { docNumber = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "doc_date", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_date", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? Doc_date
 		{
 			get { return this.docDate; }

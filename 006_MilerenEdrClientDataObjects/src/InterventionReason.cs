@@ -37,21 +37,21 @@ namespace Mileren.Edr.Client.DataObjects
 			IsEmpty = false;
 		}
 
-		[DataViewAttribute("DEFAULT", "id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? Id
 		{
 			get { return this.id; }
 			set { id = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "rf_id", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "rf_id", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? RegFolderfId
 		{
 			get { return this.rfId; }
 			set { rfId = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "ir_type", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "ir_type", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? IrType
 		{
 			get { return this.irType; }
@@ -59,7 +59,7 @@ namespace Mileren.Edr.Client.DataObjects
 			set { irType = value; irTypeEx = null; }
 		}
 
-		[DataViewAttribute("EXTENDED", "ir_type", FTEnum.FTEntity, StreamerAccess.Write)]
+		[DataViewAttribute("EXTENDED", "ir_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
 		public IDataClass IrTypeEx
 		{
 			// The lookup result is cached; only a non-null result stops later lookups.
@@ -73,7 +73,7 @@ namespace Mileren.Edr.Client.DataObjects
 			}
 		}
 
-		[DataViewAttribute("DEFAULT", "ir_state", FTEnum.FTInteger, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "ir_state", FTEnum.ftInt32, StreamerAccess.Read)]
 		public double? IrState
 		{
 			get { return this.irState; }

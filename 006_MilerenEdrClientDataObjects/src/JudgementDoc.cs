@@ -14,14 +14,14 @@ namespace Mileren.Edr.Client.DataObjects
 		#region Public
 
 
-		[DataViewAttribute("DEFAULT", "court_name", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "court_name", FTEnum.ftString, StreamerAccess.Read)]
 		public string Court_name
 		{
 			get { return this.courtName; }
 			set { courtName = value; }
 		}
 
-		[DataViewAttribute("DEFAULT", "date_judge", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "date_judge", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? Date_judge
 		{
 			get { return this.dateJudge; }

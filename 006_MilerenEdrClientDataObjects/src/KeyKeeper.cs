@@ -2,9 +2,6 @@
 
 using System;
 using Mileren.Edr.Client.DataObjects;
-using Mileren.Edr.Utilities;
-using Mileren.MELREZA.Utilities.Security;
-using Mileren.MELREZA.Utilities.Security.PKI;
 using Mileren.MELREZA.Common;
 using OblaNo;
 

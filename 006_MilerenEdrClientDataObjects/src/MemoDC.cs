@@ -16,14 +16,14 @@ namespace Mileren.Edr.Client.DataObjects
 		/// </summary>
 		private double? id;
 
-		[DataView("DEFAULT", "id", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Id {
 			get { return id; }
 			set { id = value; }
 		}
 		private DateTime? add_date;
 		
-		[DataView("DEFAULT", "add_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "add_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
 		public DateTime? Add_date {
 			get { return add_date; }
 			set { add_date = value; }
@@ -34,28 +34,28 @@ namespace Mileren.Edr.Client.DataObjects
 		/// </summary>
 		private DateTime? close_date;
 		
-		[DataView("DEFAULT", "close_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "close_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
 		public DateTime? Close_date {
 			get { return close_date; }
 			set { close_date = value; }
 		}
 		private string memo;
 		
-		[DataView("DEFAULT", "memo", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "memo", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Memo {
 			get { return memo; }
 			set { memo = value; }
 		}
 		private double? emp_id_add;
 		
-		[DataView("DEFAULT", "emp_id_add", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "emp_id_add", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Emp_id_add {
 			get { return emp_id_add; }
 			set { emp_id_add = value; }
 		}
 		private double? emp_id_close;
 		
-		[DataView("DEFAULT", "emp_id_close", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "emp_id_close", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Emp_id_close {
 			get { return emp_id_close; }
 			set { emp_id_close = value; }
@@ -67,14 +67,14 @@ namespace Mileren.Edr.Client.DataObjects
 		/// </summary>
 		private string emp_name_add;
 		
-		[DataView("DEFAULT", "emp_name_add", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "emp_name_add", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Emp_name_add {
 			get { return emp_name_add; }
 			set { emp_name_add = value; }
 		}
 		
 		private string emp_name_close;
-		[DataView("DEFAULT", "emp_name_close", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "emp_name_close", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Emp_name_close {
 			get { return emp_name_close; }
 			set { emp_name_close = value; }

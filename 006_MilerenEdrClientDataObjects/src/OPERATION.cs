@@ -42,7 +42,7 @@ namespace Mileren.Edr.Client.DataObjects
 		/// Setting the type clears the cached dictionary entry, so Op_type_ex loads the matching
 		/// entry again on its next read.
 		/// </summary>
-		[DataView("DEFAULT", "op_type", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "op_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Op_type {
 			get { return op_type; }
 			set {
@@ -54,7 +54,7 @@ namespace Mileren.Edr.Client.DataObjects
 		/// <summary>
 		/// Loaded lazily from the OP_TYPE dictionary and cached until Op_type changes.
 		/// </summary>
-		[DataView("EXTENDED", "op_type", FTEnum.DataClass, StreamerAccess.ReadOnly)]
+		[DataView("EXTENDED", "op_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
 		public IDataClass Op_type_ex {
 			get {
 				// A null result is not cached, so a failed lookup is tried again on every read.

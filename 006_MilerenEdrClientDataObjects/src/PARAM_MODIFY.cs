@@ -17,7 +17,7 @@ namespace Mileren.Edr.Client.DataObjects
         IDataClassCollection items;
 
 
-        [DataView("DEFAULT", "items", FTEnum.Collection, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "items", FTEnum.ftIDataClassCollection, StreamerAccess.ReadWrite)]
         public 
             IDataClassCollection Items
             {

@@ -11,7 +11,7 @@ namespace Mileren.Edr.Client.DataObjects
         {
         //Имя параметра
         string name;
-        [DataView("DEFAULT", "Name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "Name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Name
             {
             get { return name; }
@@ -19,7 +19,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
 
         string param_value;
-        [DataView("DEFAULT", "Value", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "Value", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Param_value
             {
             get { return param_value; }
@@ -27,7 +27,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
 
         string type;
-        [DataView("DEFAULT", "Type", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "Type", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Type
             {
             get { return type; }
@@ -35,7 +35,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
 
         string format;
-        [DataView("DEFAULT", "Format", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "Format", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Format
             {
             get { return format; }

@@ -27,7 +27,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private string sr;
 		
-		[DataView("DEFAULT", "sr", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "sr", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Sr {
 			
 			// Null reads back as an empty string, so Equals and ToString can use the value without
@@ -44,7 +44,7 @@ namespace Mileren.Edr.Client.DataObjects
 		}
 		private string num;
 		
-		[DataView("DEFAULT", "num", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "num", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Num {
 			
 			get {
@@ -58,7 +58,7 @@ namespace Mileren.Edr.Client.DataObjects
 		}
 		private string publisher;
 		
-		[DataView("DEFAULT", "publisher", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "publisher", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Publisher {
 			
 			get {

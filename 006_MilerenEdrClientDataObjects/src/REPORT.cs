@@ -16,7 +16,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? job_id;
 
-		[DataView("DEFAULT", "job_id", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "job_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Job_id {
 			get { return job_id; }
 			set { job_id = value; }
@@ -25,7 +25,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? id;
 
-		[DataView("DEFAULT", "id", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Id {
 			get { return id; }
 			set { id = value; }
@@ -33,7 +33,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? type;
 
-		[DataView("DEFAULT", "type", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Type {
 			get { return type; }
 			set { type = value; }
@@ -41,7 +41,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private string type_ex;
 		
-		[DataView("EXTENDED", "type_ex", FTEnum.String, StreamerAccess.ReadOnly)]
+		[DataView("EXTENDED", "type_ex", FTEnum.ftString, StreamerAccess.Write)]
 		public string Type_ex {
 			// Cached after the first read and never reset, so a later change to Type does not
 			// update this text. The result is taken from the OP_TYPE dictionary.
@@ -54,14 +54,14 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? page_count;
 		
-		[DataView("DEFAULT", "page_count", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "page_count", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Page_count {
 			get { return page_count; }
 			set { page_count = value; }
 		}
 		private double? state;
 		
-		[DataView("DEFAULT", "state", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "state", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? State {
 			get { return state; }
 			set { state = value; }
@@ -73,7 +73,7 @@ namespace Mileren.Edr.Client.DataObjects
 		/// Exposes the XML in param as a parameter record, so reading and writing this property
 		/// keeps the two in step.
 		/// </summary>
-		[DataView("EXTENDED", "param", FTEnum.DataClass, StreamerAccess.ReadWrite)]
+		[DataView("EXTENDED", "param", FTEnum.ftIDataClass, StreamerAccess.ReadWrite)]
 		public IDataClass ParamDC {
 			get {
 				// Parses the XML again on every read and replaces the cached record, so changes
@@ -90,7 +90,7 @@ namespace Mileren.Edr.Client.DataObjects
 		
 		private string param;
 		
-		[DataView("DEFAULT", "param", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "param", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Param {
 			get {
 				// була помилка, коли десь встановлювалося, що param=null,
@@ -104,7 +104,7 @@ namespace Mileren.Edr.Client.DataObjects
 				
 		private string body;
 		
-		[DataView("DEFAULT", "body", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "body", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Body {
 			get { return body; }
 			set { body = value; }
@@ -241,7 +241,7 @@ namespace Mileren.Edr.Client.DataObjects
 		#endregion
 		private string sender_name;
 		
-		[DataView("DEFAULT", "sender_name", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "sender_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Sender_name {
 			get { return sender_name; }
 			set { sender_name = value; }
@@ -249,7 +249,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? request_state;
 		
-		[DataView("DEFAULT", "request_state", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "request_state", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Request_state {
 			get { return request_state; }
 			set { request_state = value; }
@@ -257,7 +257,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? build_state;
 		
-		[DataView("DEFAULT", "build_state", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "build_state", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Build_state {
 			get { return build_state; }
 			set { build_state = value; }
@@ -265,7 +265,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? print_state;
 		
-		[DataView("DEFAULT", "print_state", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "print_state", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Print_state {
 			get { return print_state; }
 			set { print_state = value; }
@@ -273,21 +273,21 @@ namespace Mileren.Edr.Client.DataObjects
 
 		private double? other_state;
 		
-		[DataView("DEFAULT", "other_state", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "other_state", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Other_state {
 			get { return other_state; }
 			set { other_state = value; }
 		}
 		private double? op_id;
 		
-		[DataView("DEFAULT", "op_id", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "op_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Op_id {
 			get { return op_id; }
 			set { op_id = value; }
 		}
 		private DateTime? rep_date;
 		
-		[DataView("DEFAULT", "rep_date", FTEnum.DateTime, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "rep_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
 		public DateTime? Rep_date {
 			get { return rep_date; }
 			set { rep_date = value; }
@@ -295,7 +295,7 @@ namespace Mileren.Edr.Client.DataObjects
 		
 		private string last_emp;
 		
-		[DataView("DEFAULT", "last_emp", FTEnum.String, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "last_emp", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Last_emp {
 			get { return last_emp; }
 			set { last_emp = value; }

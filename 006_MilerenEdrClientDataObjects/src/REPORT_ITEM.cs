@@ -20,7 +20,7 @@ namespace Mileren.Edr.Client.DataObjects
 			this.IsEmpty = false;
 		}
 
-		[DataView("DEFAULT", "report_item_type", FTEnum.Decimal, StreamerAccess.ReadWrite)]
+		[DataView("DEFAULT", "report_item_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Report_item_type {
 			get {
 				return report_item_type;
@@ -37,7 +37,7 @@ namespace Mileren.Edr.Client.DataObjects
 		/// Loaded lazily from the REPORT_ITEM_TYPE dictionary; a null result is looked up again on
 		/// every read.
 		/// </summary>
-		[DataView("EXTENDED", "report_item_type", FTEnum.DataClass, StreamerAccess.ReadOnly)]
+		[DataView("EXTENDED", "report_item_type", FTEnum.ftIDataClass, StreamerAccess.Write)]
 		public IDataClass Report_item_type_ex {
 			get {
 				if (this.report_item_type_ex == null)

@@ -11,7 +11,7 @@ namespace Mileren.Edr.Client.DataObjects
     class REP_XML_PARAM:DataClass,IDataClass, ICloneable
     {
         Double? rxs_id;
-        [DataView("DEFAULT", "p_Rxs_Id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "p_Rxs_Id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Rxs_id
             {
             get { return rxs_id; }
@@ -20,7 +20,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 
         Double? user_id;
-        [DataView("DEFAULT", "p_User_Id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "p_User_Id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? User_id
         {
             get { return user_id; }
@@ -28,7 +28,7 @@ namespace Mileren.Edr.Client.DataObjects
         }
 
         Double? cur_block;
-        [DataView("DEFAULT", "p_Cur_Block", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "p_Cur_Block", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Cur_block
         {
             get { return cur_block; }
@@ -37,7 +37,7 @@ namespace Mileren.Edr.Client.DataObjects
 
         int? is_modify;
 
-        [DataView("DEFAULT", "p_Is_Modify", FTEnum.Integer, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "p_Is_Modify", FTEnum.ftInt32, StreamerAccess.ReadWrite)]
         public Int32? Is_modify
             {
             get
@@ -55,7 +55,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Lazily created so static parameters can be added without a null check.
         /// </summary>
-        [DataView("DEFAULT", "p_Param_Static", FTEnum.Collection, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "p_Param_Static", FTEnum.ftIDataClassCollection, StreamerAccess.ReadWrite)]
         public IDataClassCollection Param_static
             {
             get
@@ -76,7 +76,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Builds new XML on every read, and any conversion error is thrown from this getter.
         /// </summary>
-        [DataView("EXTENDED", "param", FTEnum.String, StreamerAccess.ReadOnly)]
+        [DataView("EXTENDED", "param", FTEnum.ftString, StreamerAccess.Write)]
         public string Param
             {
             get

@@ -34,7 +34,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// уникальный номер отчета
         /// </summary>
-        [DataView("DEFAULT", "rep_id", FTEnum.Number, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "rep_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public Double? Rep_id
         {
             get
@@ -50,7 +50,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// наименование отчета
         /// </summary>
-        [DataView("DEFAULT", "rep_name", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "rep_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Rep_name
         {
             get
@@ -66,7 +66,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// идентификатор отчета
         /// </summary>
-        [DataView("DEFAULT", "priv_id", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "priv_id", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Priv_id
         {
             get
@@ -82,7 +82,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// Xml отчет
         /// </summary>
-        [DataView("DEFAULT", "rep_xml", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "rep_xml", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Rep_xml
         {
             get
@@ -98,7 +98,7 @@ namespace Mileren.Edr.Client.DataObjects
         /// <summary>
         /// описание отчета
         /// </summary>
-        [DataView("DEFAULT", "description", FTEnum.String, StreamerAccess.ReadWrite)]
+        [DataView("DEFAULT", "description", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public String Description
         {
             get

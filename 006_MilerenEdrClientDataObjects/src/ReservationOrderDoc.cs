@@ -12,7 +12,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		#region Public
 
-		[DataViewAttribute("DEFAULT", "doc_series", FTEnum.FTString, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "doc_series", FTEnum.ftString, StreamerAccess.Read)]
 		public string DocSeries
 		{
 			get { return this.docSeries; }

@@ -12,7 +12,7 @@ namespace Mileren.Edr.Client.DataObjects
 
 		#region Public
 
-		[DataViewAttribute("DEFAULT", "unregister_date", FTEnum.FTDate, StreamerAccess.Read)]
+		[DataViewAttribute("DEFAULT", "unregister_date", FTEnum.ftDate, StreamerAccess.Read)]
 		public DateTime? Unregister_date
 		{
 			get { return this.unregister_date; }

@@ -5,8 +5,6 @@ using System.Globalization;
 
 using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
-using Mileren.MELREZA.Common.Caching;
-using Mileren.MELREZA.Storage;
 using System.Windows.Forms;
 
 namespace Mileren.Edr.Client.DataObjects {
@@ -264,7 +262,7 @@ namespace Mileren.Edr.Client.DataObjects {
           } else {
             XmlElement innerNode = doc.CreateElement(((DataViewAttribute)ht[key]).FieldName);
             if (tmp != null) {
-              if (((DataViewAttribute)ht[key]).FieldType == FTEnum.DateTime) {
+              if (((DataViewAttribute)ht[key]).FieldType == FTEnum.ftDate) {
                 tmp = ((DateTime)tmp).ToString("dd.MM.yyyy HH:mm:ss");
               }
 
@@ -507,7 +505,7 @@ namespace Mileren.Edr.Client.DataObjects {
 
               // The comma is applied only when the value is still a double after the mappings
               // above, so names produced by a lookup are left unchanged.
-              if (((DataViewAttribute)ht[key]).FieldType == FTEnum.Float && 
+              if (((DataViewAttribute)ht[key]).FieldType == FTEnum.ftDouble && 
                 (tmp).GetType() == typeof(double)) {
                 innerNode.InnerText = innerNode.InnerText.Replace('.', ',');
               }
@@ -584,7 +582,7 @@ namespace Mileren.Edr.Client.DataObjects {
         DataViewAttribute dv = (DataViewAttribute)members[key];
 
         // Fields that cannot be read from the stream are skipped and keep their current values.
-        if (dv.AccessMode == StreamerAccess.None || dv.AccessMode == StreamerAccess.WriteOnly) {
+        if (dv.AccessMode == StreamerAccess.None || dv.AccessMode == StreamerAccess.Write) {
             continue;
         }
 
@@ -612,19 +610,19 @@ namespace Mileren.Edr.Client.DataObjects {
 
         object tmp = null;
         switch (dv.FieldType) {
-          case FTEnum.Dict:
+          case FTEnum.ftIDataClassCollection:
             IDataClassCollection dcs = DCFactory.CreateDataClassCollection();
             ApplyXml1(root, null, dcs, viewName, newXpath, dv.FieldName);
             dataClass[viewName, xmlFieldName] = dcs;
             continue;
 
-          case FTEnum.DictReverse:
+          case FTEnum.ftIDataClass:
             IDataClass dc = DCFactory.CreateDataClass(dv.FieldName);
             ApplyXml1(root, null, dc, viewName, newXpath, dv.FieldName);
             dataClass[viewName, xmlFieldName] = dc;
             continue;
 
-          case FTEnum.DateTime:
+          case FTEnum.ftDate:
             DateTime dt;
             // Culture-aware parsing is tried first, then the fixed export format with the
             // invariant culture. ParseExact throws when neither form matches.
@@ -968,7 +966,7 @@ namespace Mileren.Edr.Client.DataObjects {
       foreach (string key in members.Keys) {
         DataViewAttribute dv = (DataViewAttribute)members[key];
 
-        if (dv.AccessMode == StreamerAccess.None || dv.AccessMode == StreamerAccess.WriteOnly) {
+        if (dv.AccessMode == StreamerAccess.None || dv.AccessMode == StreamerAccess.Write) {
           continue;
         }
 
@@ -988,7 +986,7 @@ namespace Mileren.Edr.Client.DataObjects {
           oldFieldName = xmlFieldName;
         }
 
-        if (dv.FieldType == FTEnum.DictReverse) {
+        if (dv.FieldType == FTEnum.ftIDataClass) {
           // fReplace makes the nested call rename the previous field name in the xpath at each
           // step. It is cleared when any ApplyXml call returns, including the nested one.
           fReplace = true;
@@ -1009,10 +1007,10 @@ namespace Mileren.Edr.Client.DataObjects {
 
           object tmp = null;
           switch (dv.FieldType) {
-            case FTEnum.Dict:
-              goto case FTEnum.DictReverse;
+            case FTEnum.ftIDataClassCollection:
+              goto case FTEnum.ftIDataClass;
 
-            case FTEnum.DictReverse:
+            case FTEnum.ftIDataClass:
               throw new BaseSystemException("неможливо сконвертувати дані: тип не підтримується");
 
             default:
@@ -1042,13 +1040,13 @@ namespace Mileren.Edr.Client.DataObjects {
 
         if (value != null) {
           switch (((DataViewAttribute)members[key]).FieldType) {
-            case FTEnum.Dict:
+            case FTEnum.ftIDataClassCollection:
             // Dict fields with a value are skipped entirely, so no field element is written for
             // them. When their value is null, an empty field is still written.
-            case FTEnum.DictReverse:
+            case FTEnum.ftIDataClass:
               continue;
             default:
-              if (((DataViewAttribute)members[key]).FieldType == FTEnum.DateTime) {
+              if (((DataViewAttribute)members[key]).FieldType == FTEnum.ftDate) {
                 sValue = ((DateTime)value).ToString("dd.MM.yyyy HH:mm:ss");
               } else {
                 sValue = value.ToString();

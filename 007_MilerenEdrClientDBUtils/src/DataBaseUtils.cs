@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Mileren.MELREZA.Common;
-using Globals;
 using System.Security.Permissions;
 using System.Data;
 using System.IO;
@@ -305,15 +304,15 @@ namespace Mileren.Edr.Client.DBUtils
 			{
 
 				if (string.IsNullOrEmpty(appVersion))
-					appVersion = global::Globals.AppVersion3;
+					appVersion = Globals.AppVersion3;
 				if (string.IsNullOrEmpty(appName))
-					appName = global::Globals.AppName;
+					appName = Globals.AppName;
 
 				// The configuration path is chosen only on the first logon, or after
 				// NeoIniFileName is reset to null or empty.
 				if (string.IsNullOrEmpty(neoIniFileName))
 				{
-					string path = global::Globals.GetLocationFromRegistry();
+					string path = Globals.GetLocationFromRegistry();
 					if (String.IsNullOrEmpty(path))
 					{
 						path = "NeoConfig.ini";

@@ -113,7 +113,7 @@ namespace Mileren.Edr.Client.Controls
                     var operationTypeGroups = DataAdapter.LoadDomainDictionary("OP_TYPE_GROUP", DataAdapter.ServerDateTime);
                     // Groups are created in this order, so the panel order follows SORT_ORDER from
                     // highest to lowest.
-                    operationTypeGroups.Sort("SORT_ORDER", DataClassCollectionSortMode.SortNumbersAndDatesDescending);
+                    operationTypeGroups.Sort("SORT_ORDER", DataClassCollectionSortMode.Descending);
                     
                     foreach (var operationTypeGroup in operationTypeGroups)
                     {

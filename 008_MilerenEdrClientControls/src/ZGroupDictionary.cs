@@ -79,7 +79,7 @@ namespace Mileren.Edr.Client.Controls
 			group.Text = mDataReader.GetCaption(mDictionary);
 			if(! DesignMode)
 			{
-				IRC.Common.IDataClassCollection data = DataAdapter.LoadDomainDictionary(mDictionary, ActualityDate);
+				Mileren.MELREZA.Common.IDataClassCollection data = DataAdapter.LoadDomainDictionary(mDictionary, ActualityDate);
 				for(int i = 0; i < mItems.Count; i++)
 				{
 					Control item = mItems[i] as Control;

@@ -8,7 +8,7 @@ using Mileren.Edr.Client;
 namespace Mileren.Edr.Client.Commands
 {
 	[SecurityPermissionAttribute(SecurityAction.LinkDemand)]
-	public abstract class CommandAbstract : IRC.Common.ICommand
+	public abstract class CommandAbstract : Mileren.MELREZA.Common.ICommand
 	{
 		private string					mName;
 		private string					mCaption;
@@ -20,7 +20,7 @@ namespace Mileren.Edr.Client.Commands
 		private string					mIconName;
 		private Shortcut				mShortcut;
 		private EventHandler			mChanged;
-		private IRC.Common.Parameters.ParamCollection	mParamSet;
+		private Mileren.MELREZA.Common.Parameters.ParamCollection	mParamSet;
 
 		/// <summary>
 		/// The default caption is the placeholder text and the description is empty until a
@@ -166,7 +166,7 @@ namespace Mileren.Edr.Client.Commands
 			if (changed != null)
 				changed(this, EventArgs.Empty);
 		}
-		public IRC.Common.Parameters.ParamCollection ParamSet
+		public Mileren.MELREZA.Common.Parameters.ParamCollection ParamSet
 		{
 			get 
 			{
@@ -174,7 +174,7 @@ namespace Mileren.Edr.Client.Commands
 				// callers; assigning null makes the next read create a new empty set.
 				if (this.mParamSet==null) 
 				{
-					mParamSet = new IRC.Common.Parameters.ParamCollection();
+					mParamSet = new Mileren.MELREZA.Common.Parameters.ParamCollection();
 				}
 				return mParamSet; 
 			}

@@ -88,7 +88,7 @@ namespace Mileren.Edr.Client.Commands
 			if (!ParamSet.Exists("ACTUALITY_DATE"))
 				ParamSet.Add("ACTUALITY_DATE",DataAdapter.ServerDateTime);
 		}
-		protected IRC.Common.IDataClassCollection Warnings
+		protected Mileren.MELREZA.Common.IDataClassCollection Warnings
 		{
 			get 
 			{
@@ -105,8 +105,8 @@ namespace Mileren.Edr.Client.Commands
 		}
 		protected void ClearWarnings() 
 		{
-			IRC.Common.IDataClassCollection toDelete = DCFactory.CreateDataClassCollection(); 
-			foreach (IRC.Common.IDataClass item in Warnings) 
+			Mileren.MELREZA.Common.IDataClassCollection toDelete = DCFactory.CreateDataClassCollection(); 
+			foreach (Mileren.MELREZA.Common.IDataClass item in Warnings) 
 			{
 				// Only warnings with Skipping equal to 1 survive a clear; others are dropped.
 				// Skipping must be stored as a double for this cast.
@@ -121,9 +121,9 @@ namespace Mileren.Edr.Client.Commands
 				Warnings.AddRange(toDelete);
 			}
 		}
-		protected void AddWarning(IRC.Common.IDataClass w) 
+		protected void AddWarning(Mileren.MELREZA.Common.IDataClass w) 
 		{
-			foreach (IRC.Common.IDataClass item in Warnings) 
+			foreach (Mileren.MELREZA.Common.IDataClass item in Warnings) 
 			{
 				// An ERROR whose path, code and message all match one already held is ignored, so
 				// repeated checks do not stack copies.
@@ -283,12 +283,12 @@ namespace Mileren.Edr.Client.Commands
 		protected virtual void DataEvent(object sender, DataEventArgs e)
 		{
 
-			if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Refresh)
+			if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Load)
 			{
 				LoadData();
 				e.WantClose = false;
 			}
-			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Confirm)
+			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Accept)
 			{
 				// Controls are copied into parameters before accept, reject, save or check, so
 				// those steps see the user's current input.
@@ -300,11 +300,11 @@ namespace Mileren.Edr.Client.Commands
 				mFrame.ApplyToParameters(); 
 				e.WantClose = RejectData();
 			}
-			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Close)
+			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Reject)
 			{
 				e.WantClose = true; 
 			}
-			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Ready) 
+			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Save) 
 			{
 				mFrame.ApplyToParameters(); 
 				this.Warnings = CheckData(); 
@@ -319,10 +319,10 @@ namespace Mileren.Edr.Client.Commands
 					e.WantClose = SaveData(); 
 				}
 			}
-			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.CheckData)
+			else if (e.EventKind == Mileren.MELREZA.Common.DataEventKind.Check)
 			{
 				mFrame.ApplyToParameters(); 
-				IRC.Common.IDataClassCollection warnings = CheckData(); 
+				Mileren.MELREZA.Common.IDataClassCollection warnings = CheckData(); 
 				if (warnings!=null && warnings.Count > 0)
 					Mileren.Edr.Client.Messages.WarningForm.ShowWarnings(this.mForm, warnings); 
 				else 
@@ -333,7 +333,7 @@ namespace Mileren.Edr.Client.Commands
 				// A check never closes the dialog, whether or not warnings were found.
 				e.WantClose = false; 
 			}
-			else if (e.EventKind == DataEventKind.GetLastPage)
+			else if (e.EventKind == DataEventKind.LPPrn)
 			{
 				// GetLastPage leaves WantClose as it was.
 				if (mFrame.ParamSet.Exists("OPERATION")) 

@@ -29,7 +29,7 @@ namespace Mileren.Edr.Erc.Messages
             if (messagesCollection == null || messagesCollection.List.Count == 0)
                 return;
             // The highest MSG_ID comes first.
-            messagesCollection.Sort("MSG_ID", DataClassCollectionSortMode.DESC);
+            messagesCollection.Sort("MSG_ID", DataClassCollectionSortMode.Descending);
             FormMessagesList formMessages = new FormMessagesList();
             formMessages.Messages = messagesCollection;
             // Attached before ShowDialog, which blocks until the form closes, so the read-status
@@ -87,8 +87,8 @@ namespace Mileren.Edr.Erc.Messages
                 this.isRead = isRead;
             }
 
-            [DataView("UPDATE", "MSG_ID", FTEnum.Int)]
-            [DataView("MSG_ID", FTEnum.Int)]
+            [DataView("UPDATE", "MSG_ID", FTEnum.ftInt32)]
+            [DataView("MSG_ID", FTEnum.ftInt32)]
             public int ID
             {
                 get
@@ -101,7 +101,7 @@ namespace Mileren.Edr.Erc.Messages
                 }
             }
 
-            [DataView("MSG_BODY", FTEnum.String)]
+            [DataView("MSG_BODY", FTEnum.ftString)]
             public string Text
             {
                 get
@@ -117,7 +117,7 @@ namespace Mileren.Edr.Erc.Messages
             /// <summary>
             /// A derived topic for the grid with no setter.
             /// </summary>
-            [DataView("EXTENDED", "MSG_BODY_SHORT", FTEnum.String, StreamerAccess.Get)]
+            [DataView("EXTENDED", "MSG_BODY_SHORT", FTEnum.ftString, StreamerAccess.Write)]
             public string TextTopic
             {
                 get
@@ -141,7 +141,7 @@ namespace Mileren.Edr.Erc.Messages
                 }
             }
 
-            [DataView("EXPIRE_DATE", FTEnum.DateTime)]
+            [DataView("EXPIRE_DATE", FTEnum.ftDate)]
             public DateTime? ExpiryDate
             {
                 get
@@ -154,7 +154,7 @@ namespace Mileren.Edr.Erc.Messages
                 }
             }
 
-            [DataView("START_DATE", FTEnum.DateTime)]
+            [DataView("START_DATE", FTEnum.ftDate)]
             public DateTime? StartDate
             {
                 get
@@ -167,8 +167,8 @@ namespace Mileren.Edr.Erc.Messages
                 }
             }
 
-            [DataView("UPDATE", "MSG_IS_READ", FTEnum.Bool, StreamerAccess.Get)]
-            [DataView("MSG_IS_READ", FTEnum.Bool, StreamerAccess.SetOnly)]
+            [DataView("UPDATE", "MSG_IS_READ", FTEnum.ftBool, StreamerAccess.Write)]
+            [DataView("MSG_IS_READ", FTEnum.ftBool, StreamerAccess.Read)]
             public bool IsRead
             {
                 get

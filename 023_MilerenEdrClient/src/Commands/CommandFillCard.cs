@@ -14,9 +14,6 @@ using Mileren.MELREZA.Common.Parameters;
 
 using Mileren.Edr.Client.Controls;
 using Mileren.Edr.Client.Commands;
-using Mileren.Edr.Client.Commands.ClientCommands;
-using Mileren.Edr.Client.Commands.ClientServiceCalls;
-using Mileren.Edr.Client.Roles;
 
 namespace Mileren.Edr.Client.Commands
 {

@@ -1,5 +1,4 @@
 using System;
-using Mileren.MELREZA.ClientFramework;
 using Mileren.MELREZA.Common;
 using Mileren.Edr.Client;
 using Mileren.Edr.Client.DataObjects;

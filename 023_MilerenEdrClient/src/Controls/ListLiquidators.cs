@@ -15,7 +15,7 @@ namespace Mileren.Edr.Client.Controls
             InitializeComponent();
         }
 
-        public override void AddItem(IRC.Common.IDataClass dc)
+        public override void AddItem(Mileren.MELREZA.Common.IDataClass dc)
         {
             if (dc != null)
             {

@@ -1,4 +1,3 @@
-using Mileren.MELREZA.Desktop.Controls;
 
 namespace Mileren.Edr.Client.Controls
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Mileren.Edr.Client.DataObjects;
 using Mileren.MELREZA.Common;
-using Mileren.MELREZA.Desktop.Controls;
 
 namespace Mileren.Edr.Client.Controls
 {

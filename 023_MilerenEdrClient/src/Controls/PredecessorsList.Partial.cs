@@ -18,7 +18,7 @@ namespace Mileren.Edr.Client.Controls
         /// Создать фрейм для добавления/редактирования.
         /// </summary>
         /// <returns>Фрейм для редактирования предшественников.</returns>
-		protected override IRC.Common.FrameBase getEditingFrame()
+		protected override Mileren.MELREZA.Common.FrameBase getEditingFrame()
 		{
             // Editing frame for a predecessor, created through the frame builder under the key
             // "PREDECESSOR".

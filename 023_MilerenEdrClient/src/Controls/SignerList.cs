@@ -21,7 +21,7 @@ namespace Mileren.Edr.Client.Controls
         /// Создать фрейм для добавления/редактирования.
         /// </summary>
         /// <returns>Фрейм для редактирования подписантов.</returns>
-		protected override IRC.Common.FrameBase getEditingFrame()
+		protected override Mileren.MELREZA.Common.FrameBase getEditingFrame()
 		{
 			// Frame for adding and editing a signer, created through the builder.
 			return Builder.CreateFrame("FrameSigner");

@@ -23,17 +23,17 @@ namespace Mileren.Edr.Client.Controls
 
         #endregion
 
-		protected override IRC.Common.IDataClassCollection filterDataSource(IRC.Common.IDataClassCollection dataSource)
+		protected override Mileren.MELREZA.Common.IDataClassCollection filterDataSource(Mileren.MELREZA.Common.IDataClassCollection dataSource)
 		{
 			return dataSource;
 		}
 
-		protected override IRC.Common.FrameBase getEditingFrame()
+		protected override Mileren.MELREZA.Common.FrameBase getEditingFrame()
 		{
             return Builder.CreateFrame("FrameCardStandaloneBranchEdit");
 		}
 
-		protected override IRC.Common.IDataClass getItem()
+		protected override Mileren.MELREZA.Common.IDataClass getItem()
 		{
 			return DataObjects.DataClassFactory.CreateSubject();
 		}
@@ -42,7 +42,7 @@ namespace Mileren.Edr.Client.Controls
 		/// Copies the branch into the edit frame parameters, shows the dialog and copies the
 		/// results back; returns true only when editing is allowed and the user pressed OK.
 		/// </summary>
-		protected override bool editSubject(IRC.Common.IDataClass dc, bool isIntendedForAdding)
+		protected override bool editSubject(Mileren.MELREZA.Common.IDataClass dc, bool isIntendedForAdding)
 		{
 			if (dc == null)
 				return false;
@@ -53,17 +53,17 @@ namespace Mileren.Edr.Client.Controls
 				// becomes Добавлен after a successful edit.
 				ChangeTypes ct = (ChangeTypes)(dc["Change_type"] == null ? (int)ChangeTypes.Исключен : (int)dc["Change_type"]);
 
-				IRC.Common.FrameBase requestFrame = null;
+				Mileren.MELREZA.Common.FrameBase requestFrame = null;
                 // Walks up the parents to the outermost FrameBase below the form; if there is
                 // none, requestFrame stays null and reading ParamSet throws.
                 for (Control control = this; control != null; control = control.Parent)
                 {
                     if (control is Forms.FormBase) break;
-                    if (control is IRC.Common.FrameBase)
-                        requestFrame = control as IRC.Common.FrameBase;
+                    if (control is Mileren.MELREZA.Common.FrameBase)
+                        requestFrame = control as Mileren.MELREZA.Common.FrameBase;
                 }
 
-				IRC.Common.Parameters.ParamCollection paramset = requestFrame.ParamSet;
+				Mileren.MELREZA.Common.Parameters.ParamCollection paramset = requestFrame.ParamSet;
 				if (paramset != null)
 				{
 					if (paramset.Exists("REQUEST"))
@@ -76,7 +76,7 @@ namespace Mileren.Edr.Client.Controls
 					}
 				}
 
-				IRC.Common.FrameContainer cont = editItemForm.AttachFrame as IRC.Common.FrameContainer;
+				Mileren.MELREZA.Common.FrameContainer cont = editItemForm.AttachFrame as Mileren.MELREZA.Common.FrameContainer;
 				if (cont == null)
 				{
 					return false;
@@ -91,11 +91,11 @@ namespace Mileren.Edr.Client.Controls
 					editItemForm.AttachFrame.ParamSet.Add("SUBJECT", paramset["SUBJECT"].Value);
                 }
 				
-				IRC.Common.Parameters.ParamCollection p = editItemForm.AttachFrame.ParamSet;
+				Mileren.MELREZA.Common.Parameters.ParamCollection p = editItemForm.AttachFrame.ParamSet;
 
 				// activity kinds
-				IRC.Common.IDataClass activity_kind = DataObjects.DataClassFactory.CreateHashtable();
-				DataObjects.DataAdapter.AdjustChangeType(dc["Activity_kinds"] as IRC.Common.IDataClassCollection);
+				Mileren.MELREZA.Common.IDataClass activity_kind = DataObjects.DataClassFactory.CreateHashtable();
+				DataObjects.DataAdapter.AdjustChangeType(dc["Activity_kinds"] as Mileren.MELREZA.Common.IDataClassCollection);
 				activity_kind["ACTIVITY_KINDS"] = dc["Activity_kinds"];
 				// All activity kinds are shown for the ВсеТиповые filter, or when an existing
 				// branch is opened read only.
@@ -103,7 +103,7 @@ namespace Mileren.Edr.Client.Controls
 				p.Add("ACTIVITY_KINDS", activity_kind);
 
 				// members
-				IRC.Common.IDataClassCollection old_members_coll = dc["Members"] as IRC.Common.IDataClassCollection;
+				Mileren.MELREZA.Common.IDataClassCollection old_members_coll = dc["Members"] as Mileren.MELREZA.Common.IDataClassCollection;
 				activity_kind = DataObjects.DataClassFactory.CreateHashtable();
 				activity_kind["MEMBERS"] = old_members_coll;
 				activity_kind["CHANGE_TYPE"] = ChangeFilter;
@@ -113,7 +113,7 @@ namespace Mileren.Edr.Client.Controls
 				// from the card's MEMBERS parameter apply when present.
 				if (paramset.Exists("op_type") && paramset["op_type"].Value != null && double.Parse(paramset["op_type"].Value.ToString()) != 19 && paramset.Exists("MEMBERS"))
 				{
-					IRC.Common.IDataClass old_members = paramset["MEMBERS"].Value as IRC.Common.IDataClass;
+					Mileren.MELREZA.Common.IDataClass old_members = paramset["MEMBERS"].Value as Mileren.MELREZA.Common.IDataClass;
 					if (old_members != null && old_members["ALLOWED_ACTIONS"] != null)
 						aa = (AllowedActions)old_members["ALLOWED_ACTIONS"];
 				}
@@ -130,7 +130,7 @@ namespace Mileren.Edr.Client.Controls
                 }
 
 				// stand-alone branch in member collection
-				IRC.Common.IDataClassCollection members_coll = old_members_coll.Find("Sbj_role", (int)SubjectRole.StandaloneBranch);
+				Mileren.MELREZA.Common.IDataClassCollection members_coll = old_members_coll.Find("Sbj_role", (int)SubjectRole.StandaloneBranch);
 				if (members_coll.Count > 0)
 					p.Add("STANDALONE_BRANCH", members_coll[0]);
 				else
@@ -174,27 +174,27 @@ namespace Mileren.Edr.Client.Controls
 					DataObjects.DataAdapter.ParametersToSubject(dc, p);
 
 					// activity kind
-					activity_kind = p["ACTIVITY_KINDS"].Value as IRC.Common.IDataClass;
+					activity_kind = p["ACTIVITY_KINDS"].Value as Mileren.MELREZA.Common.IDataClass;
 					dc["Activity_kinds"] = activity_kind["ACTIVITY_KINDS"];
 
 					// members
-					members_coll = (((p["MEMBERS"].Value as IRC.Common.IDataClass)["MEMBERS"]) as IRC.Common.IDataClassCollection);
+					members_coll = (((p["MEMBERS"].Value as Mileren.MELREZA.Common.IDataClass)["MEMBERS"]) as Mileren.MELREZA.Common.IDataClassCollection);
 
 					// stand-alone branch in member collection
-					IRC.Common.IDataClassCollection old_coll = members_coll.Find("Sbj_role", (int)SubjectRole.StandaloneBranch);
+					Mileren.MELREZA.Common.IDataClassCollection old_coll = members_coll.Find("Sbj_role", (int)SubjectRole.StandaloneBranch);
 					if (old_coll.Count > 0)
 						members_coll.Remove(old_coll[0]);
 
-					IRC.Common.IDataClass standalonebranch = p["STANDALONE_BRANCH"].Value as IRC.Common.IDataClass;
+					Mileren.MELREZA.Common.IDataClass standalonebranch = p["STANDALONE_BRANCH"].Value as Mileren.MELREZA.Common.IDataClass;
 					standalonebranch["Sbj_role"] = (int)SubjectRole.StandaloneBranch;
 
                     members_coll.Add(standalonebranch);
 						
-					IRC.Common.IDataClassCollection new_members_coll = dc["Members"] as IRC.Common.IDataClassCollection;
+					Mileren.MELREZA.Common.IDataClassCollection new_members_coll = dc["Members"] as Mileren.MELREZA.Common.IDataClassCollection;
 					// Members already on dc but missing from the edited collection are appended so
 					// they are not lost.
 					if (new_members_coll != null && new_members_coll.Count > 0)
-						foreach (IRC.Common.IDataClass member in new_members_coll)
+						foreach (Mileren.MELREZA.Common.IDataClass member in new_members_coll)
 						{
 							if (!members_coll.Contains(member))
 								members_coll.Add(member);

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Mileren.Edr.Client.Controls;
 using Mileren.MELREZA.Common;
-using Mileren.MELREZA.EDRClient.Controls;
 
 namespace Mileren.Edr.Client.Frames
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Mileren.Edr.Client.Controls;
 using Mileren.MELREZA.Common;
-using Mileren.MELREZA.EDRClient.Controls;
 
 namespace Mileren.Edr.Client.Frames
 {

@@ -34,7 +34,7 @@ namespace Mileren.Edr.Client.Frames {
            
             frameDocuments.BeginUpdate();
             IDataClassCollection docs = DataAdapter.LoadDomainDictionary(Dictionary, this.ActualityDate);
-            docs.Sort("sort_order",DataClassCollectionSortMode.Numeric);
+            docs.Sort("sort_order",DataClassCollectionSortMode.Ascending);
             frameDocuments.Items.Clear();
             IDataClassCollection selitems = null;
             if (this.ParamSet.Exists("SelectedItems")) {

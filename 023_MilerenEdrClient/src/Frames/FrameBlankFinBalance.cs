@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Mileren.Edr.Client;
 using Mileren.Edr.Client.DataObjects;
-using Mileren.Edr.Client.Standards;
 using Mileren.MELREZA.Common;
 
 namespace Mileren.Edr.Client.Frames

@@ -8,7 +8,6 @@ namespace Mileren.Edr.Client.Frames
     using System.Windows.Forms;
     using Mileren.Edr.Client;
     using Mileren.Edr.Client.DataObjects;
-    using Mileren.Edr.Client.Documents;
     using Mileren.Edr.Client.Frames;
     using Mileren.Edr.Client.Controls;
     using Mileren.MELREZA.Common;

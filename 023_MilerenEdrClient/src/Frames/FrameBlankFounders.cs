@@ -5,11 +5,10 @@ namespace Mileren.Edr.Client.Frames
     using System.Drawing;
     using System.Windows.Forms;
 
-    using IRC.Common;
+    using Mileren.MELREZA.Common;
     using Mileren.Edr.Client;
     using Mileren.Edr.Client.Controls;
     using Mileren.Edr.Client.Frames;
-    using Mileren.Edr.Client.Documents;
 
     /// <summary>
     /// Ïàíåëü äîêóìåíòà "Ó÷àñòíèêè" áëàíêà ðåã. äåëà

@@ -72,20 +72,20 @@ namespace Mileren.Edr.Client.Frames
             switch (dr)
             {
                 case DialogResult.OK:
-                    return OnDataEvent(DataEventKind.OK);
+                    return OnDataEvent(DataEventKind.Save);
                 case DialogResult.Cancel:
                     return OnDataEvent(DataEventKind.Cancel);
                 case DialogResult.Yes:
-                    return OnDataEvent(DataEventKind.Yes);
+                    return OnDataEvent(DataEventKind.Accept);
                 case DialogResult.No:
-                    return OnDataEvent(DataEventKind.No);
+                    return OnDataEvent(DataEventKind.Reject);
                 // Ignore and Retry raise their events but always return false, so the dialog stays
                 // open; Retry maps to the Expand event.
                 case DialogResult.Ignore:
-                    OnDataEvent(DataEventKind.Ignore);
+                    OnDataEvent(DataEventKind.Check);
                     return false;
                 case DialogResult.Retry:
-				    OnDataEvent(DataEventKind.Expand);
+				    OnDataEvent(DataEventKind.LPPrn);
                     return false;
                 default:
                     return base.AreYouReady(dr);

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
-using Mileren.MELREZA.Common.Log;
 using Mileren.Edr.Client;
 
 namespace Mileren.Edr.Client.Frames

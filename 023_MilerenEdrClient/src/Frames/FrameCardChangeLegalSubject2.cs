@@ -2,11 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Mileren.Edr.Client;
-using Mileren.Edr.Client.Gui;
-using Mileren.Edr.Client.Subject;
 using Mileren.MELREZA.Common;
-using Mileren.MELREZA.Common.DataBase;
-using Mileren.MELREZA.Common.Gui;
 using Mileren.MELREZA.Common.Parameters;
 
 namespace Mileren.Edr.Client.Frames

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Mileren.Edr.Client;
 using Mileren.MELREZA.Common;
-using Mileren.MELREZA.Common.Types;
 
 
 namespace Mileren.Edr.Client.Frames

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DataObjectLibrary;
-using DataObjectLibrary.Const;
 using Mileren.MELREZA.Common;
 
 using Mileren.Edr.Client.DataObjects;

@@ -1,4 +1,4 @@
-using Mileren.Edr.Client.DataObject;
+using Mileren.Edr.Client.DataObjects;
 using Mileren.MELREZA.Common;
 
 namespace Mileren.Edr.Client.Frames

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Mileren.Edr.Client;
-using Mileren.Edr.Common;
 using Mileren.MELREZA.Common;
 
 namespace Mileren.Edr.Client.Frames

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Mileren.Edr.Client;
-using Mileren.Edr.Common;
 using Mileren.MELREZA.Common;
 
 namespace Mileren.Edr.Client.Frames

@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using Mileren.Edr.Client.Controls;
 using Mileren.MELREZA.Common;
-using Mileren.Edr.Client.Controls.UICommon;
-using Mileren.SubSystems.IrcUtils;
 
-using Mileren.Edr.Client.DataClasses;
-using Mileren.MELREZA.Common.ParamMetaData;
+using Mileren.Edr.Client.DataObjects;
 
 namespace Mileren.Edr.Client.Frames
 {

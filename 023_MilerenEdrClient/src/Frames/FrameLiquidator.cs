@@ -4,9 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
-using Mileren.Edr.Client.Restrictions;
-using Mileren.Edr.Client.Restrictions.ReportExtender;
-using Mileren.MELREZA.Common.Restrictions;
 
 namespace Mileren.Edr.Client.Frames
 {

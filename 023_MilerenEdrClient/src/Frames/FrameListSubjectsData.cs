@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Mileren.Edr.Client.Controls;
 using Mileren.MELREZA.Common;
-using Mileren.MELREZA.EDRClient.Controls;
 
 namespace Mileren.Edr.Client.Frames
 {

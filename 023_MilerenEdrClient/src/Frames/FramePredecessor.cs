@@ -5,10 +5,7 @@ using System.Drawing;
 
 
 using Mileren.MELREZA.Common;
-using Mileren.Edr.Client.Restrictions;
-using Mileren.Edr.Client.Restrictions.ReportExtender;
 using Mileren.MELREZA.Common.Parameters;
-using Mileren.MELREZA.Common.Restrictions;
 
 
 namespace Mileren.Edr.Client.Frames

@@ -81,8 +81,8 @@ namespace Mileren.MELREZA.Common
                 return;
             this.index = property;
             DataClassCollectionSortMode sortMode = direction == ListSortDirection.Ascending ?
-                DataClassCollectionSortMode.ASCENDING :
-                DataClassCollectionSortMode.DESCENDING;
+                DataClassCollectionSortMode.Ascending :
+                DataClassCollectionSortMode.Descending;
             // The property name is used as the field code for the DEFAULT view, so a column from
             // EXTENDED only can match no field and sort all rows as equal.
             this.Sort(property.Name, sortMode);
@@ -127,7 +127,7 @@ namespace Mileren.MELREZA.Common
                     {
                         base.Sort(Params);
                         this.sortDirection = (DataClassCollectionSortMode)(p.Value) ==
-                            DataClassCollectionSortMode.ASCENDING ?
+                            DataClassCollectionSortMode.Ascending ?
                             ListSortDirection.Ascending : ListSortDirection.Descending;
                     }
                 }
@@ -215,8 +215,8 @@ namespace Mileren.MELREZA.Common
                 // With no records, only Id and Name are offered as columns, so an empty grid still
                 // has a shape.
                 viewProperties = new Hashtable(2);
-                viewProperties.Add("Id", new DataViewAttribute("id", FTEnum.FLOAT));
-                viewProperties.Add("Name", new DataViewAttribute("name", FTEnum.STRING));
+                viewProperties.Add("Id", new DataViewAttribute("id", FTEnum.ftDouble));
+                viewProperties.Add("Name", new DataViewAttribute("name", FTEnum.ftString));
             }
             else
             {
@@ -280,10 +280,8 @@ namespace Mileren.MELREZA.Common
             /// </returns>
             public override bool IsReadOnly
             {
-                // Only the READ access mode makes a column read-only here. DataClass also treats
-                // READ_ON_SERVER_WIRTE_ON_CLIENT as read-only, so a grid edit on such a column
-                // throws when the value is set.
-                get { return dva.AccessMode == StreamerAccess.READ; }
+                // The same rule as DataClass: only Write fields are read-only.
+                get { return dva.AccessMode == StreamerAccess.Write; }
             }
 
             /// <summary>
@@ -372,20 +370,20 @@ namespace Mileren.MELREZA.Common
             {
                 switch (aFType)
                 {
-                    case FTEnum.INTEGER:
+                    case FTEnum.ftInt32:
                         return typeof(int);
-                    case FTEnum.LONG:
+                    case FTEnum.ftInt64:
                         return typeof(long);
-                    case FTEnum.FLOAT:
+                    case FTEnum.ftDouble:
                         return typeof(double);
-                    case FTEnum.STRING:
+                    case FTEnum.ftString:
                         return typeof(string);
-                    case FTEnum.DATETIME:
+                    case FTEnum.ftDate:
                         return typeof(DateTime);
-                    case FTEnum.BOOLEAN:
+                    case FTEnum.ftBool:
                         return typeof(bool);
-                    case FTEnum.DEPENDANT:
-                    case FTEnum.DEPENDANT_COLLECTION:
+                    case FTEnum.ftIDataClass:
+                    case FTEnum.ftIDataClassCollection:
                         return typeof(string);
                     default:
                         // Field types not listed give no column type.

@@ -43,8 +43,8 @@ namespace Mileren.MELREZA.Common
                 pc.Add(
                     item.PropertyDescriptor.Name,
                     item.SortDirection == ListSortDirection.Ascending
-                        ? DataClassCollectionSortMode.ASCENDING
-                        : DataClassCollectionSortMode.DESCENDING);
+                        ? DataClassCollectionSortMode.Ascending
+                        : DataClassCollectionSortMode.Descending);
             }
 
             this.Sort(pc);

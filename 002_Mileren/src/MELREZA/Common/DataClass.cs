@@ -226,8 +226,9 @@ namespace Mileren.MELREZA.Common
             {
                 if (item.ViewName == viewName)
                 {
-                    bool readOnly = (item.AccessMode == StreamerAccess.READ)
-                        || (item.AccessMode == StreamerAccess.READ_ON_SERVER_WIRTE_ON_CLIENT);
+                    // Write marks a field that is only written out (a computed lookup): it cannot
+                    // be set. Read and ReadWrite fields are read in, so they can.
+                    bool readOnly = item.AccessMode == StreamerAccess.Write;
                     readOnlyCache.Add(pi, readOnly);
                     return readOnly;
                 }
@@ -244,7 +245,7 @@ namespace Mileren.MELREZA.Common
         #region ICloneable Members
 
         /// <summary>
-        /// Copies only fields marked WRITE or READ_WRITE. Nested records are cloned deeply, and
+        /// Copies only fields marked Read or ReadWrite. Nested records are cloned deeply, and
         /// collections are cloned only when they are not empty. Change events fire on the copy.
         /// </summary>
         public object Clone()
@@ -261,12 +262,12 @@ namespace Mileren.MELREZA.Common
                 foreach (DataViewAttribute attr in p.GetCustomAttributes(
                     typeof(DataViewAttribute), true))
                 {
-                    if ((attr.AccessMode == StreamerAccess.WRITE)
-                        || (attr.AccessMode == StreamerAccess.READ_WRITE))
+                    if ((attr.AccessMode == StreamerAccess.Read)
+                        || (attr.AccessMode == StreamerAccess.ReadWrite))
                     {
                         try
                         {
-                            if (attr.FieldType == FTEnum.DEPENDANT)
+                            if (attr.FieldType == FTEnum.ftIDataClass)
                             {
                                 IDataClass objSource = DCUtils.ConvertToDC(
                                     p.GetValue(this, tIndex));
@@ -276,7 +277,7 @@ namespace Mileren.MELREZA.Common
                                 p.SetValue(result, objCopy, tIndex);
                                 resultDC.FireAttributeChanged(attr.ViewName, p.Name, objCopy);
                             }
-                            else if (attr.FieldType == FTEnum.DEPENDANT_COLLECTION)
+                            else if (attr.FieldType == FTEnum.ftIDataClassCollection)
                             {
                                 IDataClassCollection dcColl = p.GetValue(this, tIndex) as IDataClassCollection;
                                 if ((dcColl != null) && (dcColl.Count > 0))
@@ -348,18 +349,18 @@ namespace Mileren.MELREZA.Common
                         foreach (DataViewAttribute attr in pTarget.GetCustomAttributes(
                             typeof(DataViewAttribute), true))
                         {
-                            if ((attr.AccessMode == StreamerAccess.WRITE)
-                                || (attr.AccessMode == StreamerAccess.READ_WRITE))
+                            if ((attr.AccessMode == StreamerAccess.Read)
+                                || (attr.AccessMode == StreamerAccess.ReadWrite))
                             {
                                 try
                                 {
-                                    if (attr.FieldType == FTEnum.DEPENDANT)
+                                    if (attr.FieldType == FTEnum.ftIDataClass)
                                     {
                                         IDataClass target = DCUtils.ConvertToDC(pTarget.GetValue(this, tIndex));
                                         IDataClass src = DCUtils.ConvertToDC(pSource.GetValue(source, tIndex));
                                         target.Assign(src);
                                     }
-                                    else if (attr.FieldType == FTEnum.DEPENDANT_COLLECTION)
+                                    else if (attr.FieldType == FTEnum.ftIDataClassCollection)
                                     {
                                         IDataClassCollection dcColl = pSource.GetValue(source, tIndex) as IDataClassCollection;
                                         // A null or empty source collection leaves the target

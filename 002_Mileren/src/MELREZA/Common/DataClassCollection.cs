@@ -240,7 +240,7 @@ namespace Mileren.MELREZA.Common
 
         public void Sort(string attr)
         {
-            this.Sort(attr, DataClassCollectionSortMode.ASCENDING);
+            this.Sort(attr, DataClassCollectionSortMode.Ascending);
         }
         #endregion
 

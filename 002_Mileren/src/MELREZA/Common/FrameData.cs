@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Reflection;
 using System.ComponentModel;
-using XPCommonControls.UiUtils;
 
 namespace Mileren.MELREZA.Common
 {

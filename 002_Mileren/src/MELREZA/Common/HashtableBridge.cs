@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Reflection;
 using Mileren.MELREZA.Common.Parameters;
-using Mileren.MELREZA.Daf.Utils;
-using Mileren.MELREZA.Daf.Utils.Common;
 
 namespace Mileren.MELREZA.Common
 {
@@ -291,7 +289,7 @@ namespace Mileren.MELREZA.Common
                 // A fresh instance is always created for a class field. It is filled from the keys
                 // that start with the field's prefix, then assigned and the parent is marked
                 // non-empty, even when no key matched.
-                if (attr.FieldType == FTEnum.CLASS)
+                if (attr.FieldType == FTEnum.ftIDataClass)
                 {
                     // The property is found by name ignoring case, because view field names may
                     // differ in case from property names.
@@ -324,7 +322,7 @@ namespace Mileren.MELREZA.Common
                         dc.IsEmpty = false;
                     }
                 }
-                else if (attr.FieldType == FTEnum.COLLECTION)
+                else if (attr.FieldType == FTEnum.ftIDataClassCollection)
                 {
                     btrch = new HashtableBridge();
                     btrch.Params.Add(PARAM_NAME,  PName + "." + fieldname);

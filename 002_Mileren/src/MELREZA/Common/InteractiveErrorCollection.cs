@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using Mileren.MELREZA.Common.Streamers;
 
 
 namespace Mileren.MELREZA.Common

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Mileren.MELREZA.Common.Streamers;
 
 namespace Mileren.MELREZA.Common
 {
@@ -110,7 +109,7 @@ namespace Mileren.MELREZA.Common
         #endregion
 
         #region NEO Fields
-        [DataView("DEFAULT", "ctl_name", FTEnum.STRING, StreamerAccess.READ)]
+        [DataView("DEFAULT", "ctl_name", FTEnum.ftString, StreamerAccess.Read)]
         public string Ctl_name
         {
             get { return fullControlName; }
@@ -118,7 +117,7 @@ namespace Mileren.MELREZA.Common
             {fullControlName = value; }
         }
 
-        [DataView("DEFAULT", "err_message", FTEnum.STRING, StreamerAccess.READ)]
+        [DataView("DEFAULT", "err_message", FTEnum.ftString, StreamerAccess.Read)]
         public string Err_message
         {
             get { return messageText; }
@@ -126,7 +125,7 @@ namespace Mileren.MELREZA.Common
         }
 
         double? skipping = null;
-        [DataView("DEFAULT", "skipping", FTEnum.NUMBER, StreamerAccess.READ)]
+        [DataView("DEFAULT", "skipping", FTEnum.ftDouble, StreamerAccess.Read)]
         public double? Skipping
         {
             get { return skipping; }
@@ -142,7 +141,7 @@ namespace Mileren.MELREZA.Common
         }
 
         double? err_code = null;
-        [DataView("DEFAULT", "err_code", FTEnum.NUMBER, StreamerAccess.READ)]
+        [DataView("DEFAULT", "err_code", FTEnum.ftDouble, StreamerAccess.Read)]
         public double? Err_code
         {
             get { return err_code; }
@@ -151,7 +150,7 @@ namespace Mileren.MELREZA.Common
         }
 
         double? id = null;
-        [DataView("DEFAULT", "id", FTEnum.NUMBER, StreamerAccess.READ)]
+        [DataView("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.Read)]
         public double? Id
         {
             get { return id; }
@@ -159,7 +158,7 @@ namespace Mileren.MELREZA.Common
         }
 
         double? parent_id = null;
-        [DataView("DEFAULT", "parent_id", FTEnum.NUMBER, StreamerAccess.READ)]
+        [DataView("DEFAULT", "parent_id", FTEnum.ftDouble, StreamerAccess.Read)]
         public double? Parent_id
         {
             get { return parent_id; }
@@ -167,14 +166,14 @@ namespace Mileren.MELREZA.Common
         }
 
         double? ctl_type = null;
-        [DataView("DEFAULT", "ctl_type", FTEnum.NUMBER, StreamerAccess.READ)]
+        [DataView("DEFAULT", "ctl_type", FTEnum.ftDouble, StreamerAccess.Read)]
         public double? Ctl_type
         {
             get { return ctl_type; }
             set { ctl_type = value; }
         }
 
-        [DataView("DEFAULT", "ctl_path", FTEnum.STRING, StreamerAccess.READ)]
+        [DataView("DEFAULT", "ctl_path", FTEnum.ftString, StreamerAccess.Read)]
         public string Ctl_path
         {
             get { return ctl_path; }

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Windows.Forms;
 using System.IO;
-using Mileren.Web.Security;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using Mileren.Edr.Client.Service;
-using Mileren.MELREZA.Service.Credentials;
-using Mileren.Edr.Client.Storage;
 using System.Drawing;
 
 namespace Mileren.MELREZA.Common

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using XPCommonControls;
 using Mileren.Edr.Client.Controls;
 
 namespace Mileren.MELREZA.Common

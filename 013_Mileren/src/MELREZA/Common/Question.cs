@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using XPCommonControls;
 
 namespace Mileren.MELREZA.Common {
     public class Question :MessageBase

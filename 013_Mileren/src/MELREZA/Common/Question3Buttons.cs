@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using XPCommonControls;
 
 namespace Mileren.MELREZA.Common {
     public class Question3Buttons : Question

@@ -3,11 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Mileren.MELREZA.Common.Parameters;
-using Mileren.MELREZA.Common.Utils;
 using Mileren.Edr.Client;
 using Mileren.Edr.Client.Controls;
 using Mileren.Edr.Client.DataObjects;
-using Mileren.MELREZA.Common.Exceptions;
 
 namespace Mileren.MELREZA.Common
 {

@@ -23,7 +23,7 @@ namespace Mileren.MELREZA.Common
 		/// <summary>
 		/// Перший рівень АТУ
 		/// </summary>
-		[DataView("DEFAULT", "level1", FTEnum.Object, StreamerAccess.Normal)]
+		[DataView("DEFAULT", "level1", FTEnum.ftIDataClass, StreamerAccess.ReadWrite)]
 		public ATU_UNIT Level1
 		{
 			// Each level getter creates an empty unit on demand, so callers never get null from
@@ -41,7 +41,7 @@ namespace Mileren.MELREZA.Common
 		/// <summary>
 		/// Другий рівень АТУ
 		/// </summary>
-		[DataView("DEFAULT", "level2", FTEnum.Object, StreamerAccess.Normal)]
+		[DataView("DEFAULT", "level2", FTEnum.ftIDataClass, StreamerAccess.ReadWrite)]
 		public ATU_UNIT Level2
 		{
 			get
@@ -57,7 +57,7 @@ namespace Mileren.MELREZA.Common
 		/// <summary>
 		/// Третій рівень АТУ
 		/// </summary>
-		[DataView("DEFAULT", "level3", FTEnum.Object, StreamerAccess.Normal)]
+		[DataView("DEFAULT", "level3", FTEnum.ftIDataClass, StreamerAccess.ReadWrite)]
 		public ATU_UNIT Level3
 		{
 			get

@@ -52,7 +52,7 @@ namespace Mileren.MELREZA.Common
         ///<summary>
         /// Найменування АТУ
         ///</summary>
-        [DataView("DEFAULT", "atu_name", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "atu_name", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Atu_name
         {
             get{ return atu_name; }
@@ -61,7 +61,7 @@ namespace Mileren.MELREZA.Common
 		///<summary>
         /// Код записи об'єкта
         ///</summary>
-        [DataView("DEFAULT", "id", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public double? Id
         {
             get { return id; }
@@ -70,7 +70,7 @@ namespace Mileren.MELREZA.Common
 		///<summary>
         /// Код типу
         ///</summary>
-        [DataView("DEFAULT", "atu_type", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "atu_type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public double? Atu_type
         {
             get { return atu_type; }
@@ -82,7 +82,7 @@ namespace Mileren.MELREZA.Common
 		///<summary>
         /// Код рівня
         ///</summary>
-        [DataView("DEFAULT", "atu_level", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "atu_level", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public double? Atu_level
         {
             get { return atu_level; }
@@ -91,7 +91,7 @@ namespace Mileren.MELREZA.Common
 		///<summary>
         /// Код АТУ-ід
         ///</summary>
-        [DataView("DEFAULT", "atu_atu_id", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "atu_atu_id", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public double? Atu_atu_id
         {
             get { return atu_atu_id; }
@@ -101,7 +101,7 @@ namespace Mileren.MELREZA.Common
         /// <summary>
         /// Повертає посилання на об'єкт довідника типів АТУ для рівня цього елементу. Для доступу потрібно встановити атрибут "extended" класу "ATU_UNIT".
         /// </summary>
-        [DataView("EXTENDED", "atu_type", FTEnum.Object, StreamerAccess.Normal)]
+        [DataView("EXTENDED", "atu_type", FTEnum.ftIDataClass, StreamerAccess.ReadWrite)]
         public IDataClass Atu_type_ex
         {
             get
@@ -164,7 +164,7 @@ namespace Mileren.MELREZA.Common
 		///<summary>
         /// Код АТУ код
         ///</summary>
-        [DataView("DEFAULT", "atu_code", FTEnum.String, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "atu_code", FTEnum.ftString, StreamerAccess.ReadWrite)]
         public string Atu_code
         {
             get { return atu_code; }
@@ -173,7 +173,7 @@ namespace Mileren.MELREZA.Common
 		///<summary>
         /// Код статусу об'єкту у АТУ
         ///</summary>
-        [DataView("DEFAULT", "atu_obj_status", FTEnum.Number, StreamerAccess.Normal)]
+        [DataView("DEFAULT", "atu_obj_status", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
         public double? AtuObjStatus
         {
             get { return atuObjStatus; }

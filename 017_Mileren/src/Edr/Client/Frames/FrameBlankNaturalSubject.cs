@@ -6,12 +6,10 @@ using System.Windows.Forms;
 
 using Mileren.Edr;
 using Mileren.Edr.Client.DataObjects;
-using Mileren.Edr.Client.Classificators;
 using Mileren.Edr.Client.Frames;
 using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
 using Mileren.Edr.Client.Controls;
-using Mileren.Edr.Client.Containers;
 
 namespace Mileren.Edr.Client.Frames
 {

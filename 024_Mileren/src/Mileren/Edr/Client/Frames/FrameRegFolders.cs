@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 using Mileren.Edr.Client.Controls;
 using Mileren.Edr.Client.DataObjects;
-using Mileren.Edr.Client.Operations;
+using static Mileren.Edr.Client.Operations;
 using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
 
