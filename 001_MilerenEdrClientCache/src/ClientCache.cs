@@ -145,7 +145,7 @@ namespace Mileren.Edr.Client.Cache
 		private const string DomainQuery1 = "SELECT * FROM CG_REF_CODES WHERE DOMAIN_NAME = '{0}'";
 		private const string DomainQuery = "SELECT * FROM CG_REF_CODES WHERE DOMAIN_NAME = ?";
 		private const string CacheIdQuery = "SELECT CACHE_ID FROM CACHE_TABLES WHERE TABLE_NAME = '{0}'";
-		private const string DeleteDomainQuery = "DELETE DROM FROM CG_REF_CODES WHERE DOMAIN_NAME = '{0}'";
+		private const string DeleteDomainQuery = "DELETE FROM CG_REF_CODES WHERE DOMAIN_NAME = '{0}'";
 		private const string InsertDomainQuery = "INSERT INTO CG_REF_CODES (ID, DOMAIN_NAME, ABBREVIATION, NAME, RV_START_DATE, HIGH_VALUE)"
 			+ " VALUES (@ID, @DOMAIN_NAME, @ABBREVIATION, @NAME, @RV_START_DATE, @HIGH_VALUE)";
 
@@ -851,10 +851,11 @@ namespace Mileren.Edr.Client.Cache
 									localConn ), dt );
 
 					FireCacheProgress();
-					// An empty cache leads to the rename block, which expects server-side column
-					// names (AK_ID, CODE, AK_AK_ID) that an empty local read does not contain.
+					// An empty cache is refilled from the server, whose column names (AK_ID, CODE,
+					// AK_AK_ID) the rename block turns into the domain ones.
 					if( dt.Rows.Count == 0 )
 					{
+						dt = dbUtils.GetActivityKinds();
 						FireCacheProgress();
 
 						DataColumnCollection dcc = dt.Columns;
@@ -1161,7 +1162,7 @@ namespace Mileren.Edr.Client.Cache
 			// Only stores the path and builds the connection; the database file and its tables are
 			// created or repaired later, so every public getter assumes Init has already run and
 			// the file exists.
-			localConn = new System.Data.OleDb.OleDbConnection(
+			localConn = new OleDbConnection(
 				string.Format( CONNECTION_STRING, localCachePath ) );
 			dbUtils = DataBaseUtils.Instance;
 		}

@@ -718,7 +718,7 @@ namespace Mileren.Edr.Client.DataObjects
                             IDataClassCollection members = subject["members"] as IDataClassCollection;
                             if (members != null)
                             {
-                                IDataClassCollection mainSubjects = members.Find("Sbj_role", (int)SubjectRole.MainSubject);
+                                IDataClassCollection mainSubjects = members.Find("Sbj_role", (int)SubjectRole.Spd);
                                 // The subject code goes into the file name only when exactly one
                                 // main-subject member exists and its code is non-empty. Otherwise
                                 // the name is type plus timestamp.
@@ -1642,20 +1642,20 @@ namespace Mileren.Edr.Client.DataObjects
                         // are attached to neither.
                         switch (subRepType)
                         {
-                            case FinSubReportTypes.BalLeft:
-                            case FinSubReportTypes.BalRight:
-                            case FinSubReportTypes.BalManDisp:
-                            case FinSubReportTypes.BalOwnCpt:
-                            case FinSubReportTypes.BalLiab:
-                            case FinSubReportTypes.EndBalAsset:
+                            case FinSubReportTypes.Active:
+                            case FinSubReportTypes.Passive:
+                            case FinSubReportTypes.Active_m:
+                            case FinSubReportTypes.Passive_m:
+                            case FinSubReportTypes.Passive_b:
+                            case FinSubReportTypes.Active_b:
                                 if (reportType == FinReportTypes.Balance) rep.Fin_SubReports.Add(sbRep);
                                 break;
-                            case FinSubReportTypes.ProfLoss:
-                            case FinSubReportTypes.OpActOth:
-                            case FinSubReportTypes.ExpCost:
-                            case FinSubReportTypes.PerCost:
-                            case FinSubReportTypes.EndBalRes:
-                                if (reportType == FinReportTypes.Result) rep.Fin_SubReports.Add(sbRep);
+                            case FinSubReportTypes.Result:
+                            case FinSubReportTypes.Margin:
+                            case FinSubReportTypes.OperationSpend:
+                            case FinSubReportTypes.Result_m:
+                            case FinSubReportTypes.Result_b:
+                                if (reportType == FinReportTypes.Report) rep.Fin_SubReports.Add(sbRep);
                                 break;
                         }
                     }
@@ -2172,11 +2172,11 @@ namespace Mileren.Edr.Client.DataObjects
             ParamCollection param = new ParamCollection();
             switch (Operations.SbjType((long)optype))
             {
-                case SubjectTypes.Person:
+                case SubjectTypes.Legal:
                     if (CommonDataFileExist(100))
                         LoadCardFromFile(Consts.GetFileName(100, true) + ".zip", param);
                     break;
-                case SubjectTypes.EntityBusinessPerson:
+                case SubjectTypes.Natural:
                     if (CommonDataFileExist(101))
                         LoadCardFromFile(Consts.GetFileName(101, true) + ".zip", param);
                     break;
@@ -2359,7 +2359,7 @@ namespace Mileren.Edr.Client.DataObjects
                 members.Remove(sbj);
                 if (sbj["sbj_role"] != null)
                 {
-                    if (((object)sbj["sbj_role"]).ToString() == ((int)(SubjectRole.BankOperAdmInd)).ToString())
+                    if (((object)sbj["sbj_role"]).ToString() == ((int)(SubjectRole.Spd)).ToString())
                     {
                         members.Add(sbj);
                     }
@@ -2521,13 +2521,13 @@ namespace Mileren.Edr.Client.DataObjects
                 {
                     if (dc["Change_type"] != null)
                     {
-                        if ((int)(ChangeTypes)dc["Change_type"] == (int)ChangeTypes.DataAdmin)
+                        if ((int)(ChangeTypes)dc["Change_type"] == (int)ChangeTypes.NoChange)
                         {
                             dc["Change_type"] = null;
                         }
-                        else if ((int)(ChangeTypes)dc["Change_type"] == (int)ChangeTypes.NoAddress)
+                        else if ((int)(ChangeTypes)dc["Change_type"] == (int)ChangeTypes.Insert)
                         {
-                            dc["Change_type"] = ChangeTypes.NoAddress;
+                            dc["Change_type"] = ChangeTypes.Insert;
                         }
                     }
                 }
@@ -2538,11 +2538,11 @@ namespace Mileren.Edr.Client.DataObjects
                     // turning DataAdmin and zero flags into null.
                     if (dc["Change_type"] == null || (int)(ChangeTypes)dc["Change_type"] == 0)
                     {
-                        dc["Change_type"] = ChangeTypes.DataAdmin;
+                        dc["Change_type"] = ChangeTypes.NoChange;
                     }
-                    else if ((int)(ChangeTypes)dc["Change_type"] == (int)ChangeTypes.NoAddress)
+                    else if ((int)(ChangeTypes)dc["Change_type"] == (int)ChangeTypes.Insert)
                     {
-                        dc["Change_type"] = ChangeTypes.NoAddress;
+                        dc["Change_type"] = ChangeTypes.Insert;
                     }
                 }
                 // Изменение типов
@@ -2582,11 +2582,11 @@ namespace Mileren.Edr.Client.DataObjects
                 {
                     if (branch["Change_type"] != null)
                     {
-                        if ((int)(ChangeTypes)branch["Change_type"] == (int)ChangeTypes.BranchDataAdmin)
+                        if ((int)(ChangeTypes)branch["Change_type"] == (int)ChangeTypes.NoChange)
                         {
                             branch["Change_type"] = null;
                         }
-                        else if ((int)(ChangeTypes)branch["Change_type"] == (int)ChangeTypes.BranchNoAddress)
+                        else if ((int)(ChangeTypes)branch["Change_type"] == (int)ChangeTypes.Insert)
                         {
                             branch["Change_type"] = (int)ChangeTypes.AddOrReOpen;
                         }
@@ -2596,11 +2596,11 @@ namespace Mileren.Edr.Client.DataObjects
                 {
                     if (branch["Change_type"] == null || (int)(ChangeTypes)branch["Change_type"] == 0)
                     {
-                        branch["Change_type"] = (int)ChangeTypes.BranchDataAdmin;
+                        branch["Change_type"] = (int)ChangeTypes.NoChange;
                     }
                     else if ((int)(ChangeTypes)branch["Change_type"] == (int)ChangeTypes.AddOrReOpen)
                     {
-                        branch["Change_type"] = (int)ChangeTypes.BranchNoAddress;
+                        branch["Change_type"] = (int)ChangeTypes.Insert;
                     }
                 }
             }

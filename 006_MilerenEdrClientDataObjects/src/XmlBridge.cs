@@ -280,10 +280,10 @@ namespace Mileren.Edr.Client.DataObjects {
                       tmp = SubjectRole.Spd.ToString();
                       break;
                     case "2":
-                      tmp = SubjectRole.Signer.ToString();
+                      tmp = SubjectRole.SIGNER.ToString();
                       break;
                     case "4":
-                      tmp = SubjectRole.Founder.ToString();
+                      tmp = SubjectRole.FOUNDER.ToString();
                       break;
                     case "3":
                       tmp = SubjectRole.Boss.ToString();
@@ -364,20 +364,20 @@ namespace Mileren.Edr.Client.DataObjects {
                   // Here the stored value must be a boxed int. Values not listed are written as
                   // "None".
                   switch ((ChangeTypes)(int)tmp) {
-                    case ChangeTypes.InsertData:
-                      tmp = ChangeTypes.InsertData.ToString();
+                    case ChangeTypes.Insert:
+                      tmp = ChangeTypes.Insert.ToString();
                       break;
 
-                    case ChangeTypes.ChangeData:
-                      tmp = ChangeTypes.ChangeData.ToString();
+                    case ChangeTypes.Change:
+                      tmp = ChangeTypes.Change.ToString();
                       break;  
                     
                     case ChangeTypes.NoChange:
                       tmp = ChangeTypes.NoChange.ToString();
                       break;
 
-                    case ChangeTypes.DeleteData:
-                      tmp = ChangeTypes.DeleteData.ToString();
+                    case ChangeTypes.Delete:
+                      tmp = ChangeTypes.Delete.ToString();
                       break;
 
                     case ChangeTypes.All:
@@ -426,8 +426,8 @@ namespace Mileren.Edr.Client.DataObjects {
                         tmp = FinSubReportTypes.Active.ToString();
                         break;
 
-                      case FinSubReportTypes.Active_M:
-                        tmp = FinSubReportTypes.Active_M.ToString();
+                      case FinSubReportTypes.Active_m:
+                        tmp = FinSubReportTypes.Active_m.ToString();
                         break;
 
                       case FinSubReportTypes.Margin:
@@ -442,28 +442,28 @@ namespace Mileren.Edr.Client.DataObjects {
                         tmp = FinSubReportTypes.Passive.ToString();
                         break;
 
-                      case FinSubReportTypes.Passive_M:
-                        tmp = FinSubReportTypes.Passive_M.ToString();
+                      case FinSubReportTypes.Passive_m:
+                        tmp = FinSubReportTypes.Passive_m.ToString();
                         break;
 
                       case FinSubReportTypes.Result:
                         tmp = FinSubReportTypes.Result.ToString();
                         break;
 
-                      case FinSubReportTypes.Result_M:
-                        tmp = FinSubReportTypes.Result_M.ToString();
+                      case FinSubReportTypes.Result_m:
+                        tmp = FinSubReportTypes.Result_m.ToString();
                         break;
 
-                      case FinSubReportTypes.Active_B:
-                        tmp = FinSubReportTypes.Active_B.ToString();
+                      case FinSubReportTypes.Active_b:
+                        tmp = FinSubReportTypes.Active_b.ToString();
                         break;
 
-                      case FinSubReportTypes.Passive_B:
-                        tmp = FinSubReportTypes.Passive_B.ToString();
+                      case FinSubReportTypes.Passive_b:
+                        tmp = FinSubReportTypes.Passive_b.ToString();
                         break;
 
-                      case FinSubReportTypes.Result_B:
-                        tmp = FinSubReportTypes.Result_B.ToString();
+                      case FinSubReportTypes.Result_b:
+                        tmp = FinSubReportTypes.Result_b.ToString();
                         break;
                     }
                   }
@@ -489,7 +489,7 @@ namespace Mileren.Edr.Client.DataObjects {
                   // "plant" or "bank" maps back to those labels.
                   switch (tmp.ToString()) {
                     case "підприємства":
-                      tmp = FinReportSubTypes.Company;
+                      tmp = FinReportSubTypes.Enterprise;
                       break;
                     case "суб’єкта малого підприємництва":
                       tmp = FinReportSubTypes.Plant;
@@ -721,15 +721,15 @@ namespace Mileren.Edr.Client.DataObjects {
                     break;
 
                   case "change":
-                    tmp = ChangeTypes.ChangeData;
+                    tmp = ChangeTypes.Change;
                     break;
 
                   case "delete":
-                    tmp = ChangeTypes.DeleteData;
+                    tmp = ChangeTypes.Delete;
                     break;
 
                   case "insert":
-                    tmp = ChangeTypes.InsertData;
+                    tmp = ChangeTypes.Insert;
                     break;
 
                   case "nochange":
@@ -776,7 +776,7 @@ namespace Mileren.Edr.Client.DataObjects {
                       break;
 
                     case "active_m":
-                      tmp = FinSubReportTypes.Active_M;
+                      tmp = FinSubReportTypes.Active_m;
                       break;
 
                     case "margin":
@@ -792,7 +792,7 @@ namespace Mileren.Edr.Client.DataObjects {
                       break;
 
                     case "passive_m":
-                      tmp = FinSubReportTypes.Passive_M;
+                      tmp = FinSubReportTypes.Passive_m;
                       break;
 
                     case "result":
@@ -800,19 +800,19 @@ namespace Mileren.Edr.Client.DataObjects {
                       break;
 
                     case "result_m":
-                      tmp = FinSubReportTypes.Result_M;
+                      tmp = FinSubReportTypes.Result_m;
                       break;
 
                     case "active_b":
-                      tmp = FinSubReportTypes.Active_B;
+                      tmp = FinSubReportTypes.Active_b;
                       break;
 
                     case "passive_b":
-                      tmp = FinSubReportTypes.Passive_B;
+                      tmp = FinSubReportTypes.Passive_b;
                       break;
 
                     case "result_b":
-                      tmp = FinSubReportTypes.Result_B;
+                      tmp = FinSubReportTypes.Result_b;
                       break;
                   }
                 }

@@ -23,6 +23,10 @@ namespace Mileren.Edr.Client
         /// <summary>
         /// 15 = Insert | Delete | Change | NoChange, so All also includes the NoChange bit.
         /// </summary>
-        All = 15
+        All = 15,
+
+        // a branch is added or reopened: the form a branch's Insert takes in the card data
+        // (DataAdapter.AdjustChangeTypeSubj swaps the two)
+        AddOrReOpen = 16
     }
 }

@@ -257,6 +257,11 @@ namespace Mileren.Edr.Client
         None = 0,
         Natural = 1,
         Legal = 2,
+        /// <summary>
+        /// SBJ_TYPE id 3, a collective subject known by its name only; equal in value to
+        /// Natural | Legal.
+        /// </summary>
+        Collective = 3,
         Communal = 4,
     }
 

@@ -9,7 +9,8 @@ namespace CustomExceptionLibrary
 	{
 		Critical,
 		Normal,
-		Inforamation
+		Inforamation,
+		Error
 	}
 
 	[Serializable]

@@ -7,7 +7,7 @@ namespace DataObjectLibrary
     /// </summary>
     public enum ParamType
     {
-        Int, DateTime, Double, String, Array, DataTable, None
+        Int, DateTime, Double, String, Array, DataTable, None, LongString
     }
 
     public interface IParamEditor

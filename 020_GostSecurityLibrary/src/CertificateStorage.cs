@@ -31,8 +31,8 @@ namespace GostSecurityLibrary
             // A new storage starts unfiltered with undefined subject type and subtype, so
             // enumeration returns every certificate.
             this.filtered = false;
-            this.subjectType = SubjectType.undefinedSubject;
-            this.subjectSubtype = SubjSubType.undefinedSubjSubType;
+            this.subjectType = SubjectType.euSubjectTypeNone;
+            this.subjectSubtype = SubjSubType.euSubjSubTypeNone;
         }
         #endregion
         #region private class

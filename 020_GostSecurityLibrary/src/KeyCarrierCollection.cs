@@ -154,10 +154,10 @@ namespace GostSecurityLibrary
             {
                 string typeName;
                 keyCarriers.EnumTypes(typeIndex, out typeName);
-                // A type counts as usable without login when DoesNeedLogin returns false, so the
-                // stored flag is the inverse of that call.
+                // The stored flag is what DoesNeedLogin answers: true when the carrier type needs
+                // an access (login) password.
                 return new KeyCarrierType(typeIndex, typeName,
-                                          !keyCarriers.DoesNeedLogin(typeIndex));
+                                          keyCarriers.DoesNeedLogin(typeIndex));
             }
             catch (System.Runtime.InteropServices.COMException e)
             {
@@ -188,7 +188,7 @@ namespace GostSecurityLibrary
                                keyCarriers.EnumTypes(pType, out typeName))
                         {
                             list.Add(new KeyCarrierType(pType, typeName,
-                                                        !keyCarriers.DoesNeedLogin(pType)));
+                                                        keyCarriers.DoesNeedLogin(pType)));
                             ++pType;
                         }
                         carrierCollection = list.ToArray();

@@ -171,7 +171,7 @@ namespace GostSecurityLibrary
         /// </summary>
         public Certificate[] UserCertificates
         {
-            get { return GetCertificates(OblaNo.SubjectType.SbjUser, OblaNo.SubjSubType.SbjEndUser); }
+            get { return GetCertificates(OblaNo.SubjectType.euSubjectTypeEndUser, OblaNo.SubjSubType.euSubjSubTypeNone); }
         }
         #region IDisposable Members
 

@@ -338,6 +338,17 @@ namespace OblaNo
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType = System.Runtime.CompilerServices.MethodCodeType.Runtime)]
         public virtual extern string GetErrorRegionDescription(
             [System.Runtime.InteropServices.In] int iRegCode);
+
+        //
+        // Events of the source interface _ILibraryEvents
+        //
+        public virtual extern event _ILibraryEvents_CRLsDownloadEventHandler CRLsDownload;
+
+        public virtual extern event _ILibraryEvents_OCSPRequestEventHandler OCSPRequest;
+
+        public virtual extern event _ILibraryEvents_TSPRequestEventHandler TSPRequest;
+
+        public virtual extern event _ILibraryEvents_ErrorLogEventHandler ErrorLog;
     }
 
     //

@@ -41,7 +41,7 @@ namespace Mileren.Edr.Client.Commands
                 return true;
             // int.Parse throws if the stored role is not an integer string.
             int SbjRole = int.Parse(dc["sbj_role"].ToString());
-            bool FoundationFoundersList = (SbjRole == (int)SubjectRole.Main);
+            bool FoundationFoundersList = (SbjRole == (int)SubjectRole.Spd);
             return FoundationFoundersList && false;
         }
 
@@ -56,7 +56,7 @@ namespace Mileren.Edr.Client.Commands
 
             IDataClass Subject = mFrame.ParamSet["SUBJECT"].Value as IDataClass;
             IDataClass Request = ParamSet["REQUEST"].Value as IDataClass;
-            Subject["Sbj_role"] = (int)SubjectRole.Main;
+            Subject["Sbj_role"] = (int)SubjectRole.Spd;
 			
 			Request["Subject"] = Subject;
             
@@ -70,7 +70,7 @@ namespace Mileren.Edr.Client.Commands
 				// Removes Main-role members one at a time, calling Find again after each removal,
 				// until Find returns an empty collection. Afterwards only the Subject added below
 				// holds the Main role.
-				while ((deleted = members.Find("Sbj_role",(int)SubjectRole.Main)).Count > 0)
+				while ((deleted = members.Find("Sbj_role",(int)SubjectRole.Spd)).Count > 0)
                     members.Remove(deleted[0]);
             }
             
@@ -79,7 +79,7 @@ namespace Mileren.Edr.Client.Commands
 			members.Add(Subject);
             // For foundation cards that are not being saved, only changed members go into the
             // subject. Saving keeps the full list.
-            if (!forSaving && (operationType == (int)Operations.CARD_FOUNDATION))
+            if (!forSaving && (operationType == (int)Operations.FR2L04_01))
             {
                 members = GetChanged(members);
                 subject["Members"] = members;
@@ -118,14 +118,14 @@ namespace Mileren.Edr.Client.Commands
                 // For foundation cards, the branches, each branch's activity kinds and the
                 // subject's activity kinds are all reduced to changed entries. For branch cards
                 // only the branch list is reduced.
-                if (operationType == (int)Operations.CARD_FOUNDATION)
+                if (operationType == (int)Operations.FR2L04_01)
                 {
                     branches = GetChanged(branches, false);
                     foreach (IDataClass activityKinds in branches)
                         activityKinds["activity_kinds"] = GetChanged(activityKinds["activity_kinds"] as IDataClassCollection, false);
                     subject["Activity_kinds"] = GetChanged(subject["Activity_kinds"] as IDataClassCollection, false);
                 }
-                else if (operationType == (int)Operations.CARD_BRANCH)
+                else if (operationType == (int)Operations.FR2L06)
                     branches = GetChanged(branches, false);
             }
             DataAdapter.AdjustChangeType(branches, true);
@@ -134,7 +134,7 @@ namespace Mileren.Edr.Client.Commands
                 DataAdapter.AdjustChangeType(branch["activity_kinds"] as IDataClassCollection, true);
                 DataAdapter.AdjustChangeType(branch["members"] as IDataClassCollection, true);
                 // For branch cards, the members of every branch are sent with Sbj_id cleared.
-                if (operationType == (int)Operations.CARD_BRANCH)
+                if (operationType == (int)Operations.FR2L06)
                     setPropValue(branch["members"] as IDataClassCollection, "Sbj_id", null);
             }
 
@@ -207,12 +207,12 @@ namespace Mileren.Edr.Client.Commands
                 // Walks every role from Main to OPKFounder inclusive, which relies on the enum
                 // values being contiguous. Each role whose flag is true must have at least one
                 // changed record; for example, role 2 reads the flag "CHECK_LIST2".
-                for (SubjectRole r = SubjectRole.Main; r <= SubjectRole.OPKFounder; r++)
+                for (SubjectRole r = SubjectRole.Spd; r <= SubjectRole.MaxValue; r++)
 					if (roles["CHECK_LIST" + ((int)r).ToString()] != null)
 						if ((bool)roles["CHECK_LIST" + ((int)r).ToString()] == true)
 						{
 							IDataClassCollection c;
-							if (r == SubjectRole.Branch)
+							if (r == SubjectRole.StandaloneBranch)
 								c = GetChanged(branches, false);
 							else
 							    c = GetChanged(Members.Find("Sbj_role", (int)r), false);
@@ -259,8 +259,8 @@ namespace Mileren.Edr.Client.Commands
 				return null;
 
 			IDataClass operation_ = operation as IDataClass;
-            long OpType = (long)operation_.ToDouble("op_type", 0);
-            if ((OpType != (long)Operations.CARD_FOUNDATION) && (OpType != (long)Operations.CARD_BRANCH))
+            long OpType = (long)Convert.ToDouble(operation_["op_type"]);
+            if ((OpType != (long)Operations.FR2L04_01) && (OpType != (long)Operations.FR2L06))
 				return null;
 			
 			IDataClassCollection members = subject["Members"] as IDataClassCollection;
@@ -278,14 +278,14 @@ namespace Mileren.Edr.Client.Commands
                 // CHECK_LIST parameter itself, so the flag stays set for later calls.
                 if ((activityKinds != null) && (0 < activityKinds.Count))
                     roles["CHECK_LIST_AK"] = true;
-                for (SubjectRole r = SubjectRole.Main; r <= SubjectRole.OPKFounder; ++r)
+                for (SubjectRole r = SubjectRole.Spd; r <= SubjectRole.MaxValue; ++r)
                     if (roles["CHECK_LIST" + ((int)r).ToString()] != null)
                         if ((bool)roles["CHECK_LIST" + ((int)r).ToString()] == true)
                         {
                             IDataClassCollection chngd;
                             // Branch changes are read from the frame's BRANCHES parameter rather
                             // than from the members collection.
-                            if (r == SubjectRole.Branch)
+                            if (r == SubjectRole.StandaloneBranch)
                                 chngd = GetChanged(mFrame.ParamSet["BRANCHES"].Value as IDataClass);
                             else
                                 chngd = GetChanged(members.Find("Sbj_role", (int)r), false);
@@ -325,16 +325,16 @@ namespace Mileren.Edr.Client.Commands
             string s = DataAdapter.GetDictInstance("OP_TYPE", operationType).ToString();
             // Cards about the user's own data get a fixed title and no BeautyStyle, and skip the
             // caption and description logic.
-            if (operationType == Operations.OWN_FOUNDATION_CARD || operationType == Operations.OWN_CARD)
+            if (operationType == Operations.FR2L04 || operationType == Operations.FR2P0)
             {
                 form.Text = string.Format("Інформація про себе");
                 form.BeautyStyle = false;
             }
             else
             {
-                if ((operationType == (int)Operations.FIN_REPORT)
-                    || (operationType == (int)Operations.FIN_PROFIT_REPORT)
-                    || (operationType == (int)Operations.FIN_MICRO_REPORT))
+                if ((operationType == (int)Operations.FR2F1)
+                    || (operationType == (int)Operations.FR2F2)
+                    || (operationType == (int)Operations.FR2F3))
                 {
                     form.Text = string.Format("Фінансова звітність", mFrame.Text);
                 }
@@ -361,9 +361,9 @@ namespace Mileren.Edr.Client.Commands
                     form.Description = string.Format("Реєстраційна картка: {0}  /{1}/", request["Subject.Name"].ToString(), code);
                 }
                 else
-                    if ((operationType == (int)Operations.FIN_REPORT)
-                        || (operationType == (int)Operations.FIN_PROFIT_REPORT)
-                        || (operationType == (int)Operations.FIN_MICRO_REPORT))
+                    if ((operationType == (int)Operations.FR2F1)
+                        || (operationType == (int)Operations.FR2F2)
+                        || (operationType == (int)Operations.FR2F3))
                     {
                         form.Description = "Заповнення форм фінансової звітності";
                     }
@@ -386,7 +386,7 @@ namespace Mileren.Edr.Client.Commands
         private void AssignSubject(IDataClass source, IDataClass dest)
         {
             // FOP
-            if (Operations.OperationsList.Contains((long)Operations.OWN_FOUNDATION_CARD)) {
+            if (Operations.OperationsList.Contains((long)Operations.FR2L04)) {
                 dest["name"] = source["name"];
                 dest["short_name"] = source["short_name"];
                 dest["olf_type"] = source["olf_type"];
@@ -394,7 +394,7 @@ namespace Mileren.Edr.Client.Commands
                 dest["include_olf"] = source["include_olf"];
             }
             // FIZ
-            if (Operations.OperationsList.Contains((long)Operations.OWN_CARD))
+            if (Operations.OperationsList.Contains((long)Operations.FR2P0))
             {
                 dest["first_middle_name"] = source["first_middle_name"];
                 dest["last_name"] = source["last_name"];
@@ -483,7 +483,7 @@ namespace Mileren.Edr.Client.Commands
                     replaceData = true;
                 }
             }
-            else if (Operations.OperationsList.Contains((long)Operations.OWN_FOUNDATION_CARD) || Operations.OperationsList.Contains((long)Operations.OWN_CARD))
+            else if (Operations.OperationsList.Contains((long)Operations.FR2L04) || Operations.OperationsList.Contains((long)Operations.FR2P0))
             {// обробка операцій у блоці "Я"
                 ReplaceSubjectData(pc);
             }
@@ -500,13 +500,13 @@ namespace Mileren.Edr.Client.Commands
                     // Change, get and extract operations may only change activity kinds, while
                     // foundation may add and delete them. Other operation types leave
                     // ALLOWED_ACTIONS unset.
-                    if ((operationType == (int)Operations.CARD_CHANGE) || (operationType == (int)Operations.CARD_GET) || (operationType == (int)Operations.CARD_EXTRACT))
+                    if ((operationType == (int)Operations.FR2L08) || (operationType == (int)Operations.FR2L47) || (operationType == (int)Operations.FR2L41))
                     {
-                        activityKindsParams["ALLOWED_ACTIONS"] = AllowedActions.Change;
+                        activityKindsParams["ALLOWED_ACTIONS"] = AllowedActions.Edit;
                     }
-                    if (operationType == (int)Operations.CARD_FOUNDATION)
+                    if (operationType == (int)Operations.FR2L04_01)
                     {
-                        activityKindsParams["ALLOWED_ACTIONS"] = AllowedActions.Add | AllowedActions.Delete;
+                        activityKindsParams["ALLOWED_ACTIONS"] = AllowedActions.Add | AllowedActions.Remove;
                     }
 
                     if (SubjectData["ACTIVITY_KINDS"] != null)
@@ -529,7 +529,7 @@ namespace Mileren.Edr.Client.Commands
                 // hold the same instance.
                 if ((Members != null) && (Members.Count > 0))
                 {
-                    coll = Members.Find("Sbj_role", (int)SubjectRole.Main);
+                    coll = Members.Find("Sbj_role", (int)SubjectRole.Spd);
                     if (coll.Count > 0)
                         rec = coll[0];
                 }
@@ -556,7 +556,7 @@ namespace Mileren.Edr.Client.Commands
                 {
                     // HEAD takes the first Head-role member, or a fresh empty record when there is
                     // none.
-                    coll = Members.Find("Sbj_role", (int)SubjectRole.Head);
+                    coll = Members.Find("Sbj_role", (int)SubjectRole.Boss);
                     if (coll.Count > 0)
                         rec = coll[0];
                 }
@@ -566,7 +566,7 @@ namespace Mileren.Edr.Client.Commands
 
                 IDataClass reqMembers = DataClassFactory.CreateHashtable();
                 reqMembers["MEMBERS"] = Members;
-                reqMembers["CHANGE_TYPE"] = ChangeTypes.Allow;
+                reqMembers["CHANGE_TYPE"] = ChangeTypes.All;
                 ParamSet.Add("MEMBERS", reqMembers);
 
                 if (pc.Exists("BRANCHES"))
@@ -579,10 +579,10 @@ namespace Mileren.Edr.Client.Commands
                 IDataClass branchesParam = DataClassFactory.CreateHashtable();
                 branchesParam["BRANCHES"] = Branches;
                 // Branch edits are allowed only for branch and change operations.
-                if ((operationType == (int)Operations.CARD_BRANCH) || (operationType == (int)Operations.CARD_CHANGE))
+                if ((operationType == (int)Operations.FR2L06) || (operationType == (int)Operations.FR2L08))
                 {
                     branchesParam["ALLOW_CHANGES"] = true;
-                    branchesParam["ALLOWED_ACTIONS"] = AllowedActions.Change;
+                    branchesParam["ALLOWED_ACTIONS"] = AllowedActions.Edit;
                 }
                 else
                 {
@@ -597,9 +597,9 @@ namespace Mileren.Edr.Client.Commands
             if (!ParamSet.Exists("REQUEST"))
                 ParamSet.Add("REQUEST", Request);
 
-            if ((operationType == (int)Operations.FIN_REPORT)
-                || (operationType == (int)Operations.FIN_PROFIT_REPORT)
-                || (operationType == (int)Operations.FIN_MICRO_REPORT))
+            if ((operationType == (int)Operations.FR2F1)
+                || (operationType == (int)Operations.FR2F2)
+                || (operationType == (int)Operations.FR2F3))
             {
                 if (ParamSet.Exists("COMMON_FIN_PARAMS"))
                     ParamSet.Remove("COMMON_FIN_PARAMS");
@@ -633,7 +633,7 @@ namespace Mileren.Edr.Client.Commands
                 IDataClassCollection origSubject = DataAdapter.LoadSubject(operationType)["members"] as IDataClassCollection;
                 if (origSubject != null)
                 {
-                    IDataClassCollection origFounders = origSubject.Find("Sbj_role", (int)SubjectRole.Main);
+                    IDataClassCollection origFounders = origSubject.Find("Sbj_role", (int)SubjectRole.Spd);
                     // The original is taken only when exactly one Main member exists. Zero or
                     // several leave orig null, and nothing is restored.
                     if((origFounders != null) && (origFounders.Count == 1))
@@ -645,14 +645,14 @@ namespace Mileren.Edr.Client.Commands
                 {
                     // Roles are compared as strings, so the stored numeric type does not matter.
                     // If there are several matches, the last one wins.
-                    if (subj["sbj_role"].ToString() == ((int)SubjectRole.Main).ToString())
+                    if (subj["sbj_role"].ToString() == ((int)SubjectRole.Spd).ToString())
                         copy = subj;
                 }
                 if ((orig != null) && (copy != null) && (!orig.Equals(copy)))
                 {
                     // Foundation cards (and type 21) keep the edited record as SUBJECT_COPY
                     // without asking. All other types ask whether to restore the original data.
-                    if ((operationType == (int)Operations.CARD_FOUNDATION) || (operationType == 21))
+                    if ((operationType == (int)Operations.FR2L04_01) || (operationType == 21))
                     {
                         paramCollection.Add("SUBJECT_COPY", copy);
                     }
@@ -680,8 +680,8 @@ namespace Mileren.Edr.Client.Commands
             base.ClearWarnings();
 
             // The tags match the keys LoadData builds from type_id, for example FIN_REPORT1.
-            string b1 = "FIN_REPORT" + (int)Operations.SubReportType.Balance;
-            string f1 = "FIN_REPORT" + (int)Operations.SubReportType.ProfitAndLoss;
+            string b1 = "FIN_REPORT" + (int)FinReportTypes.Balance;
+            string f1 = "FIN_REPORT" + (int)FinReportTypes.Report;
             CheckIfEmpty(b1, "Баланс");
             CheckIfEmpty(f1, "Звіт про фінансові результати");
             FIN_REPORTS r = null;

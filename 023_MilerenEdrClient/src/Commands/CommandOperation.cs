@@ -64,8 +64,8 @@ namespace Mileren.Edr.Client.Commands
             // as a bad op_type.
             switch (subType)
             {
-                case Mileren.Edr.Client.SubjectTypes.Юридична_особа:
-                case Mileren.Edr.Client.SubjectTypes.ФОП:
+                case Mileren.Edr.Client.SubjectTypes.Legal:
+                case Mileren.Edr.Client.SubjectTypes.Natural:
                     tmpCmd = Builder.CreateCommand("FILL_CARD");
                     break;
                 default:

@@ -54,7 +54,7 @@ namespace Mileren.Edr.Client.Controls
 
         protected override SubjectRole subjectRole
         {
-            get { return SubjectRole.Founder; }
+            get { return SubjectRole.FOUNDER; }
         }
 
         protected override void Dispose(bool disposing)

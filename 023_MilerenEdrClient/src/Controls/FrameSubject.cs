@@ -37,15 +37,15 @@ namespace Mileren.Edr.Client.Controls
 			// signer and payment areas shows, and whether foreign or free-form addresses are
 			// allowed.
 			subjectRole = (SubjectRole)ConversionUtils.StringToEnum(subjRole, typeof(SubjectRole));
-			panelSigner.Visible = subjectRole == SubjectRole.Signer;
-			frameFounderPayment.Visible = subjectRole == SubjectRole.Manager;
+			panelSigner.Visible = subjectRole == SubjectRole.SIGNER;
+			frameFounderPayment.Visible = subjectRole == SubjectRole.FOUNDER;
 			frameBlankNaturalSubject.SubjRole = subjectRole;
-			frameBlankNaturalSubject.AllowForeignAddress = subjectRole == SubjectRole.Manager;
-			frameBlankNaturalSubject.EnableDenormalizedAddres = subjectRole == SubjectRole.Manager;
-			frameBlankLegalSubject.AllowForeignAddress = subjectRole == SubjectRole.Manager;
-			frameBlankLegalSubject.EnableDenormalizedAddres = subjectRole == SubjectRole.Manager;
-			frameBlankNaturalSubject.BackgroundFrame = subjectRole == SubjectRole.Manager ? System.Drawing.Color.Azure : System.Drawing.Color.WhiteSmoke;
-			frameBlankNaturalSubject.BorderColorFrame = subjectRole == SubjectRole.Manager ? System.Drawing.Color.CadetBlue : System.Drawing.Color.DimGray;
+			frameBlankNaturalSubject.AllowForeignAddress = subjectRole == SubjectRole.FOUNDER;
+			frameBlankNaturalSubject.EnableDenormalizedAddres = subjectRole == SubjectRole.FOUNDER;
+			frameBlankLegalSubject.AllowForeignAddress = subjectRole == SubjectRole.FOUNDER;
+			frameBlankLegalSubject.EnableDenormalizedAddres = subjectRole == SubjectRole.FOUNDER;
+			frameBlankNaturalSubject.BackgroundFrame = subjectRole == SubjectRole.FOUNDER ? System.Drawing.Color.Azure : System.Drawing.Color.WhiteSmoke;
+			frameBlankNaturalSubject.BorderColorFrame = subjectRole == SubjectRole.FOUNDER ? System.Drawing.Color.CadetBlue : System.Drawing.Color.DimGray;
 			frameBlankLegalSubject.SubjRole = subjectRole;
 			// The blank frames and the payment frame are registered as data frames of this
 			// container.
@@ -88,7 +88,7 @@ namespace Mileren.Edr.Client.Controls
 				return (SubjectRole)ParamSet["SUBJECT_ROLE"].Value;
 			}
 
-			return SubjectRole.Founder;
+			return SubjectRole.FOUNDER;
 		}
 
 		protected virtual IDataClass GetSubjectData()
@@ -110,7 +110,7 @@ namespace Mileren.Edr.Client.Controls
 			// new one.
 			subject_data["Name"] = string.Empty;
 
-			if (dataId == (double)SubjectTypes.natural)
+			if (dataId == (double)SubjectTypes.Natural)
 			{
 				// An empty individual yields null, so nothing is saved.
 				if (frameBlankNaturalSubject.IsEmpty())
@@ -121,10 +121,10 @@ namespace Mileren.Edr.Client.Controls
 				subject_data["olf_type"] = null;
 			}
 
-			else if (dataId == (double)SubjectTypes.legal)
+			else if (dataId == (double)SubjectTypes.Legal)
 				frameBlankLegalSubject.SaveToDataClass(subject_data);
 
-			else if (dataId == (double)SubjectTypes.collective)
+			else if (dataId == (double)SubjectTypes.Collective)
 				subject_data["Name"] = editLabel.Text;
 
 			// A record still empty after the type branch yields null, and type, role, restriction
@@ -228,9 +228,9 @@ namespace Mileren.Edr.Client.Controls
 			// One blank record feeds both frames. Its type is set before each load, so each frame
 			// gets its own type.
 			IDataClass dc = DataClassFactory.CreateSubjectData();
-			dc["Sbj_type"] = (int)SubjectTypes.legal;
+			dc["Sbj_type"] = (int)SubjectTypes.Legal;
 			frameBlankLegalSubject.LoadFromDataClass(dc);
-			dc["Sbj_type"] = (int)SubjectTypes.natural;
+			dc["Sbj_type"] = (int)SubjectTypes.Natural;
 			frameBlankNaturalSubject.LoadFromDataClass(dc);
 			editLabel.Text = string.Empty;
 			editPresentationLimitation.Text = string.Empty;
@@ -276,8 +276,8 @@ namespace Mileren.Edr.Client.Controls
 
 			// A signer can only be an individual, so the type list is narrowed to the natural
 			// entry.
-			if (subjectRole == SubjectRole.Signer)
-				dcSubjType = dcSubjType.Find((int)SubjectTypes.natural);
+			if (subjectRole == SubjectRole.SIGNER)
+				dcSubjType = dcSubjType.Find((int)SubjectTypes.Natural);
 
 			dcSubjType.Sort("Id");
 
@@ -309,17 +309,17 @@ namespace Mileren.Edr.Client.Controls
 
 			if (dcSubjType != null)
 			{
-				IDataClassCollection dcNaturalSubj = dcSubjType.Find((int)SubjectTypes.natural);
+				IDataClassCollection dcNaturalSubj = dcSubjType.Find((int)SubjectTypes.Natural);
 
 				if (dcNaturalSubj.Count > 0)
 					groupBoxNaturalSubject.Text = dcNaturalSubj[0]["Name"].ToString();
 
-				dcNaturalSubj = dcSubjType.Find((int)SubjectTypes.legal);
+				dcNaturalSubj = dcSubjType.Find((int)SubjectTypes.Legal);
 
 				if (dcNaturalSubj.Count > 0)
 					groupBoxLegalSubject.Text = dcNaturalSubj[0]["Name"].ToString();
 
-				dcNaturalSubj = dcSubjType.Find((int)SubjectTypes.collective);
+				dcNaturalSubj = dcSubjType.Find((int)SubjectTypes.Collective);
 
 				if (dcNaturalSubj.Count > 0)
 					groupBoxCollective.Text = dcNaturalSubj[0]["Name"].ToString();
@@ -353,7 +353,7 @@ namespace Mileren.Edr.Client.Controls
 			{
 				IDataClass dc = DataClassFactory.CreateSubjectData();
 				dc["Sbj_role"] = (int)subjectRole;
-				dc["Sbj_type"] = SubjectTypes.natural;
+				dc["Sbj_type"] = SubjectTypes.Natural;
 				ParamSet.Add("SUBJECT_DATA", dc);
 			}
 
@@ -370,19 +370,19 @@ namespace Mileren.Edr.Client.Controls
 			if (dataClass == null)
 				return;
 			double dataId = (double)dataClass["Id"];
-			groupBoxCollective.Visible = dataId == (double)SubjectTypes.collective;
-			groupBoxLegalSubject.Visible = dataId == (double)SubjectTypes.legal;
-			groupBoxNaturalSubject.Visible = dataId == (double)SubjectTypes.natural;
+			groupBoxCollective.Visible = dataId == (double)SubjectTypes.Collective;
+			groupBoxLegalSubject.Visible = dataId == (double)SubjectTypes.Legal;
+			groupBoxNaturalSubject.Visible = dataId == (double)SubjectTypes.Natural;
 
 			// An individual who is a signer is shown without an address.
-			if (dataId == (double)SubjectTypes.natural && subjectRole == SubjectRole.Signer)
+			if (dataId == (double)SubjectTypes.Natural && subjectRole == SubjectRole.SIGNER)
 				frameBlankNaturalSubject.ShowAddress = false;
 
 			// An untyped record takes the type just picked.
 			if (subject_data["sbj_type"] == null)
 				subject_data["sbj_type"] = (int)dataId;
 
-			if (dataId != (double)SubjectTypes.legal && sender != null)
+			if (dataId != (double)SubjectTypes.Legal && sender != null)
 				subject_data["olf_type"] = null;
 
 			saveToControls(subject_data);
@@ -391,7 +391,7 @@ namespace Mileren.Edr.Client.Controls
 			// Only an individual in the signer role gets a LavenderBlush background; every other
 			// case gets Azure.
 			Color clr = Color.Azure;
-			if (groupBoxNaturalSubject.Visible && subjectRole == SubjectRole.Signer)
+			if (groupBoxNaturalSubject.Visible && subjectRole == SubjectRole.SIGNER)
 				clr = Color.LavenderBlush;
 			setFrameColor(frameBlankNaturalSubject, clr);
 		}
@@ -427,7 +427,7 @@ namespace Mileren.Edr.Client.Controls
 				subject_data = null;
 
 			string tempTagValue = string.Empty;
-			SubjectTypes sbjType = SubjectTypes.Unknown;
+			SubjectTypes sbjType = SubjectTypes.None;
 
 			if (paramExists && subject_data["Sbj_type"] != null)
 			{
@@ -438,12 +438,12 @@ namespace Mileren.Edr.Client.Controls
 				// The frame of the other type loses its Tag while base.ApplyToControls runs. The
 				// finally block gives the Tag back even if that call throws, and only when the Tag
 				// was non-empty.
-				if (sbjType == SubjectTypes.natural)
+				if (sbjType == SubjectTypes.Natural)
 				{
 					tempTagValue = frameBlankLegalSubject.Tag as string;
 					frameBlankLegalSubject.Tag = null;
 				}
-				else if (sbjType == SubjectTypes.legal)
+				else if (sbjType == SubjectTypes.Legal)
 				{
 					tempTagValue = frameBlankNaturalSubject.Tag as string;
 					frameBlankNaturalSubject.Tag = null;
@@ -452,7 +452,7 @@ namespace Mileren.Edr.Client.Controls
 
 			try
 			{
-				if (sbjType == SubjectTypes.collective || sbjType == SubjectTypes.forrstOut)
+				if (sbjType == SubjectTypes.Collective || sbjType == SubjectTypes.Communal)
 				{
 					if (subject_data["Name"] != null)
 						editLabel.Text = subject_data["Name"].ToString();
@@ -464,9 +464,9 @@ namespace Mileren.Edr.Client.Controls
 			{
 				if (!string.IsNullOrEmpty(tempTagValue))
 				{
-					if (sbjType == SubjectTypes.legal)
+					if (sbjType == SubjectTypes.Legal)
 						frameBlankNaturalSubject.Tag = tempTagValue;
-					else if (sbjType == SubjectTypes.natural)
+					else if (sbjType == SubjectTypes.Natural)
 						frameBlankLegalSubject.Tag = tempTagValue;
 				}
 			}
@@ -578,7 +578,7 @@ namespace Mileren.Edr.Client.Controls
 			this.frameBlankLegalSubject.Location = new System.Drawing.Point(3, 17);
 			this.frameBlankLegalSubject.Name = "frameBlankLegalSubject";
 			this.frameBlankLegalSubject.Size = new System.Drawing.Size(409, 300);
-			this.frameBlankLegalSubject.SubjRole = Mileren.Edr.Client.SubjectRole.Unknown;
+			this.frameBlankLegalSubject.SubjRole = Mileren.Edr.Client.SubjectRole.None;
 			this.frameBlankLegalSubject.TabIndex = 2;
 			this.frameBlankLegalSubject.Tag = "SUBJECT_DATA";
 			// 
@@ -612,7 +612,7 @@ namespace Mileren.Edr.Client.Controls
 			this.frameBlankNaturalSubject.ShowAddress = true;
 			this.frameBlankNaturalSubject.ShowCitizenship = true;
 			this.frameBlankNaturalSubject.Size = new System.Drawing.Size(409, 300);
-			this.frameBlankNaturalSubject.SubjRole = Mileren.Edr.Client.SubjectRole.Unknown;
+			this.frameBlankNaturalSubject.SubjRole = Mileren.Edr.Client.SubjectRole.None;
 			this.frameBlankNaturalSubject.TabIndex = 2;
 			this.frameBlankNaturalSubject.Tag = "SUBJECT_DATA";
 			// 

@@ -22,7 +22,7 @@ namespace Mileren.Edr.Client.Controls
             {
                 // The type is set before the base call so the base list already sees it; a null
                 // item is passed on unchanged.
-                dc["sbj_type"] = SubjectTypes.krForeign;
+                dc["sbj_type"] = SubjectTypes.Legal;
             }
             base.AddItem(dc);
         }
@@ -34,7 +34,7 @@ namespace Mileren.Edr.Client.Controls
 
         protected override SubjectRole subjectRole
         {
-            get { return SubjectRole.zpInitiator; }
+            get { return SubjectRole.Assignee; }
         }
 
         protected override void Dispose(bool disposing)

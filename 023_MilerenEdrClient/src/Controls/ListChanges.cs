@@ -186,7 +186,7 @@ namespace Mileren.Edr.Client.Controls
                     {
                         // Throws if Change_type is not an integer string.
                         ChangeTypes change = (ChangeTypes)int.Parse(idc["Change_type"].ToString());
-                        if (change != ChangeTypes.ncLeaved && change != ChangeTypes.ncNoChanges)
+                        if (change != ChangeTypes.All && change != ChangeTypes.NoChange)
                             return true;
                     }
             }
@@ -202,11 +202,11 @@ namespace Mileren.Edr.Client.Controls
                 {
                     // Only the first member of the role is inspected.
                     if (coll[0]["Change_type"] == null)
-                        return ChangeTypes.ncNoChanges;
+                        return ChangeTypes.NoChange;
                     return (ChangeTypes)int.Parse(coll[0]["Change_type"].ToString());
                 }
             }
-            return ChangeTypes.ncNoChanges;
+            return ChangeTypes.NoChange;
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace Mileren.Edr.Client.Controls
             if (dc != null)
             {
                 // Set before the base call so the base list stores the typed item.
-                dc["sbj_type"] = SubjectTypes.krRus;
+                dc["sbj_type"] = SubjectTypes.Natural;
             }
             base.AddItem(dc);
         }
@@ -31,7 +31,7 @@ namespace Mileren.Edr.Client.Controls
 
         protected override SubjectRole subjectRole
         {
-            get { return SubjectRole.zpExtractionCommitteeMember; }
+            get { return SubjectRole.ExtractionCommissionMember; }
         }
 
         protected override void Dispose(bool disposing)

@@ -136,17 +136,17 @@ namespace Mileren.Edr.Client.Controls
                     {
                         // The boss item is checked only when the first director is marked changed.
                         cbChanges.SetItemCheckState(CHANGE_LSUBJ_IDX_BOSS,
-                            getMemberChanged(coll, SubjectRole.zpDirector) == ChangeTypes.ncChanged ? CheckState.Checked : CheckState.Unchecked);
+                            getMemberChanged(coll, SubjectRole.Boss) == ChangeTypes.Change ? CheckState.Checked : CheckState.Unchecked);
 
                         cbChanges.SetItemCheckState(CHANGE_LSUBJ_IDX_SIGNERS,
-                            getMembersChanged(coll, SubjectRole.zpSigner) ? CheckState.Checked : CheckState.Unchecked);
+                            getMembersChanged(coll, SubjectRole.SIGNER) ? CheckState.Checked : CheckState.Unchecked);
                     }
 
                     coll = getCollection("BRANCHES");
                     if (coll != null)
                     {
                         cbChanges.SetItemCheckState(CHANGE_LSUBJ_IDX_STANDALONEBRANCH,
-                            coll.Find("Change_type", (double)ChangeTypes.ncChanged).Count > 0 ? CheckState.Checked : CheckState.Unchecked);
+                            coll.Find("Change_type", (double)ChangeTypes.Change).Count > 0 ? CheckState.Checked : CheckState.Unchecked);
                     }
                 }
                 finally { ReadOnly = readOnly; }
@@ -180,8 +180,8 @@ namespace Mileren.Edr.Client.Controls
             IDataClass check = DataClassFactory.CreateHashtable();
             check["CHECK_LIST_AK"] = GetItemChecked(CHANGE_LSUBJ_IDX_ACTIVITYTYPE);
             // Keys are "CHECK_LIST" followed by the numeric role value.
-            check["CHECK_LIST" + ((int)SubjectRole.zpSigner).ToString()] = GetItemChecked(CHANGE_LSUBJ_IDX_SIGNERS);
-            check["CHECK_LIST" + ((int)SubjectRole.zpBranch).ToString()] = GetItemChecked(CHANGE_LSUBJ_IDX_STANDALONEBRANCH);
+            check["CHECK_LIST" + ((int)SubjectRole.SIGNER).ToString()] = GetItemChecked(CHANGE_LSUBJ_IDX_SIGNERS);
+            check["CHECK_LIST" + ((int)SubjectRole.StandaloneBranch).ToString()] = GetItemChecked(CHANGE_LSUBJ_IDX_STANDALONEBRANCH);
             subject.Add("CHECK_LIST", check);
         }
 
@@ -191,10 +191,10 @@ namespace Mileren.Edr.Client.Controls
             switch (index)
             {
                 case CHANGE_LSUBJ_IDX_BOSS:
-                    setMemberChanged(getCollection("MEMBERS"), SubjectRole.zpDirector, value);
+                    setMemberChanged(getCollection("MEMBERS"), SubjectRole.Boss, value);
                     return;
                 case CHANGE_LSUBJ_IDX_SIGNERS:
-                    setMemberChanged(getCollection("MEMBERS"), SubjectRole.zpSigner, value);
+                    setMemberChanged(getCollection("MEMBERS"), SubjectRole.SIGNER, value);
                     return;
                 case CHANGE_LSUBJ_IDX_STANDALONEBRANCH:
                     setBranchesChanged(getCollection("BRANCHES"), value);

@@ -83,7 +83,7 @@ namespace Mileren.Edr.Client.Controls
                     // Founders are checked when the first founder has any change type other than
                     // no changes, including a missing one read as no changes.
                     SetItemCheckState(CHANGE_LSUBJ_IDX_FOUNDERS,
-                        getMemberChanged(coll, SubjectRole.zpFounder) == ChangeTypes.ncNoChanges ? CheckState.Unchecked : CheckState.Checked);
+                        getMemberChanged(coll, SubjectRole.FOUNDER) == ChangeTypes.NoChange ? CheckState.Unchecked : CheckState.Checked);
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace Mileren.Edr.Client.Controls
             IDataClass check = DataClassFactory.CreateHashtable();
             // 6 and 4 are the activity and founders positions in the arrays.
             check["CHECK_LIST_AK"] = GetItemChecked(6); // ListChanges6.CHANGE_LSUBJ_IDX_ACTIVITYTYPE
-            check["CHECK_LIST" + ((int)SubjectRole.zpFounder).ToString()] = GetItemChecked(4); // ListChanges4.CHANGE_LSUBJ_IDX_FOUNDERS
+            check["CHECK_LIST" + ((int)SubjectRole.FOUNDER).ToString()] = GetItemChecked(4); // ListChanges4.CHANGE_LSUBJ_IDX_FOUNDERS
             subject.Add("CHECK_LIST", check);
         }
 

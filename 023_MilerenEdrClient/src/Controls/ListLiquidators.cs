@@ -20,7 +20,7 @@ namespace Mileren.Edr.Client.Controls
             if (dc != null)
             {
                 // Set before the base call so the base list stores the typed item.
-                dc["sbj_type"] = SubjectTypes.krRus;
+                dc["sbj_type"] = SubjectTypes.Natural;
             }
             base.AddItem(dc);
         }
@@ -32,7 +32,7 @@ namespace Mileren.Edr.Client.Controls
 
         protected override SubjectRole subjectRole
         {
-            get { return SubjectRole.zpLiquidator; }
+            get { return SubjectRole.Liquidator; }
         }
 
         protected override void Dispose(bool disposing)

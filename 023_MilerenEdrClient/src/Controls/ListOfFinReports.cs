@@ -282,8 +282,8 @@ namespace Mileren.Edr.Client.Controls
                 // stays editable.
                 switch ((FinReportStyle)(int)rep.Style.Value)
                 {
-                    case FinReportStyle.SUMMARY:
-                    case FinReportStyle.EmptyEmphasizedCenter:
+                    case FinReportStyle.SubsectionHiddenCode:
+                    case FinReportStyle.SectionHiddenCode:
                         e.Cancel = true;
                         break;
                 }
@@ -305,21 +305,21 @@ namespace Mileren.Edr.Client.Controls
                     DataGridViewCell cellCode = row.Cells[colCode.Name];
                     switch (style)
                     {
-                        case FinReportStyle.EmphasizedLeft:
+                        case FinReportStyle.Subsection:
                             cellName.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                             // groupCellFont is null when the control was built in design mode, so
                             // emphasized rows then fall back to the inherited font.
                             cellName.Style.Font = groupCellFont;
                             break;
-                        case FinReportStyle.StandardLeft:
+                        case FinReportStyle.Element:
                             cellName.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                             cellName.Style.Font = gridView.DefaultCellStyle.Font;
                             break;
-                        case FinReportStyle.EmphasizedCenter:
+                        case FinReportStyle.Section:
                             cellName.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                             cellName.Style.Font = groupCellFont;
                             break;
-                        case FinReportStyle.EmptyEmphasizedCenter:
+                        case FinReportStyle.SectionHiddenCode:
                             cellName.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                             cellName.Style.Font = groupCellFont;
                             // The code cell is hidden by painting its text transparent, also when
@@ -327,11 +327,11 @@ namespace Mileren.Edr.Client.Controls
                             cellCode.Style.ForeColor = Color.Transparent;
                             cellCode.Style.SelectionForeColor = Color.Transparent;
                             break;
-                        case FinReportStyle.LABEL:
+                        case FinReportStyle.All:
                             cellName.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                             cellName.Style.Font = gridView.DefaultCellStyle.Font;
                             break;
-                        case FinReportStyle.SUMMARY:
+                        case FinReportStyle.SubsectionHiddenCode:
                             cellName.Style.Alignment = DataGridViewContentAlignment.MiddleLeft;
                             cellName.Style.Font = gridView.DefaultCellStyle.Font;
 

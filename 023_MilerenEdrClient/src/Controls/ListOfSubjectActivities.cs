@@ -157,7 +157,7 @@ namespace Mileren.Edr.Client.Controls
             foreach (IDataClass dc in mColl)
             {
                if (null != dc["Change_type"]
-                  && (int)dc["Change_type"] != (int)ChangeTypes.Undefined)
+                  && (int)dc["Change_type"] != (int)ChangeTypes.NoChange)
                {
                   coll.Add(dc);
                }
@@ -218,7 +218,7 @@ namespace Mileren.Edr.Client.Controls
                IDataClass item = form.AttachFrame.ParamSet["SELECTED_ACTIVITIES"].Value as IDataClass;
                IDataClass newItem = DataClassFactory.CreateActivityKind();
                newItem["activity_type"] = item["Id"];
-               newItem["Change_type"] = (int)ChangeTypes.Add;
+               newItem["Change_type"] = (int)ChangeTypes.Insert;
                coll.Add(newItem);
 
                gridView.DataSource = DataClassFactory.CreateBindableDataClassCollection(coll);
@@ -256,7 +256,7 @@ namespace Mileren.Edr.Client.Controls
          {
             if (null == dc["Change_type"])
             {
-               dc["Change_type"] = (int)ChangeTypes.Undefined;
+               dc["Change_type"] = (int)ChangeTypes.NoChange;
             }
          }
          refreshFilter();
@@ -323,7 +323,7 @@ namespace Mileren.Edr.Client.Controls
       private void buttonRemove_Click(object sender, EventArgs e)
       {
          mColl = this.getDocumentsInt();
-         IDataClassCollection removeItems = mColl.Find("Change_type", ((int)ChangeTypes.Add).ToString());
+         IDataClassCollection removeItems = mColl.Find("Change_type", ((int)ChangeTypes.Insert).ToString());
          if (removeItems.Count == 0)
          {
             return;
@@ -340,7 +340,7 @@ namespace Mileren.Edr.Client.Controls
          {
             foreach (IDataClass item in frame.SelectedItems)
             {
-               item["change_type"] = (int)ChangeTypes.Remove;
+               item["change_type"] = (int)ChangeTypes.Delete;
             }
             this.showMainActivity();
             this.refreshFilter();
@@ -370,7 +370,7 @@ namespace Mileren.Edr.Client.Controls
             foreach (IDataClass dc in coll)
             {
                if (null != dc["Change_type"] &&
-                  (int)dc["Change_type"] != (int)ChangeTypes.Remove)
+                  (int)dc["Change_type"] != (int)ChangeTypes.Delete)
                {
                   bindColl.Add(dc);
                }
@@ -427,12 +427,12 @@ namespace Mileren.Edr.Client.Controls
                item["primary_activity"] = 0;
                if (null == item["Change_type"])
                {
-                  item["Change_type"] = (int)ChangeTypes.Undefined;
+                  item["Change_type"] = (int)ChangeTypes.NoChange;
                }
                ChangeTypes type = (ChangeTypes)int.Parse(item["Change_type"].ToString());
-               if (type == ChangeTypes.Edit)
+               if (type == ChangeTypes.Change)
                {
-                  item["Change_type"] = (int)ChangeTypes.Undefined;
+                  item["Change_type"] = (int)ChangeTypes.NoChange;
                }
             }
             IDataClass item1 = cbGeneral.ComboBox.SelectedItem as IDataClass;
@@ -447,9 +447,9 @@ namespace Mileren.Edr.Client.Controls
                   ChangeTypes type = (ChangeTypes)int.Parse(coll[0]["Change_type"].ToString());
                   // Only an otherwise unchanged row is marked Edit; a row already marked Add or
                   // Remove keeps that mark.
-                  if (type == ChangeTypes.Undefined)
+                  if (type == ChangeTypes.NoChange)
                   {
-                     coll[0]["Change_type"] = ChangeTypes.Edit;
+                     coll[0]["Change_type"] = ChangeTypes.Change;
                      this.refreshFilter();
                   }
                }
@@ -508,7 +508,7 @@ namespace Mileren.Edr.Client.Controls
                ChangeTypes type;
                if (null == item["Change_type"])
                {
-                  type = ChangeTypes.Undefined;
+                  type = ChangeTypes.NoChange;
                }
                else
                {
@@ -517,9 +517,9 @@ namespace Mileren.Edr.Client.Controls
 
                // History, Undefined and Stable rows show an empty image; other change kinds use
                // the icon indexed by the enum value.
-               if (type == ChangeTypes.IsHistory ||
-                   type ==ChangeTypes.Undefined ||
-                   type == ChangeTypes.Stable)
+               if (type == ChangeTypes.NoChange ||
+                   type ==ChangeTypes.NoChange ||
+                   type == ChangeTypes.NoChange)
                {
                   e.Value = ResourceFactory.Instance.GetEmptyImage();
                }
@@ -549,7 +549,7 @@ namespace Mileren.Edr.Client.Controls
          IDataClass item = gridView.Rows[e.RowIndex].DataBoundItem as IDataClass;
          try
          {
-            ChangeTypes type = ChangeTypes.Undefined;
+            ChangeTypes type = ChangeTypes.NoChange;
             if (e.ColumnIndex == clRemove.Index)
             {
                mColl = getDocumentsInt();
@@ -572,11 +572,11 @@ namespace Mileren.Edr.Client.Controls
             {
                type = (ChangeTypes)int.Parse(item["Change_type"].ToString());
             }
-            if (type == ChangeTypes.Undefined)
+            if (type == ChangeTypes.NoChange)
             {
                return;
             }
-            item["Change_type"] = (int)ChangeTypes.Undefined;
+            item["Change_type"] = (int)ChangeTypes.NoChange;
          }
          finally
          {

@@ -187,7 +187,7 @@ namespace Mileren.Edr.Client.Controls
 				{
 					// The boss row is checked only when the boss member has change type Добавлен.
 					cbChanges.SetItemCheckState(BOSS,
-						getMemberChanged(members, SubjectRole.Boss) == ChangeTypes.Добавлен ? CheckState.Checked : CheckState.Unchecked);
+						getMemberChanged(members, SubjectRole.Boss) == ChangeTypes.Change ? CheckState.Checked : CheckState.Unchecked);
 
 					// Events are suppressed so that setting the signers row does not call Changed,
 					// which ignores signer changes anyway.
@@ -195,7 +195,7 @@ namespace Mileren.Edr.Client.Controls
 					try
 					{
 						cbChanges.SetItemCheckState(SIGNERS,
-							 getMembersChanged(members, SubjectRole.Signer) ? CheckState.Checked : CheckState.Unchecked);
+							 getMembersChanged(members, SubjectRole.SIGNER) ? CheckState.Checked : CheckState.Unchecked);
 					}
 					finally
 					{
@@ -280,7 +280,7 @@ namespace Mileren.Edr.Client.Controls
 							return;
 
 						// Unchecking marks the boss as Исключен and checking marks it as Добавлен.
-						boss["Change_type"] = value ? (int)ChangeTypes.Добавлен : (int)ChangeTypes.Исключен;
+						boss["Change_type"] = value ? (int)ChangeTypes.Change : (int)ChangeTypes.NoChange;
 					}
 					break;
 				case CHANGE_LSUBJ_IDX_SIGNERS:

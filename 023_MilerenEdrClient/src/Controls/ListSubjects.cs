@@ -177,15 +177,15 @@ namespace Mileren.Edr.Client.Controls
 
             // Edit cells are hidden when the view shows removed items only. This runs even when
             // mColl is null.
-            this.cEdit.Visible = !(changeFilter == ChangeTypes.Remove);
+            this.cEdit.Visible = !(changeFilter == ChangeTypes.Delete);
         }
 
         protected virtual void updateButtons()
         {
             // Each button requires both AllowEdit and its flag in AllowedActions.
-            buttonAdd.Enabled = allowEdit && (allowedActions & AllowedActions.Append) == AllowedActions.Append;
-            buttonEdit.Enabled = allowEdit && (allowedActions & AllowedActions.Modify) == AllowedActions.Modify;
-            buttonRemove.Enabled = allowEdit && (allowedActions & AllowedActions.Exclude) == AllowedActions.Exclude;
+            buttonAdd.Enabled = allowEdit && (allowedActions & AllowedActions.Add) == AllowedActions.Add;
+            buttonEdit.Enabled = allowEdit && (allowedActions & AllowedActions.Edit) == AllowedActions.Edit;
+            buttonRemove.Enabled = allowEdit && (allowedActions & AllowedActions.Remove) == AllowedActions.Remove;
 
             UpdateGridButtons();
 
@@ -381,7 +381,7 @@ namespace Mileren.Edr.Client.Controls
             }
             else
             {
-                dc["Change_type"] = (int)ChangeTypes.Append;
+                dc["Change_type"] = (int)ChangeTypes.Insert;
             }
 
             // A missing Id or an Id of 0 both count as "no Id".
@@ -402,7 +402,7 @@ namespace Mileren.Edr.Client.Controls
                 SubjectRole sbjRole = (SubjectRole)int.Parse(dc["Sbj_role"].ToString());
                 // Only the OriginalUser and Genetive roles keep Sbj_id; for every other role the
                 // reference is cleared.
-                if (sbjRole != SubjectRole.OriginalUser && sbjRole != SubjectRole.Genetive)
+                if (sbjRole != SubjectRole.Predecessor && sbjRole != SubjectRole.Assignee)
                 {
                     dc["Sbj_id"] = null;
                 }
@@ -466,7 +466,7 @@ namespace Mileren.Edr.Client.Controls
                 {
                     dc["Change_type"] = (int)ChangeTypes.NoChange;
                 }
-                else if (Int32.Parse(dc["Change_type"].ToString()) == (int)ChangeTypes.ChangeContent)
+                else if (Int32.Parse(dc["Change_type"].ToString()) == (int)ChangeTypes.Change)
                 {
                     dc["Change_type"] = (int)ChangeTypes.Change;
                 }
@@ -489,7 +489,7 @@ namespace Mileren.Edr.Client.Controls
             // The default comes from the item's own state. An OPERATION parameter with an op_type
             // overrides it: adding is assumed for every code except 17, and operationType is
             // updated as a side effect.
-            bool isIntendedForAdding = dc["Change_type"] != null && (int)dc["Change_type"] == (int)ChangeTypes.Append;            
+            bool isIntendedForAdding = dc["Change_type"] != null && (int)dc["Change_type"] == (int)ChangeTypes.Insert;            
 
             if (parameters != null && parameters.Exists("OPERATION"))
             {
@@ -569,7 +569,7 @@ namespace Mileren.Edr.Client.Controls
                 {
                     editItemForm.AttachFrame.ParamSet.Add("REQUEST", pc["REQUEST"].Value, false, true);
                 }
-                editItemForm.AttachFrame.ParamSet.Add("IS_ADDING", (dc["Change_type"] == null || (int)dc["Change_type"] == (int)ChangeTypes.Append), false, true);
+                editItemForm.AttachFrame.ParamSet.Add("IS_ADDING", (dc["Change_type"] == null || (int)dc["Change_type"] == (int)ChangeTypes.Insert), false, true);
                 if (pc.Exists("op_type"))
                 {
                     int operationCode = Convert.ToInt32(pc["op_type"].Value);
@@ -617,7 +617,7 @@ namespace Mileren.Edr.Client.Controls
                     }
                     // An item that was being appended keeps Append after a confirmed edit, so it
                     // stays a new entry; any other state, NoChange included, becomes Change.
-                    dc["Change_type"] = ct == ChangeTypes.Append ? (int)ct : (int)ChangeTypes.Change;
+                    dc["Change_type"] = ct == ChangeTypes.Insert ? (int)ct : (int)ChangeTypes.Change;
                 }
                 return result;
             }
@@ -715,7 +715,7 @@ namespace Mileren.Edr.Client.Controls
                     }
                     finally 
                     {
-                        if (sbjChangeType == ChangeTypes.Remove || sbjChangeType == ChangeTypes.Append)
+                        if (sbjChangeType == ChangeTypes.Delete || sbjChangeType == ChangeTypes.Insert)
                         {
                             dc["Change_type"] = (int)sbjChangeType;
                         }                        
@@ -861,7 +861,7 @@ namespace Mileren.Edr.Client.Controls
                 }
                 // Only items still marked Append can be chosen here, and only the first selected
                 // one is changed.
-                IDataClassCollection dc = mColl.Find("Change_type", ((int)ChangeTypes.Append).ToString());
+                IDataClassCollection dc = mColl.Find("Change_type", ((int)ChangeTypes.Insert).ToString());
                 if (dc.Count == 0)
                 {
                     return;
@@ -910,7 +910,7 @@ namespace Mileren.Edr.Client.Controls
         {
             if(allowEdit)
             {
-                changeItem(ChangeTypes.Remove);
+                changeItem(ChangeTypes.Delete);
             }
         }
         #endregion

@@ -57,7 +57,7 @@ namespace Mileren.Edr.Client.Controls
 		{
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
-			this.AllowedActions = AllowedActions.View_only;
+			this.AllowedActions = AllowedActions.None;
             this.AllowEdit = false;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.Name = "PredecessorsList";

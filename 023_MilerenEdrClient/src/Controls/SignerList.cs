@@ -35,7 +35,7 @@ namespace Mileren.Edr.Client.Controls
 		/// </summary>
 		protected override SubjectRole subjectRole
 		{
-			get { return SubjectRole.Signer; }
+			get { return SubjectRole.SIGNER; }
 		}
 		#endregion
 

@@ -51,7 +51,7 @@ namespace Mileren.Edr.Client.Controls
 			{
 				// A missing change type is treated as Исключен, which also means the branch
 				// becomes Добавлен after a successful edit.
-				ChangeTypes ct = (ChangeTypes)(dc["Change_type"] == null ? (int)ChangeTypes.Исключен : (int)dc["Change_type"]);
+				ChangeTypes ct = (ChangeTypes)(dc["Change_type"] == null ? (int)ChangeTypes.NoChange : (int)dc["Change_type"]);
 
 				Mileren.MELREZA.Common.FrameBase requestFrame = null;
                 // Walks up the parents to the outermost FrameBase below the form; if there is
@@ -99,7 +99,7 @@ namespace Mileren.Edr.Client.Controls
 				activity_kind["ACTIVITY_KINDS"] = dc["Activity_kinds"];
 				// All activity kinds are shown for the ВсеТиповые filter, or when an existing
 				// branch is opened read only.
-				activity_kind["SHOW_ALL_KINDS"] = ChangeFilter == ChangeTypes.ВсеТиповые || !isIntendedForAdding && !AllowEdit;
+				activity_kind["SHOW_ALL_KINDS"] = ChangeFilter == ChangeTypes.All || !isIntendedForAdding && !AllowEdit;
 				p.Add("ACTIVITY_KINDS", activity_kind);
 
 				// members
@@ -202,9 +202,9 @@ namespace Mileren.Edr.Client.Controls
 					dc["Members"] = members_coll;
 
 					// change_type
-					if (ct != ChangeTypes.Изменен)
+					if (ct != ChangeTypes.Insert)
 					{
-						dc["Change_type"] = (int)ChangeTypes.Добавлен;
+						dc["Change_type"] = (int)ChangeTypes.Change;
 					}
 				}
 				return ok;
@@ -258,7 +258,7 @@ namespace Mileren.Edr.Client.Controls
 			base.refreshFilter();
 
             // The edit column is shown for every filter except Видалено.
-            if (ChangeFilter != ChangeTypes.Видалено)
+            if (ChangeFilter != ChangeTypes.Delete)
                 this.cEdit.Visible = true;
 		}
 

@@ -111,7 +111,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankContactInfo.Location = new Point(0, 0);
             this.frameBlankContactInfo.Name = "frameBlankContactInfo";
             this.frameBlankContactInfo.Size = new Size(481, 310);
-            this.frameBlankContactInfo.SubjRole = SubjectRole.Subject;
+            this.frameBlankContactInfo.SubjRole = SubjectRole.Spd;
             this.frameBlankContactInfo.TabIndex = 0;
             this.frameBlankContactInfo.Tag = "SUBJECT";
             // 

@@ -53,7 +53,7 @@ namespace Mileren.Edr.Client.Frames
         protected override void OnSubjectSelectedByFind(IDataClass selectedSubject)
         {
             // A subject picked by lookup is tagged as a successor before the base panel loads it.
-            selectedSubject["Sbj_role"] = SubjectRole.Persponsor;
+            selectedSubject["Sbj_role"] = SubjectRole.Assignee;
             base.OnSubjectSelectedByFind(selectedSubject);
         }
 
@@ -131,7 +131,7 @@ namespace Mileren.Edr.Client.Frames
             this.Controls.Add(this.btnFindOld);
             this.Name = "FrameBlankAssignee";
             this.Size = new System.Drawing.Size(394, 195);
-            this.SubjRole = SubjectRole.Persponsor;
+            this.SubjRole = SubjectRole.Assignee;
             this.Tag = "SUBJECT_DATA";
             this.VisibleAddress = false;
             this.VisibleButtonFind = true;

@@ -21,7 +21,7 @@ namespace Mileren.Edr.Client.Frames
             listAssignees.DetailDialogHeader = "Правонаступник";
             listAssignees.DetailDialogCaption = "Правонаступник";
             listAssignees.DetailDialogDescription = "Правонаступник юридичної особи";
-            this.SubjRole = SubjectRole.Persponsor;
+            this.SubjRole = SubjectRole.Assignee;
         }
         public override void LoadFromDataClass(IDataClass subj_data)
         {
@@ -84,13 +84,13 @@ namespace Mileren.Edr.Client.Frames
             // 
             // listAssignees
             // 
-            this.listAssignees.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit | Mileren.Edr.Client.AllowedActions.Delete)));
+            this.listAssignees.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit | Mileren.Edr.Client.AllowedActions.Remove)));
             this.listAssignees.AllowEdit = true;
             this.listAssignees.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.listAssignees.BackColor = System.Drawing.Color.Transparent;
-            this.listAssignees.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Excluded;
+            this.listAssignees.ChangeFilter = Mileren.Edr.Client.ChangeTypes.NoChange;
             this.listAssignees.ConstraintTag = null;
             this.listAssignees.DetailDialogCaption = null;
             this.listAssignees.DetailDialogDescription = null;
@@ -112,7 +112,7 @@ namespace Mileren.Edr.Client.Frames
             this.Controls.Add(this.listAssignees);
             this.Name = "FrameBlankAssignees";
             this.Size = new System.Drawing.Size(456, 299);
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.Persponsor;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.Assignee;
             this.Controls.SetChildIndex(this.shapeRectCaption, 0);
             this.Controls.SetChildIndex(this.listAssignees, 0);
             this.ResumeLayout(false);

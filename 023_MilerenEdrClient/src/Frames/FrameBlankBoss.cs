@@ -21,7 +21,7 @@ namespace Mileren.Edr.Client.Frames
             InitializeComponent();
             // Keeps the include checkbox above the controls added by this subclass.
             this.chkInclude.BringToFront();
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.Chiefofact;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.Boss;
             this.IsAvailable = true;
         }
         public override bool AllowEdit
@@ -135,7 +135,7 @@ namespace Mileren.Edr.Client.Frames
             this.ShowCitizenship = false;
             this.hlpProvFrames.SetShowHelp(this, true);
             this.Size = new System.Drawing.Size(400, 227);
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.Chiefofact;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.Boss;
             this.Controls.SetChildIndex(this.shapeRectCaption, 0);
             this.Controls.SetChildIndex(this.chkInclude, 0);
             this.Controls.SetChildIndex(this.editSubjATU, 0);

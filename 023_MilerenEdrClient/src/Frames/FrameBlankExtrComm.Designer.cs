@@ -33,14 +33,14 @@ namespace Mileren.Edr.Client.Frames {
             // 
             // listExtrComm1
             // 
-            this.listExtrComm1.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.List | Mileren.Edr.Client.AllowedActions.EditOwn)));
+            this.listExtrComm1.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.None | Mileren.Edr.Client.AllowedActions.Edit)));
             this.listExtrComm1.AllowEdit = true;
             this.listExtrComm1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.listExtrComm1.BackColor = System.Drawing.SystemColors.ButtonFace;
-            this.listExtrComm1.ChangeFilter = ((Mileren.Edr.Client.ChangeTypes)(((Mileren.Edr.Client.ChangeTypes.Create | Mileren.Edr.Client.ChangeTypes.Delete) 
-            | Mileren.Edr.Client.ChangeTypes.Update)));
+            this.listExtrComm1.ChangeFilter = ((Mileren.Edr.Client.ChangeTypes)(((Mileren.Edr.Client.ChangeTypes.Insert | Mileren.Edr.Client.ChangeTypes.Delete) 
+            | Mileren.Edr.Client.ChangeTypes.Change)));
             this.listExtrComm1.ConstraintTag = null;
             this.listExtrComm1.DetailDialogCaption = null;
             this.listExtrComm1.DetailDialogDescription = null;

@@ -17,7 +17,7 @@ namespace Mileren.Edr.Client.Frames {
 
             // Set again after InitializeComponent, so create, delete and update changes are
             // tracked whatever the designer holds.
-            listExtrComm1.ChangeFilter = ChangeTypes.Create | ChangeTypes.Delete | ChangeTypes.Update;
+            listExtrComm1.ChangeFilter = ChangeTypes.Insert | ChangeTypes.Delete | ChangeTypes.Change;
         }        
         #endregion Конструктор
 

@@ -127,7 +127,7 @@ namespace Mileren.Edr.Client.Frames
             this.listOfFinActiveReports.HeaderOfColValue2 = "На кінець звітнього періоду";
             this.listOfFinActiveReports.Location = new System.Drawing.Point(3, 3);
             this.listOfFinActiveReports.Name = "listOfFinActiveReports";
-            this.listOfFinActiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.Financial_avtive;
+            this.listOfFinActiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.Active;
             this.listOfFinActiveReports.Size = new System.Drawing.Size(658, 380);
             this.listOfFinActiveReports.TabIndex = 0;
             this.listOfFinActiveReports.Tag = "FIN_SUBREPORTS";
@@ -160,7 +160,7 @@ namespace Mileren.Edr.Client.Frames
             this.listOfFinPassiveReports.HeaderOfColValue2 = "На кінець звітнього періоду";
             this.listOfFinPassiveReports.Location = new System.Drawing.Point(3, 3);
             this.listOfFinPassiveReports.Name = "listOfFinPassiveReports";
-            this.listOfFinPassiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.Financial_passive;
+            this.listOfFinPassiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.Passive;
             this.listOfFinPassiveReports.Size = new System.Drawing.Size(658, 380);
             this.listOfFinPassiveReports.TabIndex = 0;
             this.listOfFinPassiveReports.Tag = "FIN_SUBREPORTS";

@@ -105,15 +105,15 @@ namespace Mileren.Edr.Client.Frames
                 // narrowed to int; a direct cast to int would throw.
                 switch ((FinSubReportTypes)(int)(double)itemSubReport["Type_Id"])
                 {
-                    case FinSubReportTypes.Financial_avtive:
-                    case FinSubReportTypes.Financial_active_bank:
-                    case FinSubReportTypes.Financial_active_small:
+                    case FinSubReportTypes.Active:
+                    case FinSubReportTypes.Active_b:
+                    case FinSubReportTypes.Active_m:
                         itemSubReport["FIN_PARAMS"] = listOfFinActiveReports.GetDocuments();
                         break;
 
-                    case FinSubReportTypes.Financial_passive:
-                    case FinSubReportTypes.Financial_hyphen_bank:
-                    case FinSubReportTypes.Financial_passive_small:
+                    case FinSubReportTypes.Passive:
+                    case FinSubReportTypes.Passive_b:
+                    case FinSubReportTypes.Passive_m:
                         itemSubReport["FIN_PARAMS"] = listOfFinPassiveReports.GetDocuments();
                         break;
 

@@ -133,12 +133,12 @@ namespace Mileren.Edr.Client.Frames
                         // be a boxed double; a boxed int would throw InvalidCastException here.
                         switch ((FinSubReportTypes)(int)(double)cItem["Type_Id"])
                         {
-                            case FinSubReportTypes.balans_activ:
-                            case FinSubReportTypes.balans_pidpr:
+                            case FinSubReportTypes.Active:
+                            case FinSubReportTypes.Active_m:
                                 cItem["FIN_PARAMS"] = this.listOfFinActiveReports.GetDocuments();
                                 break;
-                            case FinSubReportTypes.balans_passiv:
-                            case FinSubReportTypes.balans_pidpr_pasiv:
+                            case FinSubReportTypes.Passive:
+                            case FinSubReportTypes.Passive_m:
                                 cItem["FIN_PARAMS"] = this.listOfFinPassiveReports.GetDocuments();
                                 break;
                         }
@@ -391,7 +391,7 @@ namespace Mileren.Edr.Client.Frames
             this.listOfFinActiveReports.HeaderOfColValue2 = "На кінець звітнього періоду";
             this.listOfFinActiveReports.Location = new System.Drawing.Point(3, 3);
             this.listOfFinActiveReports.Name = "listOfFinActiveReports";
-            this.listOfFinActiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.balans_activ;
+            this.listOfFinActiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.Active;
             this.listOfFinActiveReports.Size = new System.Drawing.Size(658, 380);
             this.listOfFinActiveReports.TabIndex = 0;
             this.listOfFinActiveReports.Tag = "FIN_SUBREPORTS";
@@ -422,7 +422,7 @@ namespace Mileren.Edr.Client.Frames
             this.listOfFinPassiveReports.HeaderOfColValue2 = "На кінець звітнього періоду";
             this.listOfFinPassiveReports.Location = new System.Drawing.Point(3, 3);
             this.listOfFinPassiveReports.Name = "listOfFinPassiveReports";
-            this.listOfFinPassiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.balans_passiv;
+            this.listOfFinPassiveReports.ReportType = Mileren.Edr.Client.FinSubReportTypes.Passive;
             this.listOfFinPassiveReports.Size = new System.Drawing.Size(658, 380);
             this.listOfFinPassiveReports.TabIndex = 0;
             this.listOfFinPassiveReports.Tag = "FIN_SUBREPORTS";

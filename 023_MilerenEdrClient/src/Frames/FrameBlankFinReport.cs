@@ -167,14 +167,14 @@ namespace Mileren.Edr.Client.Frames
                     case FinSubReportTypes.Margin:
                         subReportsDC["FIN_PARAMS"] = this.listOfMargin.GetDocuments();
                         break;
-                    case FinSubReportTypes.SMSpend:
+                    case FinSubReportTypes.OperationSpend:
                         subReportsDC["FIN_PARAMS"] = this.listOfOperationSpend.GetDocuments();
                         break;
                     // Result, SMResult and BankBalance all share the results list; which one is
                     // shown is chosen by the list's ReportType, not by this switch.
                     case FinSubReportTypes.Result:
-                    case FinSubReportTypes.SMResult:
-                    case FinSubReportTypes.BankBalance:
+                    case FinSubReportTypes.Result_m:
+                    case FinSubReportTypes.Result_b:
                         subReportsDC["FIN_PARAMS"] = this.listOfResult.GetDocuments();
                         break;
                     default:
@@ -517,7 +517,7 @@ namespace Mileren.Edr.Client.Frames
             this.listOfOperationSpend.HeaderOfColValue2 = "За попередній період";
             this.listOfOperationSpend.Location = new System.Drawing.Point(3, 3);
             this.listOfOperationSpend.Name = "listOfOperationSpend";
-            this.listOfOperationSpend.ReportType = FinSubReportTypes.SMSpend;
+            this.listOfOperationSpend.ReportType = FinSubReportTypes.OperationSpend;
             this.listOfOperationSpend.Size = new System.Drawing.Size(658, 380);
             this.listOfOperationSpend.TabIndex = 0;
             this.listOfOperationSpend.Tag = "FIN_SUBREPORTS";

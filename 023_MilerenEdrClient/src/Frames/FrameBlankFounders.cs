@@ -126,13 +126,13 @@ namespace Mileren.Edr.Client.Frames
             // 
             // listFounders
             // 
-            this.listFounders.AllowedActions = AllowedActions.View | AllowedActions.Delete;
+            this.listFounders.AllowedActions = AllowedActions.None | AllowedActions.Remove;
             this.listFounders.AllowEdit = true;
             this.listFounders.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.listFounders.BackColor = Color.Azure;
-            this.listFounders.ChangeFilter = ChangeTypes.None;
+            this.listFounders.ChangeFilter = ChangeTypes.NoChange;
             this.listFounders.ConstraintTag = null;
             this.listFounders.DetailDialogCaption = null;
             this.listFounders.DetailDialogDescription = null;

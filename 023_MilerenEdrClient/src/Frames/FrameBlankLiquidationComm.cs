@@ -30,7 +30,7 @@ namespace Mileren.Edr.Client.Frames
 
             // Runs after InitializeComponent, so StandardOP replaces the StandardFP filter the
             // designer sets.
-            listNaturalSubjects.ChangeFilter = Mileren.Edr.Client.ChangeTypes.StandardOP;
+            listNaturalSubjects.ChangeFilter = Mileren.Edr.Client.ChangeTypes.All;
 
         }
 
@@ -125,13 +125,13 @@ namespace Mileren.Edr.Client.Frames
             // 
             // listNaturalSubjects
             // 
-            this.listNaturalSubjects.AllowedActions = ((Mileren.Edr.Client.AllowedActions)(((Mileren.Edr.Client.AllowedActions.LoadFromDatabase | Mileren.Edr.Client.AllowedActions.LoadFromDataClass) | Mileren.Edr.Client.AllowedActions.QueryMode)));
+            this.listNaturalSubjects.AllowedActions = ((Mileren.Edr.Client.AllowedActions)(((Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit) | Mileren.Edr.Client.AllowedActions.Remove)));
             this.listNaturalSubjects.AllowEdit = true;
             this.listNaturalSubjects.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
             this.listNaturalSubjects.BackColor = System.Drawing.Color.Transparent;
-            this.listNaturalSubjects.ChangeFilter = Mileren.Edr.Client.ChangeTypes.StandardFP;
+            this.listNaturalSubjects.ChangeFilter = Mileren.Edr.Client.ChangeTypes.All;
             this.listNaturalSubjects.ConstraintTag = null;
             this.listNaturalSubjects.DetailDialogCaption = null;
             this.listNaturalSubjects.DetailDialogDescription = null;

@@ -64,7 +64,7 @@ namespace Mileren.Edr.Client.Frames {
             // Adds an UPDATE flag to ParamSet and stamps the predecessor role before the base save
             // writes the data.
             ParamSet.Add("UPDATE", true, false, true);
-			dc["Sbj_role"] = (int)Mileren.Edr.Client.SubjectRole.SubjectPredecessor;
+			dc["Sbj_role"] = (int)Mileren.Edr.Client.SubjectRole.Predecessor;
             base.SaveToDataClass(dc);
         }
 		
@@ -141,7 +141,7 @@ namespace Mileren.Edr.Client.Frames {
             this.BorderColorFrame = System.Drawing.Color.DarkKhaki;
             this.CaptionFrame = "Попередник";
             this.Name = "FrameBlankPredecessor";
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.SubjectPredecessor;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.Predecessor;
             this.Controls.SetChildIndex(this.shapeRectCaption, 0);
             //
             // btnFindOld

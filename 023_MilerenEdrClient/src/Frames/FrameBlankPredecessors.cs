@@ -55,7 +55,7 @@ namespace Mileren.Edr.Client.Frames
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.predecessorsList.BackColor = System.Drawing.Color.Beige;
-            this.predecessorsList.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Add | Mileren.Edr.Client.ChangeTypes.Edit | Mileren.Edr.Client.ChangeTypes.Delete | Mileren.Edr.Client.ChangeTypes.Actual;
+            this.predecessorsList.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Insert | Mileren.Edr.Client.ChangeTypes.Change | Mileren.Edr.Client.ChangeTypes.Delete | Mileren.Edr.Client.ChangeTypes.NoChange;
             this.predecessorsList.ConstraintTag = null;
             this.predecessorsList.DetailDialogDescription = null;
             this.predecessorsList.DetailDialogHeader = null;

@@ -112,7 +112,7 @@ namespace Mileren.Edr.Client.Frames
             this.ShowCitizenship = false;
             this.hlpProvFrames.SetShowHelp(this, true);
             this.Size = new System.Drawing.Size(404, 219);
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.PRMA;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.PropertyManager;
             this.Tag = "SUBJECT6";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -90,13 +90,13 @@ namespace Mileren.Edr.Client.Frames
             // 
             // listSigners
             // 
-            this.listSigners.AllowedActions = Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Change | Mileren.Edr.Client.AllowedActions.Remove;
+            this.listSigners.AllowedActions = Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit | Mileren.Edr.Client.AllowedActions.Remove;
             this.listSigners.AllowEdit = true;
             this.listSigners.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.listSigners.BackColor = System.Drawing.Color.LavenderBlush;
-            this.listSigners.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Add | Mileren.Edr.Client.ChangeTypes.Edit | Mileren.Edr.Client.ChangeTypes.Delete | Mileren.Edr.Client.ChangeTypes.Actual;
+            this.listSigners.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Insert | Mileren.Edr.Client.ChangeTypes.Change | Mileren.Edr.Client.ChangeTypes.Delete | Mileren.Edr.Client.ChangeTypes.NoChange;
             this.listSigners.ConstraintTag = null;
             this.listSigners.DetailDialogCaption = null;
             this.listSigners.DetailDialogDescription = null;

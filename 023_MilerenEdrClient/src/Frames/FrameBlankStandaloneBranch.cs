@@ -127,7 +127,7 @@ namespace Mileren.Edr.Client.Frames
             this.Name = "FrameBlankStandaloneBranch";
             this.hlpProvFrames.SetShowHelp(this, true);
             this.Size = new System.Drawing.Size(423, 303);
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.SSPS;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.StandaloneBranch;
             this.VisibleIncludeOLF = false;
             this.VisibleOLF = false;
             this.ResumeLayout(false);

@@ -72,13 +72,13 @@ namespace Mileren.Edr.Client.Frames
             // 
             // standaloneBranchList
             // 
-            this.standaloneBranchList.AllowedActions = Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Change | Mileren.Edr.Client.AllowedActions.Remove;
+            this.standaloneBranchList.AllowedActions = Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit | Mileren.Edr.Client.AllowedActions.Remove;
             this.standaloneBranchList.AllowEdit = true;
             this.standaloneBranchList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.standaloneBranchList.BackColor = System.Drawing.Color.MintCream;
-            this.standaloneBranchList.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Add | Mileren.Edr.Client.ChangeTypes.Edit | Mileren.Edr.Client.ChangeTypes.Delete | Mileren.Edr.Client.ChangeTypes.Actual;
+            this.standaloneBranchList.ChangeFilter = Mileren.Edr.Client.ChangeTypes.Insert | Mileren.Edr.Client.ChangeTypes.Change | Mileren.Edr.Client.ChangeTypes.Delete | Mileren.Edr.Client.ChangeTypes.NoChange;
             this.standaloneBranchList.ConstraintTag = null;
             this.standaloneBranchList.DetailDialogDescription = null;
             this.standaloneBranchList.DetailDialogHeader = "Відокремлений підрозділ";

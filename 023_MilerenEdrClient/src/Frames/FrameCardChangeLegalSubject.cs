@@ -75,8 +75,8 @@ namespace Mileren.Edr.Client.Frames
 		public override void ApplyToControls()
 		{
 			base.ApplyToControls ();
-			viewOnly = ParamSet.Exists(ParamNames.VIEW_ONLY) ? 
-				bool.Parse(ParamSet[ParamNames.VIEW_ONLY].Value.ToString()) : 
+			viewOnly = ParamSet.Exists(ParamConst.VIEW_ONLY) ? 
+				bool.Parse(ParamSet[ParamConst.VIEW_ONLY].Value.ToString()) : 
 				false;
 
 			// Replays every item's current check state so each tab's editability matches the
@@ -95,9 +95,9 @@ namespace Mileren.Edr.Client.Frames
 
 			bool isReadOnly = true;
 
-			if (ParamSet.Exists(ParamNames.VIEW_ONLY))
+			if (ParamSet.Exists(ParamConst.VIEW_ONLY))
 			{
-				isReadOnly = ! (bool)ParamSet [ParamNames.VIEW_ONLY].Value;
+				isReadOnly = ! (bool)ParamSet [ParamConst.VIEW_ONLY].Value;
 			}
 
 			frameBlankLegalSubjectCopy.AllowEdit = false;
@@ -135,7 +135,7 @@ namespace Mileren.Edr.Client.Frames
 		/// </summary>
 		private void changed(int idx, bool allowEdit)
 		{
-			if (! ParamSet.Exists(ParamNames.VIEW_ONLY))
+			if (! ParamSet.Exists(ParamConst.VIEW_ONLY))
 			{
 				switch (idx)
 				{
@@ -153,13 +153,13 @@ namespace Mileren.Edr.Client.Frames
 						// written.
 						if (! frameBlankChanges.listLSubjectChanges.ReadOnly)
 						{
-							IDataClass requestData = ParamSet[ParamNames.MEMBERS].Value as IDataClass;
-							IDataClassCollection col = requestData[DataClasses.MEMBERS] as IDataClassCollection;
+							IDataClass requestData = ParamSet[DataConsts.MEMBERS].Value as IDataClass;
+							IDataClassCollection col = requestData[DataConsts.MEMBERS] as IDataClassCollection;
 							IDataClassCollection bossList = col.Find("Sbj_role", (int)SubjectRole.Boss);
 							if (bossList.Count > 0)
 							{
 								bossList[0]["Change_type"] = 
-									allowEdit ? ChangeTypes.ChangePIB : ChangeTypes.NoChanges;
+									allowEdit ? ChangeTypes.Change : ChangeTypes.NoChange;
 							}
 						}
 						break;
@@ -208,15 +208,15 @@ namespace Mileren.Edr.Client.Frames
 
 			if (ps != null)
 			{
-				if (ps.Exists(ParamNames.VIEW_ONLY))
+				if (ps.Exists(ParamConst.VIEW_ONLY))
 				{
 					// The change list follows the VIEW_ONLY value, while other tabs only check
 					// whether the key exists.
-					frameBlankChanges.listLSubjectChanges.ReadOnly = (bool) ps [ParamNames.VIEW_ONLY].Value;
+					frameBlankChanges.listLSubjectChanges.ReadOnly = (bool) ps [ParamConst.VIEW_ONLY].Value;
 				}
 			}
 
-			object edrRequest = ParamSet[ParamNames.REQUEST].Value;
+			object edrRequest = ParamSet[DataConsts.REQUEST].Value;
 		}
 
 		private void frameBlankLegalSubjectBase_AllowEditNameOrAddressChanged(object sender, System.EventArgs e)
@@ -356,7 +356,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankLegalSubjectCopy.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankLegalSubjectCopy.Name = "frameBlankLegalSubjectCopy";
 			this.frameBlankLegalSubjectCopy.Size = new System.Drawing.Size(739, 286);
-			this.frameBlankLegalSubjectCopy.SubjRole = Mileren.Edr.Client.SubjectRole.LegalSubjectLegal;
+			this.frameBlankLegalSubjectCopy.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameBlankLegalSubjectCopy.TabIndex = 0;
 			this.frameBlankLegalSubjectCopy.Tag = "SUBJECT_COPY";
 			this.frameBlankLegalSubjectCopy.VisibleIncludeOLF = false;
@@ -384,7 +384,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankSubjectActivities.Name = "frameBlankSubjectActivities";
 			this.frameBlankSubjectActivities.ShowAll = false;
 			this.frameBlankSubjectActivities.Size = new System.Drawing.Size(475, 272);
-			this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.LegalSubjectLegal;
+			this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameBlankSubjectActivities.TabIndex = 0;
 			this.frameBlankSubjectActivities.Tag = "ACTIVITY_KINDS";
 			// 
@@ -410,7 +410,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankContactInfo.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankContactInfo.Name = "frameBlankContactInfo";
 			this.frameBlankContactInfo.Size = new System.Drawing.Size(475, 272);
-			this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.LegalSubjectLegal;
+			this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameBlankContactInfo.TabIndex = 0;
 			this.frameBlankContactInfo.Tag = "SUBJECT";
 			// 
@@ -439,7 +439,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankSigners.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankSigners.Name = "frameBlankSigners";
 			this.frameBlankSigners.Size = new System.Drawing.Size(475, 272);
-			this.frameBlankSigners.SubjRole = Mileren.Edr.Client.SubjectRole.Body;
+			this.frameBlankSigners.SubjRole = Mileren.Edr.Client.SubjectRole.SIGNER;
 			this.frameBlankSigners.TabIndex = 0;
 			this.frameBlankSigners.Tag = "MEMBERS";
 			// 
@@ -500,7 +500,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankStandaloneBranches.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankStandaloneBranches.Name = "frameBlankStandaloneBranches";
 			this.frameBlankStandaloneBranches.Size = new System.Drawing.Size(475, 272);
-			this.frameBlankStandaloneBranches.SubjRole = Mileren.Edr.Client.SubjectRole.Branch;
+			this.frameBlankStandaloneBranches.SubjRole = Mileren.Edr.Client.SubjectRole.StandaloneBranch;
 			this.frameBlankStandaloneBranches.TabIndex = 0;
 			this.frameBlankStandaloneBranches.Tag = "BRANCHES";
 			// 
@@ -525,7 +525,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameRegistrationInfo.Location = new System.Drawing.Point(3, 3);
 			this.frameRegistrationInfo.Name = "frameRegistrationInfo";
 			this.frameRegistrationInfo.Size = new System.Drawing.Size(475, 272);
-			this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.LegalSubjectLegal;
+			this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameRegistrationInfo.TabIndex = 0;
 			this.frameRegistrationInfo.Tag = "OPERATION";
 			// 

@@ -351,7 +351,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankLegalSubjectCopy.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.frameBlankLegalSubjectCopy.Location = new System.Drawing.Point(3, 3);
             this.frameBlankLegalSubjectCopy.Name = "frameBlankLegalSubjectCopy";
-            this.frameBlankLegalSubjectCopy.SubjRole = Mileren.Edr.Client.SubjectRole.Initiator;
+            this.frameBlankLegalSubjectCopy.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankLegalSubjectCopy.Size = new System.Drawing.Size(776, 255);
             this.frameBlankLegalSubjectCopy.TabIndex = 0;
             this.frameBlankLegalSubjectCopy.Tag = "SUBJECT_COPY";
@@ -385,7 +385,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameLegalSubjectInfo.Location = new System.Drawing.Point(3, 3);
             this.frameLegalSubjectInfo.Name = "frameLegalSubjectInfo";
             this.frameLegalSubjectInfo.ShowGovUnitInfo = false;
-            this.frameLegalSubjectInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Initiator;
+            this.frameLegalSubjectInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameLegalSubjectInfo.Size = new System.Drawing.Size(776, 504);
             this.frameLegalSubjectInfo.TabIndex = 0;
             this.frameLegalSubjectInfo.Tag = "SUBJECT";
@@ -412,7 +412,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankFounders.ListTag = "MEMBERS";
             this.frameBlankFounders.Location = new System.Drawing.Point(3, 3);
             this.frameBlankFounders.Name = "frameBlankFounders";
-            this.frameBlankFounders.SubjRole = Mileren.Edr.Client.SubjectRole.Founder;
+            this.frameBlankFounders.SubjRole = Mileren.Edr.Client.SubjectRole.FOUNDER;
             this.frameBlankFounders.Size = new System.Drawing.Size(776, 504);
             this.frameBlankFounders.TabIndex = 0;
             this.frameBlankFounders.Tag = "MEMBERS";
@@ -438,7 +438,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankSubjectActivities.Location = new System.Drawing.Point(3, 3);
             this.frameBlankSubjectActivities.Name = "frameBlankSubjectActivities";
             this.frameBlankSubjectActivities.ShowAll = false;
-            this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Initiator;
+            this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankSubjectActivities.Size = new System.Drawing.Size(776, 504);
             this.frameBlankSubjectActivities.TabIndex = 0;
             this.frameBlankSubjectActivities.Tag = "ACTIVITY_KINDS";
@@ -462,7 +462,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameRegistrationInfo.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.frameRegistrationInfo.Location = new System.Drawing.Point(0, 0);
             this.frameRegistrationInfo.Name = "frameRegistrationInfo";
-            this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Initiator;
+            this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameRegistrationInfo.Size = new System.Drawing.Size(782, 510);
             this.frameRegistrationInfo.TabIndex = 0;
             this.frameRegistrationInfo.Tag = "OPERATION";

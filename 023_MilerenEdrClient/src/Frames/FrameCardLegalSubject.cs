@@ -55,7 +55,7 @@ namespace Mileren.Edr.Client.Frames
 					this.tabPageBoss, this.tabPageFounders,
 					this.tabPageActivityKinds, this.tabPageSigners,
 					this.tabPageContactInfo, this.tabPageRegistrationInfo});
-			frameBlankBoss1.SubjRole	= SubjectRole.srBoss;
+			frameBlankBoss1.SubjRole	= SubjectRole.Boss;
 		}
 		override public void ApplyToControls()
 		{
@@ -196,7 +196,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankSubjectActivities.Name = "frameBlankSubjectActivities";
 			this.frameBlankSubjectActivities.ShowAll = false;
 			this.frameBlankSubjectActivities.Size = new System.Drawing.Size(475, 290);
-			this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.srPerson;
+			this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameBlankSubjectActivities.TabIndex = 0;
 			this.frameBlankSubjectActivities.Tag = "ACTIVITY_KINDS";
 			// 
@@ -223,7 +223,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankFounders.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankFounders.Name = "frameBlankFounders";
 			this.frameBlankFounders.Size = new System.Drawing.Size(475, 290);
-			this.frameBlankFounders.SubjRole = Mileren.Edr.Client.SubjectRole.srFounder;
+			this.frameBlankFounders.SubjRole = Mileren.Edr.Client.SubjectRole.FOUNDER;
 			this.frameBlankFounders.TabIndex = 0;
 			this.frameBlankFounders.Tag = "MEMBERS";
 			// 
@@ -240,19 +240,19 @@ namespace Mileren.Edr.Client.Frames
 			// 
 			// frameBlankSigners
 			// 
-			this.frameBlankSigners.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.aaAdd | (Mileren.Edr.Client.AllowedActions.aaRemove | Mileren.Edr.Client.AllowedActions.aaMove))));
+			this.frameBlankSigners.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.Add | (Mileren.Edr.Client.AllowedActions.Remove | Mileren.Edr.Client.AllowedActions.Edit))));
 			this.frameBlankSigners.BackColor = System.Drawing.Color.Azure;
 			this.frameBlankSigners.BackgroundFrame = System.Drawing.Color.LavenderBlush;
 			this.frameBlankSigners.BorderColorFrame = System.Drawing.SystemColors.ControlText;
 			this.frameBlankSigners.CaptionFrame = "Особи, які мають право вчиняти юридичні дії";
-			this.frameBlankSigners.ChangeFilter = Mileren.Edr.Client.ChangeTypes.ctFull;
+			this.frameBlankSigners.ChangeFilter = Mileren.Edr.Client.ChangeTypes.All;
 			this.frameBlankSigners.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.frameBlankSigners.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 			this.frameBlankSigners.ListTag = "MEMBERS";
 			this.frameBlankSigners.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankSigners.Name = "frameBlankSigners";
 			this.frameBlankSigners.Size = new System.Drawing.Size(475, 290);
-			this.frameBlankSigners.SubjRole = Mileren.Edr.Client.SubjectRole.srUprAuthority;
+			this.frameBlankSigners.SubjRole = Mileren.Edr.Client.SubjectRole.SIGNER;
 			this.frameBlankSigners.TabIndex = 0;
 			this.frameBlankSigners.Tag = "MEMBERS";
 			// 
@@ -287,7 +287,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankBoss1.ShowAddress = false;
 			this.frameBlankBoss1.ShowCitizenship = false;
 			this.frameBlankBoss1.Size = new System.Drawing.Size(475, 290);
-			this.frameBlankBoss1.SubjRole = Mileren.Edr.Client.SubjectRole.srBoss;
+			this.frameBlankBoss1.SubjRole = Mileren.Edr.Client.SubjectRole.Boss;
 			this.frameBlankBoss1.TabIndex = 0;
 			this.frameBlankBoss1.Tag = "SUBJECT3";
 			// 
@@ -319,7 +319,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameLegalSubjectInfo1.Name = "frameLegalSubjectInfo1";
 			this.frameLegalSubjectInfo1.ShowManagingPapers = true;
 			this.frameLegalSubjectInfo1.Size = new System.Drawing.Size(896, 398);
-			this.frameLegalSubjectInfo1.SubjRole = Mileren.Edr.Client.SubjectRole.srPerson;
+			this.frameLegalSubjectInfo1.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameLegalSubjectInfo1.TabIndex = 0;
 			this.frameLegalSubjectInfo1.Tag = "SUBJECT";
 			// 
@@ -345,7 +345,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankContactInfo.Location = new System.Drawing.Point(3, 3);
 			this.frameBlankContactInfo.Name = "frameBlankContactInfo";
 			this.frameBlankContactInfo.Size = new System.Drawing.Size(475, 290);
-			this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.srPerson;
+			this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameBlankContactInfo.TabIndex = 0;
 			this.frameBlankContactInfo.Tag = "SUBJECT";
 			// 
@@ -370,7 +370,7 @@ namespace Mileren.Edr.Client.Frames
 			this.frameRegistrationInfo.Location = new System.Drawing.Point(3, 3);
 			this.frameRegistrationInfo.Name = "frameRegistrationInfo";
 			this.frameRegistrationInfo.Size = new System.Drawing.Size(475, 290);
-			this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.srPerson;
+			this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
 			this.frameRegistrationInfo.TabIndex = 0;
 			this.frameRegistrationInfo.Tag = "OPERATION";
 			// 

@@ -51,7 +51,7 @@ namespace Mileren.Edr.Client.Frames
             AddFrameData(frameBlankStandaloneBranches);
             AddFrameData(frameRegistrationInfo);
 
-            frameBlankBoss1.SubjRole = SubjectRole.Chief;
+            frameBlankBoss1.SubjRole = SubjectRole.Boss;
             // Tag and ListTag are set again after InitializeComponent so the branches frame binds
             // to the same key even if the designer block is regenerated.
             frameBlankStandaloneBranches.Tag = "BRANCHES";
@@ -213,7 +213,7 @@ namespace Mileren.Edr.Client.Frames
             frameBlankSubjectActivities.Name = "frameBlankSubjectActivities";
             frameBlankSubjectActivities.ShowAll = false;
             frameBlankSubjectActivities.Size = new Size(650, 385);
-            frameBlankSubjectActivities.SubjRole = SubjectRole.LegalSubject;
+            frameBlankSubjectActivities.SubjRole = SubjectRole.Spd;
             frameBlankSubjectActivities.TabIndex = 0;
             frameBlankSubjectActivities.Tag = "ACTIVITY_KINDS";
             // 
@@ -240,7 +240,7 @@ namespace Mileren.Edr.Client.Frames
             frameBlankFounders.Location = new Point(3, 3);
             frameBlankFounders.Name = "frameBlankFounders";
             frameBlankFounders.Size = new Size(475, 290);
-            frameBlankFounders.SubjRole = SubjectRole.Founder;
+            frameBlankFounders.SubjRole = SubjectRole.FOUNDER;
             frameBlankFounders.TabIndex = 0;
             frameBlankFounders.Tag = "MEMBERS";
             // 
@@ -257,19 +257,19 @@ namespace Mileren.Edr.Client.Frames
             // 
             // frameBlankSigners
             // 
-            frameBlankSigners.AllowedActions = AllowedActions.Add | AllowedActions.Return | AllowedActions.Edit;
+            frameBlankSigners.AllowedActions = AllowedActions.Add | AllowedActions.Remove | AllowedActions.Edit;
             frameBlankSigners.BackColor = Color.Azure;
             frameBlankSigners.BackgroundFrame = Color.LavenderBlush;
             frameBlankSigners.BorderColorFrame = SystemColors.ControlText;
             frameBlankSigners.CaptionFrame = "Особи, які мають право вчиняти юридичні дії";
-            frameBlankSigners.ChangeFilter = ChangeTypes.Delete | ChangeTypes.ChiefSigners | ChangeTypes.SpecialSigners;
+            frameBlankSigners.ChangeFilter = ChangeTypes.Delete | ChangeTypes.Insert | ChangeTypes.Change;
             frameBlankSigners.Dock = DockStyle.Fill;
             frameBlankSigners.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
             frameBlankSigners.ListTag = "MEMBERS";
             frameBlankSigners.Location = new Point(3, 3);
             frameBlankSigners.Name = "frameBlankSigners";
             frameBlankSigners.Size = new Size(475, 290);
-            frameBlankSigners.SubjRole = SubjectRole.Signer;
+            frameBlankSigners.SubjRole = SubjectRole.SIGNER;
             frameBlankSigners.TabIndex = 0;
             frameBlankSigners.Tag = "MEMBERS";
             // 
@@ -305,7 +305,7 @@ namespace Mileren.Edr.Client.Frames
             frameBlankBoss1.ShowAddress = false;
             frameBlankBoss1.ShowCitizenship = false;
             frameBlankBoss1.Size = new Size(650, 385);
-            frameBlankBoss1.SubjRole = SubjectRole.Chief;
+            frameBlankBoss1.SubjRole = SubjectRole.Boss;
             frameBlankBoss1.TabIndex = 0;
             frameBlankBoss1.Tag = "SUBJECT3";
             // 
@@ -337,7 +337,7 @@ namespace Mileren.Edr.Client.Frames
             frameLegalSubjectInfo1.Name = "frameLegalSubjectInfo1";
             frameLegalSubjectInfo1.ShowManagingPapers = true;
             frameLegalSubjectInfo1.Size = new Size(650, 385);
-            frameLegalSubjectInfo1.SubjRole = SubjectRole.LegalSubject;
+            frameLegalSubjectInfo1.SubjRole = SubjectRole.Spd;
             frameLegalSubjectInfo1.TabIndex = 0;
             frameLegalSubjectInfo1.Tag = "SUBJECT";
             // 
@@ -363,7 +363,7 @@ namespace Mileren.Edr.Client.Frames
             frameBlankContactInfo.Location = new Point(3, 3);
             frameBlankContactInfo.Name = "frameBlankContactInfo";
             frameBlankContactInfo.Size = new Size(650, 385);
-            frameBlankContactInfo.SubjRole = SubjectRole.LegalSubject;
+            frameBlankContactInfo.SubjRole = SubjectRole.Spd;
             frameBlankContactInfo.TabIndex = 0;
             frameBlankContactInfo.Tag = "SUBJECT";
             // 
@@ -414,7 +414,7 @@ namespace Mileren.Edr.Client.Frames
             frameRegistrationInfo.Location = new Point(3, 3);
             frameRegistrationInfo.Name = "frameRegistrationInfo";
             frameRegistrationInfo.Size = new Size(475, 290);
-            frameRegistrationInfo.SubjRole = SubjectRole.LegalSubject;
+            frameRegistrationInfo.SubjRole = SubjectRole.Spd;
             frameRegistrationInfo.TabIndex = 0;
             frameRegistrationInfo.Tag = "OPERATION";
             // 

@@ -150,7 +150,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankPredecessors.Location = new System.Drawing.Point(3, 3);
             this.frameBlankPredecessors.Name = "frameBlankPredecessors";
             this.frameBlankPredecessors.Size = new System.Drawing.Size(896, 398);
-            this.frameBlankPredecessors.SubjRole = Mileren.Edr.Client.SubjectRole.LegalSubjectPredecessorOut;
+            this.frameBlankPredecessors.SubjRole = Mileren.Edr.Client.SubjectRole.Predecessor;
             this.frameBlankPredecessors.TabIndex = 0;
             this.frameBlankPredecessors.Tag = "MEMBERS";
             // 

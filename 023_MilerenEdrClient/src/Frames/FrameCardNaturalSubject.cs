@@ -183,7 +183,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankSubjectActivities.Name = "frameBlankSubjectActivities";
             this.frameBlankSubjectActivities.ShowAll = false;
             this.frameBlankSubjectActivities.Size = new System.Drawing.Size(538, 242);
-            this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.NaturalSubject;
+            this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankSubjectActivities.TabIndex = 0;
             this.frameBlankSubjectActivities.Tag = "ACTIVITY_KINDS";
             // 
@@ -209,7 +209,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankContactInfo.Location = new System.Drawing.Point(3, 3);
             this.frameBlankContactInfo.Name = "frameBlankContactInfo";
             this.frameBlankContactInfo.Size = new System.Drawing.Size(538, 242);
-            this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.NaturalSubject;
+            this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankContactInfo.TabIndex = 0;
             this.frameBlankContactInfo.Tag = "SUBJECT";
             // 
@@ -233,7 +233,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameRegistrationInfo.Location = new System.Drawing.Point(0, 0);
             this.frameRegistrationInfo.Name = "frameRegistrationInfo";
             this.frameRegistrationInfo.Size = new System.Drawing.Size(544, 248);
-            this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.NaturalSubject;
+            this.frameRegistrationInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameRegistrationInfo.TabIndex = 0;
             this.frameRegistrationInfo.Tag = "OPERATION";
             // 

@@ -221,7 +221,7 @@ namespace Mileren.Edr.Client.Frames
                     IDataClass mh = DataClassFactory.CreateError();
                     mh["ctl_name"] = ctrl.Name;
                     mh["err_message"] = "Необхідно заповнити обов'язкове поле \"" + Desc + "\"";
-                    mh["err_code"] = ErrorKind.Missing_Param;
+                    mh["err_code"] = ErrorKind.User;
                     res.Add(mh);
                 }
 
@@ -258,7 +258,7 @@ namespace Mileren.Edr.Client.Frames
                     {
                         // Date parameters get no field, so CheckParams never flags them and
                         // GetParams never sets them.
-                        case ParamType.Date: continue;
+                        case ParamType.DateTime: continue;
                         case ParamType.Int:
                         case ParamType.String:
                         case ParamType.LongString:
@@ -284,7 +284,7 @@ namespace Mileren.Edr.Client.Frames
                                 pnlList.Controls.Add(el);
                                 continue;
                             }
-                        case ParamType.ObjArray:
+                        case ParamType.Array:
                             {
                                 TableParam ctrl = new TableParam(param.Description);
                                 ctrl.Padding = new Padding(ctrl.Padding.Left, ctrl.Padding.Top, ctrl.Padding.Right, ctrl.Padding.Bottom);

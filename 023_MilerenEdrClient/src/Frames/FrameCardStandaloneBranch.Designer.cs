@@ -81,7 +81,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankStandaloneBranches.Location = new System.Drawing.Point(3, 3);
             this.frameBlankStandaloneBranches.Name = "frameBlankStandaloneBranches";
             this.frameBlankStandaloneBranches.Size = new System.Drawing.Size(492, 404);
-            this.frameBlankStandaloneBranches.SubjRole = Mileren.Edr.Client.SubjectRole.Sbj_Subject;
+            this.frameBlankStandaloneBranches.SubjRole = Mileren.Edr.Client.SubjectRole.StandaloneBranch;
             this.frameBlankStandaloneBranches.TabIndex = 0;
             this.frameBlankStandaloneBranches.Tag = "BRANCHES";
             // 

@@ -101,7 +101,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankLegalSubject.Location = new System.Drawing.Point(3, 3);
             this.frameBlankLegalSubject.Name = "frameBlankLegalSubject";
             this.frameBlankLegalSubject.Size = new System.Drawing.Size(591, 261);
-            this.frameBlankLegalSubject.SubjRole = Mileren.Edr.Client.SubjectRole.Subject;
+            this.frameBlankLegalSubject.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankLegalSubject.TabIndex = 0;
             this.frameBlankLegalSubject.Tag = "SUBJECT";
             this.frameBlankLegalSubject.VisibleIncludeOLF = false;
@@ -180,7 +180,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankSubjectActivities.Name = "frameBlankSubjectActivities";
             this.frameBlankSubjectActivities.ShowAll = false;
             this.frameBlankSubjectActivities.Size = new System.Drawing.Size(597, 497);
-            this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Subject;
+            this.frameBlankSubjectActivities.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankSubjectActivities.TabIndex = 0;
             this.frameBlankSubjectActivities.Tag = "ACTIVITY_KINDS";
             // 
@@ -233,19 +233,19 @@ namespace Mileren.Edr.Client.Frames
             // 
             // frameBlankSigners
             // 
-            this.frameBlankSigners.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit) | Mileren.Edr.Client.AllowedActions.Delete));
+            this.frameBlankSigners.AllowedActions = ((Mileren.Edr.Client.AllowedActions)((Mileren.Edr.Client.AllowedActions.Add | Mileren.Edr.Client.AllowedActions.Edit) | Mileren.Edr.Client.AllowedActions.Remove));
             this.frameBlankSigners.BackColor = System.Drawing.Color.Azure;
             this.frameBlankSigners.BackgroundFrame = System.Drawing.Color.LavenderBlush;
             this.frameBlankSigners.BorderColorFrame = System.Drawing.SystemColors.ControlText;
             this.frameBlankSigners.CaptionFrame = "Особи, які мають право вчиняти юридичні дії";
-            this.frameBlankSigners.ChangeFilter = ((Mileren.Edr.Client.ChangeTypes)((Mileren.Edr.Client.ChangeTypes.Added | Mileren.Edr.Client.ChangeTypes.Changed) | Mileren.Edr.Client.ChangeTypes.Deleted));
+            this.frameBlankSigners.ChangeFilter = ((Mileren.Edr.Client.ChangeTypes)((Mileren.Edr.Client.ChangeTypes.Insert | Mileren.Edr.Client.ChangeTypes.Change) | Mileren.Edr.Client.ChangeTypes.Delete));
             this.frameBlankSigners.Dock = System.Windows.Forms.DockStyle.Fill;
             this.frameBlankSigners.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.frameBlankSigners.ListTag = "MEMBERS";
             this.frameBlankSigners.Location = new System.Drawing.Point(3, 3);
             this.frameBlankSigners.Name = "frameBlankSigners";
             this.frameBlankSigners.Size = new System.Drawing.Size(597, 497);
-            this.frameBlankSigners.SubjRole = Mileren.Edr.Client.SubjectRole.Member;
+            this.frameBlankSigners.SubjRole = Mileren.Edr.Client.SubjectRole.SIGNER;
             this.frameBlankSigners.TabIndex = 0;
             this.frameBlankSigners.Tag = "MEMBERS";
             // 
@@ -271,7 +271,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankContactInfo.Location = new System.Drawing.Point(3, 3);
             this.frameBlankContactInfo.Name = "frameBlankContactInfo";
             this.frameBlankContactInfo.Size = new System.Drawing.Size(597, 497);
-            this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Subject;
+            this.frameBlankContactInfo.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.frameBlankContactInfo.TabIndex = 0;
             this.frameBlankContactInfo.Tag = "STANDALONE_BRANCH";
             // 

@@ -101,7 +101,7 @@ namespace Mileren.Edr.Client.Frames {
             this.frameBlankExtrCommHead1.ShowAddress = true;
             this.frameBlankExtrCommHead1.ShowCitizenship = false;
             this.frameBlankExtrCommHead1.Size = new System.Drawing.Size(475, 308);
-            ((FrameSubjectData)this.frameBlankExtrCommHead1).SubjRole = SubjectRole.ExtrCommHead;
+            ((FrameSubjectData)this.frameBlankExtrCommHead1).SubjRole = SubjectRole.ExtractionCommissionHead;
             this.frameBlankExtrCommHead1.TabIndex = 0;
             this.frameBlankExtrCommHead1.Tag = "SUBJECT11";
             // 
@@ -118,7 +118,7 @@ namespace Mileren.Edr.Client.Frames {
             // 
             // frameBlankExtrComm1
             // 
-            this.frameBlankExtrComm1.AllowedActions = AllowedActions.Add | AllowedActions.Edit | AllowedActions.Delete;
+            this.frameBlankExtrComm1.AllowedActions = AllowedActions.Add | AllowedActions.Edit | AllowedActions.Remove;
             this.frameBlankExtrComm1.BackColor = System.Drawing.SystemColors.ButtonFace;
             this.frameBlankExtrComm1.BackgroundFrame = System.Drawing.SystemColors.ButtonFace;
             this.frameBlankExtrComm1.BorderColorFrame = System.Drawing.SystemColors.ControlText;

@@ -157,26 +157,26 @@ namespace Mileren.Edr.Client.Frames
                 switch (id)
                 { 
                     case "підприємства":
-                        this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityPassive;
-                        this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityActive;
-                        this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityResult; 
+                        this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.Passive;
+                        this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.Active;
+                        this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.Result; 
                         break;
                     case "суб’єкта малого підприємництва":
-                        this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.SmallBusinessEntityResult;
-                        this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.SmallBusinessEntityPassive;
-                        this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.SmallBusinessEntityActive;
+                        this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.Result_m;
+                        this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.Passive_m;
+                        this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.Active_m;
                         break;
                     case "банку":
-                        this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.BankResult;
-                        this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.BankPassive;
-                        this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.BankActive;
+                        this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.Result_b;
+                        this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.Passive_b;
+                        this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.Active_b;
                         break;
                 }
 
                 // Stored data is looked up by the legal-entity report numbers whatever the subject
                 // type, so bank or small-business data is found under the same keys.
-                string id1 = "FIN_REPORT" + (int)Mileren.Edr.Client.FinSubReportTypes.LegalEntityActive;
-                string id2 = "FIN_REPORT" + (int)Mileren.Edr.Client.FinSubReportTypes.LegalEntityPassive;
+                string id1 = "FIN_REPORT" + (int)Mileren.Edr.Client.FinSubReportTypes.Active;
+                string id2 = "FIN_REPORT" + (int)Mileren.Edr.Client.FinSubReportTypes.Passive;
                 if (this.ParamSet.Exists(id1))
                 {
                     // The value held under the Active number reloads the balance tab.
@@ -351,7 +351,7 @@ namespace Mileren.Edr.Client.Frames
             // 
             // frameBlankFinBalance
             // 
-            this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityActive;
+            this.frameBlankFinBalance.ActiveReportType = Mileren.Edr.Client.FinSubReportTypes.Active;
             this.frameBlankFinBalance.BackColor = System.Drawing.Color.Transparent;
             this.frameBlankFinBalance.BackgroundFrame = System.Drawing.Color.Honeydew;
             this.frameBlankFinBalance.BorderColorFrame = System.Drawing.Color.SeaGreen;
@@ -360,9 +360,9 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankFinBalance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.frameBlankFinBalance.Location = new System.Drawing.Point(3, 3);
             this.frameBlankFinBalance.Name = "frameBlankFinBalance";
-            this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityPassive;
+            this.frameBlankFinBalance.PassiveReportType = Mileren.Edr.Client.FinSubReportTypes.Passive;
             this.frameBlankFinBalance.Size = new System.Drawing.Size(908, 699);
-            this.frameBlankFinBalance.SubjRole = Mileren.Edr.Client.SubjectRole.Undefined;
+            this.frameBlankFinBalance.SubjRole = Mileren.Edr.Client.SubjectRole.None;
             this.frameBlankFinBalance.TabIndex = 0;
             this.frameBlankFinBalance.Tag = "FIN_REPORT1";
             // 
@@ -374,12 +374,12 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankFinReport.Dock = System.Windows.Forms.DockStyle.Fill;
             this.frameBlankFinReport.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.frameBlankFinReport.Location = new System.Drawing.Point(3, 3);
-            this.frameBlankFinReport.MarginReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityMargin;
+            this.frameBlankFinReport.MarginReportType = Mileren.Edr.Client.FinSubReportTypes.Margin;
             this.frameBlankFinReport.Name = "frameBlankFinReport";
-            this.frameBlankFinReport.OperationSpendReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityOperationSpend;
-            this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.LegalEntityResult;
+            this.frameBlankFinReport.OperationSpendReportType = Mileren.Edr.Client.FinSubReportTypes.OperationSpend;
+            this.frameBlankFinReport.ResultReportType = Mileren.Edr.Client.FinSubReportTypes.Result;
             this.frameBlankFinReport.Size = new System.Drawing.Size(475, 290);
-            this.frameBlankFinReport.SubjRole = Mileren.Edr.Client.SubjectRole.Undefined;
+            this.frameBlankFinReport.SubjRole = Mileren.Edr.Client.SubjectRole.None;
             this.frameBlankFinReport.TabIndex = 0;
             this.frameBlankFinReport.Tag = "FIN_REPORT2";
             // 
@@ -414,7 +414,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankCommonFinParams.Location = new System.Drawing.Point(0, 0);
             this.frameBlankCommonFinParams.Name = "frameBlankCommonFinParams";
             this.frameBlankCommonFinParams.Size = new System.Drawing.Size(914, 533);
-            this.frameBlankCommonFinParams.SubjRole = Mileren.Edr.Client.SubjectRole.Undefined;
+            this.frameBlankCommonFinParams.SubjRole = Mileren.Edr.Client.SubjectRole.None;
             this.frameBlankCommonFinParams.TabIndex = 0;
             this.frameBlankCommonFinParams.Tag = "COMMON_FIN_PARAMS";
             // 

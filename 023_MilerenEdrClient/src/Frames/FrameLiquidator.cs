@@ -102,7 +102,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankLiquidator.ShowAddress = false;
             this.frameBlankLiquidator.ShowCitizenship = false;
             this.frameBlankLiquidator.Size = new System.Drawing.Size(422, 159);
-            this.frameBlankLiquidator.SubjRole = Mileren.Edr.Client.SubjectRole.ChairLiquidator;
+            this.frameBlankLiquidator.SubjRole = Mileren.Edr.Client.SubjectRole.Liquidator;
             this.frameBlankLiquidator.TabIndex = 0;
             this.frameBlankLiquidator.Tag = "SUBJECT_DATA";
             // 

@@ -397,7 +397,7 @@ namespace Mileren.Edr.Client.Frames
             this.Controls.Add(this.edRfDate);
             this.Name = "FrameRegistrationInfo";
             this.Size = new System.Drawing.Size(483, 149);
-            this.SubjRole = Mileren.Edr.Client.SubjectRole.RegistrationInfo;
+            this.SubjRole = Mileren.Edr.Client.SubjectRole.Spd;
             this.Load += new System.EventHandler(this.FrameRegistrationInfo_Load);
             this.Controls.SetChildIndex(this.shapeRectCaption, 0);
             this.Controls.SetChildIndex(this.edRfDate, 0);

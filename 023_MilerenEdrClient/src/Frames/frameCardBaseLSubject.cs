@@ -95,7 +95,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankLegalSubjectBase.Location = new Point(3, 3);
             this.frameBlankLegalSubjectBase.Name = "frameBlankLegalSubjectBase";
             this.frameBlankLegalSubjectBase.Size = new Size(475, 308);
-            this.frameBlankLegalSubjectBase.SubjRole = SubjectRole.Subject;
+            this.frameBlankLegalSubjectBase.SubjRole = SubjectRole.Spd;
             this.frameBlankLegalSubjectBase.TabIndex = 4;
             this.frameBlankLegalSubjectBase.Tag = "SUBJECT";
             this.frameBlankLegalSubjectBase.VisibleShortName = false;

@@ -262,4 +262,9 @@ namespace Mileren.MELREZA.Common
         public bool Enabled { get { return mEnabled; } }
 
     }
+
+    /// <summary>
+    /// Handler of EnumerateControls: sender is the root frame, control the reached control.
+    /// </summary>
+    public delegate void OnEnumerateControlHandler(object sender, Control control, object context);
 }

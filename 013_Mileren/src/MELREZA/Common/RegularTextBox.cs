@@ -63,6 +63,43 @@ namespace Mileren.MELREZA.Common
             // raised only by the explicit calls below, and only for accepted text.
             if (m.Msg == OCM_COMMAND)
             {
+                CheckText();
+            }
+            else
+            {
+                base.WndProc(ref m);
+            }
+        }
+
+        /// <summary>
+        /// Mono's Windows Forms draws its own text box: it sends no reflected WM_COMMAND and has no
+        /// user32, so there the text is checked when it changes and the caret index is read from
+        /// SelectionStart.
+        /// </summary>
+        private static readonly bool noReflectedCommand = Type.GetType("Mono.Runtime") != null;
+        private bool checking;
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            // Like the reflected message, only a created text box checks its text.
+            if (noReflectedCommand && !checking && IsHandleCreated)
+            {
+                checking = true;
+                try
+                {
+                    CheckText();
+                }
+                finally
+                {
+                    checking = false;
+                }
+                return;
+            }
+            base.OnTextChanged(e);
+        }
+
+        private void CheckText()
+        {
                 // Empty text is always accepted and the patterns never see it. The buffer and
                 // caret reset.
                 if (Text.Length > 0)
@@ -73,10 +110,17 @@ namespace Mileren.MELREZA.Common
                         // that rejected edits can be rolled back.
                         bufferText = Text;
 
-                        POINT p;
-                        NativeMethods.GetCaretPos(out p);
-                        bufferIndex = (int)NativeMethods.SendMessage(Handle, EM_CHARFROMPOS,
-                            IntPtr.Zero, Common.MakeLParam(p.x, p.y));
+                        if (noReflectedCommand)
+                        {
+                            bufferIndex = SelectionStart;
+                        }
+                        else
+                        {
+                            POINT p;
+                            NativeMethods.GetCaretPos(out p);
+                            bufferIndex = (int)NativeMethods.SendMessage(Handle, EM_CHARFROMPOS,
+                                IntPtr.Zero, Common.MakeLParam(p.x, p.y));
+                        }
                         OnTextChanged(EventArgs.Empty);
                     }
                     else
@@ -112,11 +156,6 @@ namespace Mileren.MELREZA.Common
                     bufferIndex = 0;
                     OnTextChanged(EventArgs.Empty);
                 }
-            }
-            else
-            {
-                base.WndProc(ref m);
-            }
         }
 
         public RegularTextBox()

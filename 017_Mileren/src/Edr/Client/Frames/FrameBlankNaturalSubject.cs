@@ -332,11 +332,11 @@ namespace Mileren.Edr.Client.Frames
 			if (subj_data == null)
 				return;
 
-			subj_data["sbj_type"] = SubjectTypes.Person;
+			subj_data["sbj_type"] = SubjectTypes.Natural;
 
             // Can only turn foreign addresses off, never on: applicants and entrepreneur
             // applicants are always limited to Ukraine here, whatever the property held before.
-            AllowForeignAddress = AllowForeignAddress && SubjRole != SubjectRole.Applicant && SubjRole != SubjectRole.EntrepreneurApplicant;
+            AllowForeignAddress = AllowForeignAddress && SubjRole != SubjectRole.Spd && SubjRole != SubjectRole.Spd;
 			
 			base.LoadFromDataClass(subj_data);
 
@@ -362,7 +362,7 @@ namespace Mileren.Edr.Client.Frames
 			}
 
 			// A debtor is always included, even when its data is empty.
-			if (SubjRole == SubjectRole.Debtor)
+			if (SubjRole == SubjectRole.Spd)
 				IsAvailable = true;
 
 			// The address control must see the container parameters, so this merge runs after the
@@ -382,7 +382,7 @@ namespace Mileren.Edr.Client.Frames
 				{
 					dc = DataClassFactory.CreateSubjectData();
 					dc["Sbj_role"] = SubjRole.ToString();
-					dc["Sbj_type"] = SubjectTypes.Person;					
+					dc["Sbj_type"] = SubjectTypes.Natural;					
 				}
 
 				base.SaveToDataClass(dc);

@@ -100,7 +100,7 @@ namespace Mileren.Edr.Client.Frames
                 IDictionaryEnumerator en = control.SelectedItems.GetEnumerator();
                 // Only Single and Many kinds return a value, and for Many just the first
                 // enumerated item; any other kind yields null.
-                if (control.Kind == ChoiceKind.Single || control.Kind == ChoiceKind.Many)
+                if (control.Kind == ChoiceKind.Simple || control.Kind == ChoiceKind.CheckBox)
                 {
                     en.MoveNext();
                     return en.Value;

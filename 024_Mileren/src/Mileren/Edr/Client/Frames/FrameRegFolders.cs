@@ -106,7 +106,7 @@ namespace Mileren.Edr.Client.Frames
                         {
                             case WatcherChangeTypes.Created:
                                 {
-                                    UpdateContextLists(e.FullPath, FileStatus.NoSign);
+                                    UpdateContextLists(e.FullPath, FileStatus.Created);
                                     SetFocusOnLastRow();
 
                                     break;
@@ -128,7 +128,7 @@ namespace Mileren.Edr.Client.Frames
                                             // This case passes the bare file name, while the
                                             // Created case passes the full path; Find on the
                                             // grid's collection receives whichever form is passed.
-                                            UpdateContextLists(e.Name, FileStatus.SignCounterUpdate);
+                                            UpdateContextLists(e.Name, FileStatus.Signed);
                                         }
                                     }
                                     SetFocusOnLastRow();
@@ -720,7 +720,7 @@ namespace Mileren.Edr.Client.Frames
 
             switch (status)
             {
-                case FileStatus.WriteLocations:
+                case FileStatus.None:
                     {
                         // Status is reset only when exactly one row matches the name; no match or
                         // several matches leave the grid unchanged.
@@ -731,7 +731,7 @@ namespace Mileren.Edr.Client.Frames
                         break;
                     }
 
-                case FileStatus.SignCounterUpdate:
+                case FileStatus.Signed:
                     {
                         // A count of zero leaves the status at "-", so the row keeps the unsigned
                         // colours in CellFormatting.
@@ -742,7 +742,7 @@ namespace Mileren.Edr.Client.Frames
                         break;
                     }
 
-                case FileStatus.NoSign:
+                case FileStatus.Created:
                     {
                         // For a Created event fileName is the full path, so FileInfo fills every
                         // field from the file itself.

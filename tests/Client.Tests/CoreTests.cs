@@ -1,0 +1,80 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text;
+using Mileren.Edr.Client;
+using Mileren.MELREZA.Common;
+using Xunit;
+using ZipLibrary;
+
+namespace Client.Tests
+{
+    public class CoreTests
+    {
+        [Fact]
+        public void CardArchiveRoundTripsAndSigningRepackReplacesIt()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // Saving a card: its XML is packed alone (DataAdapter.SaveCardToFile).
+                string xml = Path.Combine(dir, "FR2L04_12345678_card.xml");
+                byte[] data = Encoding.UTF8.GetBytes("<root><SUBJECT><name>Тест</name></SUBJECT></root>");
+                File.WriteAllBytes(xml, data);
+                string card = Path.Combine(dir, "FR2L04_12345678_card.zip");
+                ZipUtils.PackSingleFile(xml, card);
+
+                byte[] zip = File.ReadAllBytes(card);
+                Assert.Equal((byte)'P', zip[0]);
+                Hashtable entries = ZipUtils.ExtractZipFile(zip);
+                Assert.Equal(1, entries.Count);
+                Assert.Equal(data, (byte[])entries["FR2L04_12345678_card.xml"]);
+
+                // Signing repacks the same archive with the signatures and the data
+                // (FrameReadKey); the old content must not survive.
+                string isf = Path.Combine(dir, "FR2L04_12345678_card.isf");
+                File.WriteAllBytes(isf, new byte[] { 1, 0, 3, 0, 0, 0, 9, 8, 7 });
+                File.WriteAllBytes(xml, new byte[] { 60, 114, 47, 62 });
+                ZipUtils.PackFiles(new[] { isf, xml }, card);
+
+                entries = ZipUtils.ExtractZipFile(File.ReadAllBytes(card));
+                Assert.Equal(2, entries.Count);
+                Assert.Equal(new byte[] { 1, 0, 3, 0, 0, 0, 9, 8, 7 }, (byte[])entries["FR2L04_12345678_card.isf"]);
+                Assert.Equal(new byte[] { 60, 114, 47, 62 }, (byte[])entries["FR2L04_12345678_card.xml"]);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void StringToEnumIgnoresCase()
+        {
+            // Frames.xml passes roles as "Founder" for SubjectRole.FOUNDER.
+            Assert.Equal(SubjectRole.FOUNDER, (SubjectRole)ConversionUtils.StringToEnum("Founder", typeof(SubjectRole)));
+            Assert.Equal(SubjectRole.Spd, (SubjectRole)ConversionUtils.StringToEnum("spd", typeof(SubjectRole)));
+        }
+
+        private class FrameWithDate
+        {
+            protected DateTime? ActualityDate { get; set; }
+            public DateTime? Date { get { return ActualityDate; } }
+        }
+
+        [Fact]
+        public void SetPropertyReachesProtectedActualityDateAndSkipsMissing()
+        {
+            // EditDictionary hands its date to FrameBase.ActualityDate, which is protected.
+            FrameWithDate frame = new FrameWithDate();
+            DateTime date = new DateTime(2020, 5, 1);
+            ConversionUtils.SetProperty(frame, "ActualityDate", date);
+            Assert.Equal(date, frame.Date);
+            Assert.Equal(date, ConversionUtils.GetProperty(frame, "ActualityDate"));
+            // FrameData asks every frame for SubjRole; one without it gives null.
+            Assert.Null(ConversionUtils.GetProperty(frame, "SubjRole"));
+            ConversionUtils.SetProperty(frame, "SubjRole", 1);
+        }
+    }
+}
