@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Text;
 using Mileren.Edr.Client;
+using Mileren.Edr.Client.DataObjects;
 using Mileren.MELREZA.Common;
 using Xunit;
 using ZipLibrary;
@@ -75,6 +78,49 @@ namespace Client.Tests
             // FrameData asks every frame for SubjRole; one without it gives null.
             Assert.Null(ConversionUtils.GetProperty(frame, "SubjRole"));
             ConversionUtils.SetProperty(frame, "SubjRole", 1);
+        }
+
+        private static DomainEntity Entity(double id, string name)
+        {
+            DomainEntity e = new DomainEntity();
+            e.Id = id;
+            e.Name = name;
+            return e;
+        }
+
+        [Fact]
+        public void BindableCollectionSortsByColumnAndReportsListChanges()
+        {
+            BindableCollection list = new BindableCollection();
+            list.Add(Entity(1, "Бета"));
+            list.Add(Entity(2, "Альфа"));
+            list.Add(Entity(3, "Гама"));
+            var events = new List<ListChangedEventArgs>();
+            list.ListChanged += (s, e) => events.Add(e);
+            IBindingList binding = list;
+
+            // A grid header click: sort by the Name column, descending.
+            PropertyDescriptor name = list.GetItemProperties(null).Find("Name", true);
+            binding.ApplySort(name, ListSortDirection.Descending);
+            Assert.Equal(new[] { "Гама", "Бета", "Альфа" }, new[] { list[0].ToString(), list[1].ToString(), list[2].ToString() });
+            Assert.True(binding.IsSorted);
+            Assert.Same(name, binding.SortProperty);
+            Assert.Equal(ListSortDirection.Descending, binding.SortDirection);
+            Assert.Contains(events, e => e.ListChangedType == ListChangedType.Reset);
+            Assert.Equal(2, binding.Find(name, "Альфа"));
+
+            events.Clear();
+            IDataClass added = Entity(4, "Дельта");
+            list.Add(added);
+            Assert.Equal(ListChangedType.ItemAdded, events[0].ListChangedType);
+            Assert.Equal(3, events[0].NewIndex);
+            list.Remove(added);
+            Assert.Equal(ListChangedType.ItemDeleted, events[1].ListChangedType);
+            Assert.Equal(3, events[1].NewIndex);
+
+            binding.RemoveSort();
+            Assert.False(binding.IsSorted);
+            Assert.Equal(ListChangedType.Reset, events[2].ListChangedType);
         }
     }
 }

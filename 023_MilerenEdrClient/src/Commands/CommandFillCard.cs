@@ -273,7 +273,7 @@ namespace Mileren.Edr.Client.Commands
 				IDataClass roles = ParamSet["CHECK_LIST"].Value as IDataClass;
 				if (roles == null)
 					return null;
-                IDataClass activityKinds = subject["Activity_kinds"] as IDataClass;
+                IDataClassCollection activityKinds = subject["Activity_kinds"] as IDataClassCollection;
                 // Non-empty activity kinds switch the activity-kind check on by writing into the
                 // CHECK_LIST parameter itself, so the flag stays set for later calls.
                 if ((activityKinds != null) && (0 < activityKinds.Count))
@@ -286,7 +286,7 @@ namespace Mileren.Edr.Client.Commands
                             // Branch changes are read from the frame's BRANCHES parameter rather
                             // than from the members collection.
                             if (r == SubjectRole.StandaloneBranch)
-                                chngd = GetChanged(mFrame.ParamSet["BRANCHES"].Value as IDataClass);
+                                chngd = GetChanged((mFrame.ParamSet["BRANCHES"].Value as IDataClass)["BRANCHES"] as IDataClassCollection);
                             else
                                 chngd = GetChanged(members.Find("Sbj_role", (int)r), false);
                             if (chngd.Count == 0)

@@ -76,6 +76,7 @@ namespace Mileren.Edr.Client.Controls
             this.gridView.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.gridView_CellBeginEdit);
             this.gridView.DataBindingComplete += new System.Windows.Forms.DataGridViewBindingCompleteEventHandler(this.gridView_DataBindingComplete);
             this.gridView.KeyUp += new System.Windows.Forms.KeyEventHandler(this.gridView_KeyUp);
+            this.gridView.CellParsing += new System.Windows.Forms.DataGridViewCellParsingEventHandler(this.gridView_CellParsing);
             // 
             // colName
             // 

@@ -345,6 +345,37 @@ namespace Mileren.Edr.Client.Controls
             }
         }
 
+        /// <summary>
+        /// Rewrites a value typed into the row with the given code before it is stored.
+        /// </summary>
+        public delegate void ValueEditEventHandler(string code, ref string value);
+
+        /// <summary>
+        /// Raised for every value typed into a value column.
+        /// </summary>
+        public event ValueEditEventHandler OnEditValue;
+
+        /// <summary>
+        /// Puts a value in parentheses (an amount that is subtracted); an empty value stays empty.
+        /// </summary>
+        public static void Embrace(ref string value)
+        {
+            if (!String.IsNullOrEmpty(value))
+                value = "(" + value.Trim('(', ')') + ")";
+        }
+
+        private void gridView_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
+        {
+            if (OnEditValue == null || e.RowIndex < 0 || (e.ColumnIndex != colFValue1.Index && e.ColumnIndex != colFValue2.Index))
+                return;
+            // The cell's own parsing runs first, so the handler gets the value as it would be stored.
+            DataGridViewRow row = gridView.Rows[e.RowIndex];
+            string value = Convert.ToString(row.Cells[e.ColumnIndex].ParseFormattedValue(e.Value, e.InheritedCellStyle, null, null));
+            OnEditValue(Convert.ToString(row.Cells[colCode.Name].Value), ref value);
+            e.Value = value;
+            e.ParsingApplied = true;
+        }
+
         private void gridView_KeyUp(object sender, KeyEventArgs e)
         {
 

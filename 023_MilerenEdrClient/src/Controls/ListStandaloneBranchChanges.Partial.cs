@@ -31,6 +31,10 @@ namespace Mileren.Edr.Client.Controls
 		public const int CHANGE_LSUBJ_IDX_FOUNDERS = 6;
 
 		// Именование переменных.
+		private const string is_change_name = "is_change_name";
+		private const string is_change_address = "is_change_address";
+		private const string is_change_activity_kind = "is_change_activity_kind";
+		private const string is_change_additional = "is_change_additional";
 		private const string is_change_boss = "is_change_boss";
 		/// <summary>
 		/// Attribute names for the boss and signer rows; their checkboxes are set from the member
@@ -47,6 +51,17 @@ namespace Mileren.Edr.Client.Controls
 		private const int SIGNERS = 3;
 
 		private System.ComponentModel.IContainer components;
+
+		// Назви змін для філії, у порядку getAttributeNames.
+		private static class dict
+		{
+			public const string ChageFullNameCaption = "Зміна повного найменування";
+			public const string ChageAddressCaption = "Зміна місцезнаходження";
+			public const string ChageBossCaption = "Зміна керівника відокремленого підрозділу";
+			public const string ChageSignersCaption = "Зміна відомостей про підписантів";
+			public const string ChageActivityKindCaption = "Зміна видів діяльності";
+			public const string ChageAdditionalInfoCaption = "Зміна додаткової інформації";
+		}
 
 		#region Инициализация
 

@@ -22,7 +22,7 @@ namespace Mileren.Edr.Client.Controls
 		{
             // Editing frame for a predecessor, created through the frame builder under the key
             // "PREDECESSOR".
-            return Builder.CreateFrame("PREDECESSOR");
+            return (Mileren.MELREZA.Common.FrameBase)Builder.CreateFrame("PREDECESSOR");
 		}
 
 		#endregion

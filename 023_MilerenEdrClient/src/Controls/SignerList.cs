@@ -24,7 +24,7 @@ namespace Mileren.Edr.Client.Controls
 		protected override Mileren.MELREZA.Common.FrameBase getEditingFrame()
 		{
 			// Frame for adding and editing a signer, created through the builder.
-			return Builder.CreateFrame("FrameSigner");
+			return (Mileren.MELREZA.Common.FrameBase)Builder.CreateFrame("FrameSigner");
 		}
 		#endregion
 

@@ -30,7 +30,7 @@ namespace Mileren.Edr.Client.Controls
 
 		protected override Mileren.MELREZA.Common.FrameBase getEditingFrame()
 		{
-            return Builder.CreateFrame("FrameCardStandaloneBranchEdit");
+            return (Mileren.MELREZA.Common.FrameBase)Builder.CreateFrame("FrameCardStandaloneBranchEdit");
 		}
 
 		protected override Mileren.MELREZA.Common.IDataClass getItem()

@@ -7,7 +7,7 @@ using Mileren.MELREZA.Common;
 using System.Collections.Generic;
 
 namespace Mileren.Edr.Client.Frames {
-    public partial class FrameBlankDocuments : Mileren.Edr.Client.FrameSubjectData {
+    public partial class FrameBlankDocuments : Mileren.Edr.Client.Frames.FrameSubjectData {
         /// <summary>
         /// Name of the domain dictionary that supplies the checklist items. It can be replaced by
         /// the "Dictionary" entry of ParamSet when the frame loads.

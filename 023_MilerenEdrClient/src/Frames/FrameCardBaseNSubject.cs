@@ -29,7 +29,7 @@ namespace Mileren.Edr.Client.Frames
         /// </summary>
         public override void ApplyToControls()
         {
-            if (Operations.IsRegistering(this.OperationType))
+            if (Operations.IsRegistering((long)this.OperationType))
             {
                 if (frameBlankNaturalSubject.Tag != null &&
                     this.ParamSet.Exists(frameBlankNaturalSubject.Tag.ToString()))

@@ -6,20 +6,21 @@ using System.Windows.Forms;
 namespace Mileren.MELREZA.Common
 {
     /// <summary>
-    /// A caption label docked left with a DateTimePickerEx whose tick box tells whether a date is
-    /// set. An unticked picker means no date (null) and shows DefaultDate greyed out.
+    /// A caption label docked left with a date picker (dd.MM.yyyy, calendar drop-down) whose tick
+    /// box tells whether a date is set, as in DateTimePickerEx. An unticked picker means no date
+    /// (null) and shows DefaultDate greyed out. The framework's own picker is used because the
+    /// overlay that DateTimePickerEx draws over it is not shown by Mono's Windows Forms.
     /// </summary>
     public class EditDate : ControlBase, IValueSupport, IConstraintSupport
     {
         IContainer components;
         Label label;
-        DateTimePickerEx picker;
+        DateTimePicker picker;
         DateTime defaultDate = DateTime.Today;
 
         public EditDate()
         {
             InitializeComponent();
-            picker.ShowCheckBox = true;
         }
 
         #region Properties (delegates)
@@ -79,22 +80,17 @@ namespace Mileren.MELREZA.Common
             {
                 if (!picker.Checked)
                     return null;
-                try
-                {
-                    return picker.Date;
-                }
-                catch (FormatException)
-                {
-                    return null;
-                }
+                return picker.Value.Date;
             }
             set
             {
-                // The picker's Date setter ticks the box, so for null the default is shown first
-                // and the box unticked afterwards.
-                picker.Date = value.HasValue ? value.Value : defaultDate;
-                if (!value.HasValue)
-                    picker.Checked = false;
+                DateTime shown = value.HasValue ? value.Value : defaultDate;
+                if (shown < picker.MinDate)
+                    shown = picker.MinDate;
+                if (shown > picker.MaxDate)
+                    shown = picker.MaxDate;
+                picker.Value = shown;
+                picker.Checked = value.HasValue;
             }
         }
 
@@ -128,8 +124,8 @@ namespace Mileren.MELREZA.Common
         #region IConstraintSupport implementation
 
         /// <summary>
-        /// Character and length rules do not apply to a date: the picker accepts only digits in
-        /// its own fixed format.
+        /// Character and length rules do not apply to a date: the picker takes only dates in its
+        /// own fixed format.
         /// </summary>
         public void SetConstraint(ControlConstraint constraint)
         {
@@ -165,7 +161,7 @@ namespace Mileren.MELREZA.Common
         {
             components = new Container();
             label = new Label();
-            picker = new DateTimePickerEx();
+            picker = new DateTimePicker();
             SuspendLayout();
             // 
             // label
@@ -181,9 +177,12 @@ namespace Mileren.MELREZA.Common
             // 
             // picker
             // 
+            picker.CustomFormat = "dd.MM.yyyy";
+            picker.Format = DateTimePickerFormat.Custom;
+            picker.ShowCheckBox = true;
             picker.Location = new Point(97, 0);
             picker.Name = "picker";
-            picker.Size = new Size(110, 22);
+            picker.Size = new Size(110, 20);
             picker.TabIndex = 0;
             picker.ValueChanged += new EventHandler(picker_ValueChanged);
             // 

@@ -13,7 +13,7 @@ namespace Mileren.MELREZA.Common
 		/// control or null or empty array does nothing. A count mismatch or a page not in the
 		/// control throws.
 		/// </summary>
-		public static void ReorderTabs(TabControl tabControl, TabPage[] pages)
+		public static void ReorderTabs(TabControl tabControl, params TabPage[] pages)
         {
             if ((tabControl == null) || (pages == null) || (pages.Length == 0))
                 return;
