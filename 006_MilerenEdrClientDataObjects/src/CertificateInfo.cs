@@ -32,6 +32,10 @@ namespace Mileren.Edr.Client.DataObjects
 		/// </summary>
 		public bool Stamp;
 		public int ErrorCode;
+		/// <summary>
+		/// The signature was checked against the signed data and found valid.
+		/// </summary>
+		public bool Valid;
 
 		/// <summary>
 		/// The property grid groups entries by Category text. Keep each category string identical

@@ -219,12 +219,12 @@ namespace Mileren.Edr.Client.DataObjects
                         // null is returned and the next access tries again.
                         library = new GostSecurity();
                     }
-                    catch (System.Runtime.InteropServices.COMException ex)
+                    catch (GostSecurityException ex)
                     {
                         InitError = true;
                         StringBuilder strB = new StringBuilder();
                         strB.AppendLine("Виникла помилка при ініціалізації бібліотеки \'OblaNo\'");
-                        strB.AppendLine(GetLibErrorDesc(ex));
+                        strB.AppendLine(GetLibErrorDesc(ex.ErrorCode));
                         MessageExceptionBase.ShowException(ex, strB.ToString());
                     }
                 }
@@ -343,7 +343,7 @@ namespace Mileren.Edr.Client.DataObjects
                 {
                     try
                     {
-                        iterator = library.Instance.NewVerifyIterator();
+                        iterator = SignLibrary.Instance.NewVerifyIterator();
                         iterator.Begin(sign);
                     }
                     catch (System.Runtime.InteropServices.COMException ex)
@@ -2746,11 +2746,10 @@ namespace Mileren.Edr.Client.DataObjects
                             {
                                 temp = new byte[4];
                                 stream.Read(temp, 0, 4);
-                                // Each signature is preceded by a four-byte length field, but only
-                                // its first two bytes form the length. For example, the bytes 10
-                                // 02 00 00 on a little-endian machine give 528 bytes of signature
-                                // data.
-                                int length = BitConverter.ToInt16(temp, 0);
+                                // Each signature is preceded by a four-byte length field. For
+                                // example, the bytes 10 02 00 00 on a little-endian machine give
+                                // 528 bytes of signature data.
+                                int length = BitConverter.ToInt32(temp, 0);
                                 // A zero or negative length stops the whole read with an error
                                 // naming the .isf file. No partial result is returned.
                                 if (length <= 0)

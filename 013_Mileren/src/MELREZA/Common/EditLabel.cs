@@ -22,6 +22,7 @@ namespace Mileren.MELREZA.Common
         Color editColor = SystemColors.Window;
         string allowContent = "";
         string regExPattern = "";
+        int? maxLength;
         int? minLength;
         bool readOnly;
         bool multiLine;
@@ -108,8 +109,12 @@ namespace Mileren.MELREZA.Common
         /// </summary>
         public int? MaxLength
         {
-            get { return textBox.MaxLength == 32767 ? (int?)null : textBox.MaxLength; }
-            set { textBox.MaxLength = value.HasValue && value.Value > 0 ? value.Value : 32767; }
+            get { return maxLength; }
+            set
+            {
+                maxLength = value;
+                textBox.MaxLength = value.HasValue && value.Value > 0 ? value.Value : 32767;
+            }
         }
 
         /// <summary>

@@ -127,6 +127,7 @@ namespace Mileren.Edr.Client.Commands
                
                     // Проверка файла на наличие подписей
                     byte[] sign = DataAdapter.GetSignatures(fileName);
+                    byte[] data = (byte[])DataAdapter.SplitData(File.ReadAllBytes(fileName), DataAdapter.SplitDataType.Data)["Data"];
                     if (sign != null)
                     {
                
@@ -145,10 +146,8 @@ namespace Mileren.Edr.Client.Commands
                             {
                                 byte[] certLen = new byte[4];
                                 ms.Read(certLen, 0, 4);
-                                // Each certificate has a 4-byte length field, but only its low two
-                                // bytes are decoded, so lengths above 32767 read as negative or
-                                // wrong.
-                                int len = BitConverter.ToInt16(certLen, 0);
+                                // Each certificate has a 4-byte length field.
+                                int len = BitConverter.ToInt32(certLen, 0);
                                 if (len <= 0)
                                 {
                                     // A zero or negative length stops the whole read; the general
@@ -172,6 +171,8 @@ namespace Mileren.Edr.Client.Commands
                                     ci.Serial = cret.GetSerial();
                                     ci.Issuer = cret.GetIssuer();
                                     ci.Stamp = DataAdapter.IsStamp(cret);
+                                    // The signature is checked against the card's data.
+                                    ci.Valid = DataAdapter.VerifyFile(data, cert) != null;
 
                                     ITimeStamp tstamp = DataAdapter.SignLibrary.Instance.GetTimeStamp(cert);
                                     // The time stamp is read from the same certificate bytes and

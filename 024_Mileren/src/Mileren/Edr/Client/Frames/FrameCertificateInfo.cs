@@ -86,10 +86,10 @@ namespace Mileren.Edr.Client.Frames
                 
 
                 // Признак действительности подписи
-                rootNode.Nodes.Add("Sign", "Підпис чинний", 0, 0);
+                rootNode.Nodes.Add("Sign", certInfo.Valid ? "Підпис чинний" : "Підпис недійсний", 0, 0);
                 // LastNode is the signature node just added, so this styling must directly follow
                 // its Add.
-                rootNode.LastNode.ForeColor = Color.Green;
+                rootNode.LastNode.ForeColor = certInfo.Valid ? Color.Green : Color.Red;
                 rootNode.LastNode.NodeFont = new Font("Arial", 8, FontStyle.Bold);
 
                 // Признак ЦП

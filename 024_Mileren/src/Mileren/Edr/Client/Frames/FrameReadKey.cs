@@ -9,6 +9,7 @@ using Mileren.MELREZA.Common;
 using OblaNo;
 using System.Runtime.InteropServices;
 using GostSecurityLibrary;
+using CertificateInfo = Mileren.Edr.Client.DataObjects.CertificateInfo;
 
 namespace Mileren.Edr.Client.Frames
 {
@@ -213,8 +214,7 @@ namespace Mileren.Edr.Client.Frames
 
             int index = 0;
             // Enumerates carrier types by index until the library returns 0x80040007, meaning no
-            // more items. A COMException shows an error, and the loop then moves on to the next
-            // index.
+            // more items. A COMException shows an error and ends the enumeration.
             while (true)
             {
                 try
@@ -240,6 +240,7 @@ namespace Mileren.Edr.Client.Frames
                     sb.AppendLine("Виникла помилка при переліченні типів пристроїв НКІ");
                     sb.AppendLine(DataAdapter.GetLibErrorDesc(e1));
                     MessageExceptionBase.ShowException(e1, sb.ToString());
+                    break;
                 }
                 index++; 
             }
@@ -247,7 +248,7 @@ namespace Mileren.Edr.Client.Frames
 
         /// <summary>
         /// Reloads devices for the selected type and turns the access-password field on or off from
-        /// DoesNeedLogin. The field is enabled only when DoesNeedLogin returns false.
+        /// DoesNeedLogin. The field is enabled only when DoesNeedLogin returns true.
         /// </summary>
         void devTypeCombo_SelectedValueChanged(object sender, EventArgs e)
         {
@@ -284,7 +285,7 @@ namespace Mileren.Edr.Client.Frames
                 devCombo.ComboBox.SelectedIndex = 0;
 
             bool needLogin = DataAdapter.SignLibrary.Instance.GetKeyCarriers().DoesNeedLogin(devTypeCombo.ComboBox.SelectedIndex);
-            loginPassEdit.Enabled = !needLogin;
+            loginPassEdit.Enabled = needLogin;
         }
 
         /// <summary>
@@ -668,7 +669,7 @@ namespace Mileren.Edr.Client.Frames
                                 // The new signature is verified against the data to get its signer
                                 // certificate. An existing signature counts as the same signer
                                 // only when the serials match.
-                                CertificateInfo ourEDRSert = null;
+                                CertificateInfo ourEDRSert;
 
                                 object objOurSert = DataAdapter.VerifyFile(
                                     data, sign);
@@ -684,10 +685,9 @@ namespace Mileren.Edr.Client.Frames
                                     // overwritten at the same offset instead of appended.
                                     curPosition = w.BaseStream.Position;
                                     w.BaseStream.Read(curSignLength, 0, 4);
-                                    // Only the low two bytes of the 4-byte length field are read.
                                     // The check below stops reading and throws on zero or negative
                                     // lengths.
-                                    int currSignLength = BitConverter.ToInt16(curSignLength, 0);
+                                    int currSignLength = BitConverter.ToInt32(curSignLength, 0);
                                     if (currSignLength <= 0)
                                         throw new ApplicationException(
                                             String.Format("Невірний внутрішній Формат файлу - '{0}'", Path.GetFileName(signPath)));
@@ -711,7 +711,8 @@ namespace Mileren.Edr.Client.Frames
                                 }
                                 // When the signer already has a signature, curPosition still
                                 // points at that entry. The new signature is written over it and
-                                // the count stays the same.
+                                // the count stays the same; the entries after it are kept in tail.
+                                byte[] tail = new byte[0];
                                 if (alreadyExists)
                                 {
                                     DialogResult dr = Question.Show("Файл вже було підписано цим підписом" +
@@ -720,6 +721,8 @@ namespace Mileren.Edr.Client.Frames
                                     {
                                          return false;
                                     }
+                                    tail = new byte[w.BaseStream.Length - w.BaseStream.Position];
+                                    w.BaseStream.Read(tail, 0, tail.Length);
                                 }
                                 else
                                 {
@@ -727,20 +730,21 @@ namespace Mileren.Edr.Client.Frames
                                     // grows by one. With 2 existing signatures, the header becomes
                                     // 3 and the new entry is written after the last one.
                                     curPosition = w.BaseStream.Length;
-                                    int char2 = BitConverter.ToInt16(curNumSign, 0) + 1;
+                                    int char2 = numSigns + 1;
                                     curNumSign = BitConverter.GetBytes(char2);
                                     w.BaseStream.Position = 0;
                                     byte[] param = curNumSign;
                                     w.Write(param, 0, 2);
                                 }
                                 // The new entry is a 4-byte length, padded by WriteEmptyByte,
-                                // followed by the signature bytes. An overwrite writes past the
-                                // old entry's bytes when the new signature is longer than the one
-                                // it replaces.
+                                // followed by the signature bytes; the later entries follow it and
+                                // the block ends there.
                                 w.BaseStream.Position = curPosition;                        
                                 w.Write(signLength, 0, signLength.Length);
                                 DataAdapter.WriteEmptyByte(w, signLength.Length, 4);
                                 w.Write(sign, 0, sign.Length);
+                                w.Write(tail);
+                                w.BaseStream.SetLength(w.BaseStream.Position);
                             }
                         }
                         else
