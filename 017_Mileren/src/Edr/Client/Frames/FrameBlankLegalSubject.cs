@@ -14,7 +14,9 @@ namespace Mileren.Edr.Client.Frames
 	/// Legal-entity block: EDRPOU code, name, short name, legal form (OLF) and whether it goes
 	/// into the name, the full name built from them, form of ownership and address. Each field has
 	/// its own edit flag, which takes effect only while the frame itself can be edited, and its own
-	/// visibility; hidden rows close up.
+	/// visibility; hidden rows close up. The fields sit on the frame's caption shape, so a subclass
+	/// that brings the shape to the front keeps them in view; FrameBase.EnumerateControls reaches
+	/// them there.
 	/// </summary>
 	public class FrameBlankLegalSubject : FrameSubjectData
 	{
@@ -261,7 +263,7 @@ namespace Mileren.Edr.Client.Frames
 				}
 			}
 			editSubjATU.Visible = visibleAddress;
-			editSubjATU.SetBounds(editSubjATU.Left, top, editSubjATU.Width, Math.Max(56, ClientSize.Height - top - 9));
+			editSubjATU.SetBounds(editSubjATU.Left, top, editSubjATU.Width, Math.Max(56, shapeRectCaption.ClientSize.Height - top - 9));
 		}
 
 		#endregion
@@ -438,6 +440,7 @@ namespace Mileren.Edr.Client.Frames
 			this.shapeRectCaption.Background = System.Drawing.Color.AliceBlue;
 			this.shapeRectCaption.BorderColor = System.Drawing.Color.SteelBlue;
 			this.shapeRectCaption.Caption = "Юридична особа";
+			this.shapeRectCaption.Size = new System.Drawing.Size(400, 280);
 			// 
 			// editSubjCode
 			// 
@@ -446,17 +449,17 @@ namespace Mileren.Edr.Client.Frames
 			this.editSubjCode.EditColor = System.Drawing.SystemColors.Window;
 			this.editSubjCode.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 			this.editSubjCode.ForeColor = System.Drawing.Color.Black;
-			this.editSubjCode.LabelWidth = 115;
+			this.editSubjCode.LabelWidth = 150;
 			this.editSubjCode.Location = new System.Drawing.Point(10, 50);
 			this.editSubjCode.Name = "editSubjCode";
-			this.editSubjCode.Size = new System.Drawing.Size(200, 21);
+			this.editSubjCode.Size = new System.Drawing.Size(230, 21);
 			this.editSubjCode.TabIndex = 0;
 			this.editSubjCode.Tag = "code";
 			this.editSubjCode.Value = "";
 			// 
 			// btnFind
 			// 
-			this.btnFind.Location = new System.Drawing.Point(212, 49);
+			this.btnFind.Location = new System.Drawing.Point(242, 49);
 			this.btnFind.Name = "btnFind";
 			this.btnFind.Size = new System.Drawing.Size(23, 23);
 			this.btnFind.TabIndex = 1;
@@ -467,12 +470,11 @@ namespace Mileren.Edr.Client.Frames
 			// 
 			// checkBoxOPF
 			// 
-			this.checkBoxOPF.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.checkBoxOPF.AutoSize = true;
 			this.checkBoxOPF.BackColor = System.Drawing.Color.Transparent;
-			this.checkBoxOPF.Location = new System.Drawing.Point(245, 52);
+			this.checkBoxOPF.Location = new System.Drawing.Point(270, 52);
 			this.checkBoxOPF.Name = "checkBoxOPF";
-			this.checkBoxOPF.Size = new System.Drawing.Size(140, 17);
+			this.checkBoxOPF.Size = new System.Drawing.Size(115, 17);
 			this.checkBoxOPF.TabIndex = 2;
 			this.checkBoxOPF.Tag = "include_olf";
 			this.checkBoxOPF.Text = "ОПФ у найменуванні";
@@ -486,7 +488,7 @@ namespace Mileren.Edr.Client.Frames
 			this.editSubjName.EditColor = System.Drawing.SystemColors.Window;
 			this.editSubjName.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 			this.editSubjName.ForeColor = System.Drawing.Color.Black;
-			this.editSubjName.LabelWidth = 115;
+			this.editSubjName.LabelWidth = 150;
 			this.editSubjName.Location = new System.Drawing.Point(10, 77);
 			this.editSubjName.Name = "editSubjName";
 			this.editSubjName.Size = new System.Drawing.Size(375, 21);
@@ -502,7 +504,7 @@ namespace Mileren.Edr.Client.Frames
 			this.editSubjShortName.EditColor = System.Drawing.SystemColors.Window;
 			this.editSubjShortName.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 			this.editSubjShortName.ForeColor = System.Drawing.Color.Black;
-			this.editSubjShortName.LabelWidth = 115;
+			this.editSubjShortName.LabelWidth = 150;
 			this.editSubjShortName.Location = new System.Drawing.Point(10, 104);
 			this.editSubjShortName.Name = "editSubjShortName";
 			this.editSubjShortName.Size = new System.Drawing.Size(375, 21);
@@ -516,8 +518,8 @@ namespace Mileren.Edr.Client.Frames
 			this.dictSubjOlf.BackColor = System.Drawing.Color.Transparent;
 			this.dictSubjOlf.EditColor = System.Drawing.SystemColors.Window;
 			this.dictSubjOlf.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-			this.dictSubjOlf.Label.Text = "Організаційно-правова форма";
-			this.dictSubjOlf.LabelWidth = 115;
+			this.dictSubjOlf.Label.Text = "Орг.-правова форма";
+			this.dictSubjOlf.LabelWidth = 150;
 			this.dictSubjOlf.Location = new System.Drawing.Point(10, 131);
 			this.dictSubjOlf.Name = "dictSubjOlf";
 			this.dictSubjOlf.Size = new System.Drawing.Size(375, 21);
@@ -534,7 +536,7 @@ namespace Mileren.Edr.Client.Frames
 			this.editFullName.EditColor = System.Drawing.SystemColors.Window;
 			this.editFullName.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 			this.editFullName.ForeColor = System.Drawing.Color.Black;
-			this.editFullName.LabelWidth = 115;
+			this.editFullName.LabelWidth = 150;
 			this.editFullName.Location = new System.Drawing.Point(10, 158);
 			this.editFullName.Name = "editFullName";
 			this.editFullName.Size = new System.Drawing.Size(375, 21);
@@ -549,7 +551,7 @@ namespace Mileren.Edr.Client.Frames
 			this.comboOwnType.EditColor = System.Drawing.SystemColors.Window;
 			this.comboOwnType.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
 			this.comboOwnType.Label.Text = "Форма власності";
-			this.comboOwnType.LabelWidth = 115;
+			this.comboOwnType.LabelWidth = 150;
 			this.comboOwnType.Location = new System.Drawing.Point(10, 185);
 			this.comboOwnType.Name = "comboOwnType";
 			this.comboOwnType.Size = new System.Drawing.Size(375, 21);
@@ -567,7 +569,7 @@ namespace Mileren.Edr.Client.Frames
 			this.editSubjATU.EditColor = System.Drawing.Color.AliceBlue;
 			this.editSubjATU.EnableDenormalizedAddress = false;
 			this.editSubjATU.ForeColor = System.Drawing.Color.Black;
-			this.editSubjATU.LabelWidth = 115;
+			this.editSubjATU.LabelWidth = 150;
 			this.editSubjATU.Location = new System.Drawing.Point(10, 212);
 			this.editSubjATU.Name = "editSubjATU";
 			this.editSubjATU.Size = new System.Drawing.Size(375, 56);
@@ -592,27 +594,17 @@ namespace Mileren.Edr.Client.Frames
 			this.BackgroundFrame = System.Drawing.Color.AliceBlue;
 			this.BorderColorFrame = System.Drawing.Color.SteelBlue;
 			this.CaptionFrame = "Юридична особа";
-			this.Controls.Add(this.btnFind);
-			this.Controls.Add(this.checkBoxOPF);
-			this.Controls.Add(this.editSubjCode);
-			this.Controls.Add(this.editSubjName);
-			this.Controls.Add(this.editSubjShortName);
-			this.Controls.Add(this.dictSubjOlf);
-			this.Controls.Add(this.editFullName);
-			this.Controls.Add(this.comboOwnType);
-			this.Controls.Add(this.editSubjATU);
+			this.shapeRectCaption.Controls.Add(this.btnFind);
+			this.shapeRectCaption.Controls.Add(this.checkBoxOPF);
+			this.shapeRectCaption.Controls.Add(this.editSubjCode);
+			this.shapeRectCaption.Controls.Add(this.editSubjName);
+			this.shapeRectCaption.Controls.Add(this.editSubjShortName);
+			this.shapeRectCaption.Controls.Add(this.dictSubjOlf);
+			this.shapeRectCaption.Controls.Add(this.editFullName);
+			this.shapeRectCaption.Controls.Add(this.comboOwnType);
+			this.shapeRectCaption.Controls.Add(this.editSubjATU);
 			this.Name = "FrameBlankLegalSubject";
 			this.Size = new System.Drawing.Size(400, 280);
-			this.Controls.SetChildIndex(this.shapeRectCaption, 0);
-			this.Controls.SetChildIndex(this.editSubjATU, 0);
-			this.Controls.SetChildIndex(this.comboOwnType, 0);
-			this.Controls.SetChildIndex(this.editFullName, 0);
-			this.Controls.SetChildIndex(this.dictSubjOlf, 0);
-			this.Controls.SetChildIndex(this.editSubjShortName, 0);
-			this.Controls.SetChildIndex(this.editSubjName, 0);
-			this.Controls.SetChildIndex(this.editSubjCode, 0);
-			this.Controls.SetChildIndex(this.checkBoxOPF, 0);
-			this.Controls.SetChildIndex(this.btnFind, 0);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}
