@@ -782,6 +782,8 @@ namespace Mileren.Edr.Client.DataObjects
             }
 
             ZipUtils.PackSingleFile(xmlname, fullFileName);
+            if ((optype == 100) || (optype == 101))
+                Operations.OperationsList[optype] = optype;
         }
 
         private static string GetDataString(ParamCollection parameters)
@@ -2174,11 +2176,11 @@ namespace Mileren.Edr.Client.DataObjects
             {
                 case SubjectTypes.Legal:
                     if (CommonDataFileExist(100))
-                        LoadCardFromFile(Consts.GetFileName(100, true) + ".zip", param);
+                        LoadCardFromFile(Globals.GetLocationFromRegistry() + Consts.GetFileName(100, true) + ".zip", param);
                     break;
                 case SubjectTypes.Natural:
                     if (CommonDataFileExist(101))
-                        LoadCardFromFile(Consts.GetFileName(101, true) + ".zip", param);
+                        LoadCardFromFile(Globals.GetLocationFromRegistry() + Consts.GetFileName(101, true) + ".zip", param);
                     break;
             }
             if (param.Exists("SUBJECT"))

@@ -202,6 +202,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Документы
     /// </summary>
+    [DataView("DEFAULT",
+              "documents", FTEnum.ftIDataClassCollection, StreamerAccess.Read, typeof(DOCUMENT))]
     public IDataClassCollection Documents
     {
       get
@@ -220,6 +222,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Номер факса
     /// </summary>
+    [DataView("DEFAULT",
+              "fax_num", FTEnum.ftString, StreamerAccess.Read)]
     public string Fax_num
     {
       get
@@ -323,6 +327,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// 10200 - 'Коммунальная',
     /// 10300 - 'Частная'
     /// </summary>
+    [DataView("DEFAULT",
+              "own_type", FTEnum.ftDouble, StreamerAccess.Read)]
     public double? Own_type
     {
       get
@@ -362,6 +368,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Размер уставного фонда
     /// </summary>
+    [DataView("DEFAULT",
+              "authorized_capital", FTEnum.ftDouble, StreamerAccess.Read)]
     public double? Authorized_capital
     {
       get
@@ -377,6 +385,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Внесено уставного фонда
     /// </summary>
+    [DataView("DEFAULT",
+              "brought_capital", FTEnum.ftDouble, StreamerAccess.Read)]
     public double? Brought_capital
     {
       get
@@ -392,6 +402,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Дата внесения уставного фонда
     /// </summary>
+    [DataView("DEFAULT",
+              "brought_date", FTEnum.ftDate, StreamerAccess.Read)]
     public DateTime? Brought_date
     {
       get
@@ -407,6 +419,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Первый контактный телефон
     /// </summary>
+    [DataView("DEFAULT",
+              "phone_num1", FTEnum.ftString, StreamerAccess.Read)]
     public string Phone_num1
     {
       get
@@ -425,6 +439,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Второй контактный телефон
     /// </summary>
+    [DataView("DEFAULT",
+              "phone_num2", FTEnum.ftString, StreamerAccess.Read)]
     public string Phone_num2
     {
       get
@@ -443,6 +459,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Адрес электронной почты
     /// </summary>
+    [DataView("DEFAULT",
+              "e_mail", FTEnum.ftString, StreamerAccess.Read)]
     public string E_mail
     {
       get
@@ -461,6 +479,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Домашняя страница в Интернет
     /// </summary>
+    [DataView("DEFAULT",
+              "web_page", FTEnum.ftString, StreamerAccess.Read)]
     public string Web_page
     {
       get
@@ -539,6 +559,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Фамилия Физ.Лица
     /// </summary>
+    [DataView("DEFAULT",
+              "last_name", FTEnum.ftString, StreamerAccess.Read)]
     public string Last_name
     {
       get
@@ -557,6 +579,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Имя и отчество физ. лица
     /// </summary>
+    [DataView("DEFAULT",
+              "first_middle_name", FTEnum.ftString, StreamerAccess.Read)]
     public string First_middle_name
     {
       get
@@ -575,6 +599,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Паспортные данные физического лица
     /// </summary>
+    [DataView("DEFAULT",
+              "passport", FTEnum.ftIDataClass, StreamerAccess.Read)]
     public PASSPORT Passport
     {
       get
@@ -593,6 +619,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Гражданство физ лица
     /// </summary>
+    [DataView("DEFAULT",
+              "citizenship", FTEnum.ftString, StreamerAccess.Read)]
     public string Citizenship
     {
       get
@@ -631,6 +659,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Дополнительные сведения о предприятии
     /// </summary>
+    [DataView("DEFAULT",
+              "additional", FTEnum.ftString, StreamerAccess.Read)]
     public string Additional
     {
       get
@@ -649,6 +679,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Код операции
     /// </summary>
+    [DataView("DEFAULT",
+              "change_type", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Change_type
     {
       get
@@ -664,6 +696,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения имени
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_name", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_name
     {
       get
@@ -679,6 +713,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения сокращенного имени
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_short_name", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_short_name
     {
       get
@@ -694,6 +730,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения реквизитов руководящих документов
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_managing_papers", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_managing_papers
     {
       get
@@ -709,6 +747,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения гражданства физического лица
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_citizenship", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_citizenship
     {
       get
@@ -724,6 +764,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения адреса
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_address", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_address
     {
       get
@@ -739,6 +781,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения дополнительных сведений о предприятии
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_additional", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_additional
     {
       get
@@ -754,6 +798,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения видов деятельности
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_activity_kind", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_activity_kind
     {
       get
@@ -871,6 +917,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Ограничивания в действиях
     /// </summary>
+    [DataView("DEFAULT",
+              "restriction", FTEnum.ftString, StreamerAccess.Read)]
     public string Restriction
     {
       get
@@ -889,6 +937,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Сведения о вышестоящем органе управления
     /// </summary>
+    [DataView("DEFAULT",
+              "superior_management", FTEnum.ftString, StreamerAccess.Read)]
     public string Superior_management
     {
       get
@@ -907,6 +957,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Исполнительная власть
     /// </summary>
+    [DataView("DEFAULT",
+              "executive_power", FTEnum.ftString, StreamerAccess.Read)]
     public string Executive_power
     {
       get
@@ -925,6 +977,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Код исполнительной власти
     /// </summary>
+    [DataView("DEFAULT",
+              "executive_power_code", FTEnum.ftString, StreamerAccess.Read)]
     public string Executive_power_code
     {
       get
@@ -943,6 +997,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Наименование руководящего документа
     /// </summary>
+    [DataView("DEFAULT",
+              "managing_paper_name", FTEnum.ftString, StreamerAccess.Read)]
     public string Managing_paper_name
     {
       get
@@ -961,6 +1017,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Номер регистрации
     /// </summary>
+    [DataView("DEFAULT",
+              "managing_paper_num", FTEnum.ftString, StreamerAccess.Read)]
     public string Managing_paper_num
     {
       get
@@ -979,6 +1037,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Дата регистрации руководящего документа
     /// </summary>
+    [DataView("DEFAULT",
+              "managing_paper_date", FTEnum.ftDate, StreamerAccess.Read)]
     public  DateTime? Managing_paper_date
     {
       get
@@ -994,6 +1054,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Дата изготовления документа
     /// </summary>
+    [DataView("DEFAULT",
+              "managing_paper_date_create", FTEnum.ftDate, StreamerAccess.Read)]
     public  DateTime? Managing_paper_date_create
     {
       get
@@ -1009,6 +1071,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения данных о вышестоящем органе управления
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_superior_management", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_superior_management
     {
       get
@@ -1024,6 +1088,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения вида собственности
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_own_type", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_own_type
     {
       get
@@ -1039,6 +1105,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения уставного фонда
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_authorized_capital", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_authorized_capital
     {
       get
@@ -1054,6 +1122,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения полномочий исполнительной власти
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_executive_power", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_executive_power
     {
       get
@@ -1069,6 +1139,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения целей деятельности
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_object_of_company", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_object_of_company
     {
       get
@@ -1084,6 +1156,8 @@ namespace Mileren.Edr.Client.DataObjects
     /// <summary>
     /// Признак изменения прочих данных о предприятии
     /// </summary>
+    [DataView("DEFAULT",
+              "is_change_another", FTEnum.ftInt32, StreamerAccess.Read)]
     public int? Is_change_another
     {
       get

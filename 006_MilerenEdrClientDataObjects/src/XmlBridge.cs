@@ -752,7 +752,7 @@ namespace Mileren.Edr.Client.DataObjects {
                 break;
 
               case "own_type":
-                if (matches[0].InnerText.ToLower() == "None") {
+                if (matches[0].InnerText.ToLower() == "none") {
                   tmp = null;
                 }
                 break;

@@ -318,9 +318,7 @@ namespace Mileren.Edr.Client.Controls
                                     }
 
                                     FileInfo fileInfo2 = new FileInfo(dlg.FileName);
-                                    // OpenWrite does not truncate, so a longer existing file keeps
-                                    // its trailing bytes past the new length.
-                                    using (FileStream fout = fileInfo2.OpenWrite())
+                                    using (FileStream fout = fileInfo2.Create())
                                     {
                                         fout.Write(bytes, 0, bytes.Length);
                                         fout.Close();

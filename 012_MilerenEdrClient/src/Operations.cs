@@ -269,9 +269,16 @@ namespace Mileren.Edr.Client
         #endregion
 
         /// <summary>
-        /// Exposed as a shared mutable dictionary; nothing in this class fills it.
+        /// The user's own data (operations 100 and 101) kept beside the program: filled from its
+        /// CD.*.zip files on first use, and by DataAdapter.SaveCardToFile when one is saved.
         /// </summary>
         private static readonly HybridDictionary operationsList = new HybridDictionary();
+        static Operations()
+        {
+            foreach (long op in new long[] { FR2L04, FR2P0 })
+                if (System.IO.File.Exists(Globals.GetLocationFromRegistry() + Consts.GetFileName(op, true) + Consts.ZipFileExtension))
+                    operationsList[op] = op;
+        }
         public static HybridDictionary OperationsList
         {
             get { return operationsList; }

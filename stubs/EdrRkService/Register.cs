@@ -1,8 +1,9 @@
 // Stand-in for the register behind the EdrRkService web service: it opens a card enveloped for the
 // service's certificate (CMS EnvelopedData, as the signing library's stand-in makes it), checks each
-// signature of the card's signature block (detached CMS SignedData) against the card's data, refuses
-// what fails, registers what passes under a request number and keeps it (Requests.xml and
-// <number>.zip in the data folder), and serves the activity kinds with their cache id from its data file.
+// signature of the card's signature block (detached CMS SignedData) against the card's data; CheckAccost
+// reports what fails as messages, ProcessAccost refuses it with a fault and registers what passes under a
+// request number, keeping it (Requests.xml and <number>.zip in the data folder); ProcessRequest answers
+// with a request's state. It serves the activity kinds with their cache id from its data file.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -52,15 +53,24 @@ namespace EdrRkService
         }
 
         /// <summary>
-        /// CheckAccost: the card is opened and its signatures checked; remarks come back as messages,
-        /// nothing is registered
+        /// CheckAccost: the card is opened and its signatures checked, nothing is registered. What would
+        /// refuse it, and the remarks, come back as messages (the client then asks whether to send
+        /// anyway); it is ProcessAccost that refuses with a fault.
         /// </summary>
         public Receipt Check(string code, byte[] envelope)
         {
             byte[] card;
             Receipt receipt = new Receipt { Code = code };
-            receipt.Messages = Remarks(code, Open(envelope, out card));
-            receipt.State = receipt.Messages.Count == 0 ? "Перевірку пройдено" : "Перевірку пройдено із зауваженнями";
+            try
+            {
+                receipt.Messages = Remarks(code, Open(envelope, out card));
+                receipt.State = receipt.Messages.Count == 0 ? "Перевірку пройдено" : "Перевірку пройдено із зауваженнями";
+            }
+            catch (ServiceFault fault)
+            {
+                receipt.Messages.Add(fault.Message);
+                receipt.State = "Звернення не пройшло перевірку";
+            }
             return receipt;
         }
 

@@ -28,11 +28,14 @@ namespace Client.Tests
                 string card = Path.Combine(dir, "FR2L04_12345678_card.zip");
                 ZipUtils.PackSingleFile(xml, card);
 
+                // Loading it (LoadCardFromFile, the work-folder scan): a zip header, the data and
+                // no signatures.
                 byte[] zip = File.ReadAllBytes(card);
-                Assert.Equal((byte)'P', zip[0]);
-                Hashtable entries = ZipUtils.ExtractZipFile(zip);
-                Assert.Equal(1, entries.Count);
-                Assert.Equal(data, (byte[])entries["FR2L04_12345678_card.xml"]);
+                Assert.True(DataAdapter.CheckFileHeader(zip));
+                Hashtable parts = DataAdapter.SplitData(zip, DataAdapter.SplitDataType.All);
+                Assert.Equal(1, parts.Count);
+                Assert.Equal(data, (byte[])parts["Data"]);
+                Assert.Equal(-1, DataAdapter.GetSignNumbers(card));
 
                 // Signing repacks the same archive with the signatures and the data
                 // (FrameReadKey); the old content must not survive.
@@ -41,10 +44,12 @@ namespace Client.Tests
                 File.WriteAllBytes(xml, new byte[] { 60, 114, 47, 62 });
                 ZipUtils.PackFiles(new[] { isf, xml }, card);
 
-                entries = ZipUtils.ExtractZipFile(File.ReadAllBytes(card));
+                Hashtable entries = ZipUtils.ExtractZipFile(File.ReadAllBytes(card));
                 Assert.Equal(2, entries.Count);
-                Assert.Equal(new byte[] { 1, 0, 3, 0, 0, 0, 9, 8, 7 }, (byte[])entries["FR2L04_12345678_card.isf"]);
-                Assert.Equal(new byte[] { 60, 114, 47, 62 }, (byte[])entries["FR2L04_12345678_card.xml"]);
+                parts = DataAdapter.SplitData(File.ReadAllBytes(card), DataAdapter.SplitDataType.All);
+                Assert.Equal(new byte[] { 1, 0, 3, 0, 0, 0, 9, 8, 7 }, (byte[])parts["Signs"]);
+                Assert.Equal(new byte[] { 60, 114, 47, 62 }, (byte[])parts["Data"]);
+                Assert.Equal(1, DataAdapter.GetSignNumbers(card));
             }
             finally
             {

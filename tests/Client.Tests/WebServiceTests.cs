@@ -143,11 +143,14 @@ namespace Client.Tests
         [Fact]
         public void RefusalsAndALostServiceReachTheCallerAsServiceErrorsWithTheirText()
         {
-            Exception tampered = Record.Exception(() => WebServiceAdapter.Instance.ProcessAccost("12345678", Card("12345678", true, true)));
+            // The check reports what would refuse the card; sending it anyway is refused with the same text
+            byte[] card = Card("12345678", true, true);
+            Assert.StartsWith("Підпис 1 недійсний", WebServiceAdapter.Instance.CheckAccost("12345678", card).message[0]);
+            Exception tampered = Record.Exception(() => WebServiceAdapter.Instance.ProcessAccost("12345678", card));
             Assert.StartsWith("Підпис 1 недійсний", tampered.Message);
             Assert.Equal(MessageExceptionBase.ExceptionType.etServiceConnection, MessageExceptionBase.GetExeptionType(tampered));
 
-            Assert.Equal("Звернення не підписано", Record.Exception(() => WebServiceAdapter.Instance.CheckAccost("12345678", Card("12345678", false, false))).Message);
+            Assert.Equal("Звернення не підписано", Record.Exception(() => WebServiceAdapter.Instance.ProcessAccost("12345678", Card("12345678", false, false))).Message);
 
             Exception unknown = Record.Exception(() => WebServiceAdapter.Instance.ProcessRequest("12345678", "999999"));
             Assert.Contains("999999", unknown.Message);

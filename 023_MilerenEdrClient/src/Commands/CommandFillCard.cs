@@ -178,6 +178,39 @@ namespace Mileren.Edr.Client.Commands
             return SaveData();
         }
 
+        // картка складається з параметрів форми, перевіряється на зазначені зміни і зберігається у файл
+        protected override bool SaveData()
+        {
+            IDataClass operation = ParamSet["OPERATION"].Value as IDataClass;
+            IDataClassCollection branches;
+            IDataClass subject = combine_mkII(operation, out branches, true);
+            IDataClassCollection errors = checkSubjectChanges(subject, branches, operation) ?? checkSubjectChanges(subject, operation);
+            if ((errors != null) && (errors.Count > 0))
+            {
+                Mileren.Edr.Client.Messages.WarningForm.ShowWarnings(mForm, errors);
+                return false;
+            }
+            ParamCollection card = new ParamCollection();
+            if (ParamSet.Exists("FILE_OBJECT"))
+                card.Add("FILE_OBJECT", ParamSet["FILE_OBJECT"].Value);
+            card.Add("OPERATION", operation);
+            card.Add("SUBJECT", subject);
+            card.Add("BRANCHES", branches);
+            // окрема копія суб'єкта є лише у картках змін
+            if (ParamSet.Exists("SUBJECT_COPY") && (ParamSet["SUBJECT_COPY"].Value != ParamSet["SUBJECT"].Value))
+                card.Add("SUBJECT_COPY", ParamSet["SUBJECT_COPY"].Value);
+            if ((operationType == (int)Operations.FR2F1) || (operationType == (int)Operations.FR2F2) || (operationType == (int)Operations.FR2F3))
+                card.Add("REPORTS", combineFinReports(DCFactory.CreateDataClassCollection()));
+            DataAdapter.SaveCardToFile(card);
+            return true;
+        }
+
+        // CommandOperation пропонує заповнити реєстраційну картку лише після прийнятої картки
+        protected override void DoOkResult()
+        {
+            ParamSet.Add("Ok", true, false, true);
+        }
+
 		// формуємо колекцію помилок для зазначених змін
 		private IDataClassCollection checkSubjectChanges(IDataClass subject, IDataClassCollection branches, IDataClass operation)
 		{
@@ -336,11 +369,11 @@ namespace Mileren.Edr.Client.Commands
                     || (operationType == (int)Operations.FR2F2)
                     || (operationType == (int)Operations.FR2F3))
                 {
-                    form.Text = string.Format("Фінансова звітність", mFrame.Text);
+                    form.Text = string.Format("Фінансова звітність");
                 }
                 else
                 {
-                    form.Text = string.Format("Реєстраційна картка", mFrame.Text);
+                    form.Text = string.Format("Реєстраційна картка");
                 }
                 form.Caption = string.Format("{0}.", s);
                 if ((request != null)

@@ -79,9 +79,14 @@ namespace Mileren.Edr.Client.Frames
 			this.frameBlankLegalSubjectBase.AllowEditName		= true;
 			this.frameLegalSubjectInfo1.ShowGovUnitInfo			= true;
 
-			// This operation type keeps only the main tab.
+			// This operation type keeps only the main tab; like type 101 of the natural-person card,
+			// it unlocks the fields that the other cards take from it.
 			if (OperationType == 100d)
 			{
+				this.frameBlankLegalSubjectBase.AllowEditEDRPOU		= true;
+				this.frameBlankLegalSubjectBase.AllowEditOlf		= true;
+				this.frameBlankLegalSubjectBase.AllowEditOwnType	= true;
+				this.frameBlankLegalSubjectBase.AllowEditAddress	= true;
 				this.tabControl.TabPages.Remove(tabPageRegistrationInfo);
 				tabControl.TabPages.Remove(tabPageInfo);
 				tabControl.TabPages.Remove(tabPageBoss);

@@ -24,8 +24,13 @@ namespace Mileren.MELREZA.Common
                 if (!tabControl.TabPages.Contains(page))
                     throw new BaseSystemException("закладка '{0}' не належить до заданої колекції {1}", page.Name, tabControl.Name);
 
+            // Each page is taken out and put back at its place: the TabPages indexer setter of
+            // Mono's TabControl throws for a page the control already holds.
             for (int i = 0; i < pages.Length; i++)
-                tabControl.TabPages[i] = pages[i];
+            {
+                tabControl.TabPages.Remove(pages[i]);
+                tabControl.TabPages.Insert(i, pages[i]);
+            }
         }
 
         /// <summary>

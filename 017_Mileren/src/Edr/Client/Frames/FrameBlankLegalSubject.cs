@@ -400,6 +400,7 @@ namespace Mileren.Edr.Client.Frames
 
 		private void menuSubject_Click(object sender, EventArgs e)
 		{
+			// A copy is loaded, so editing here leaves the other subject as it is.
 			IDataClass dc = ((ToolStripItem)sender).Tag as IDataClass;
 			if (dc != null)
 				OnSubjectSelectedByFind((IDataClass)((ICloneable)dc).Clone());

@@ -480,7 +480,7 @@ namespace Mileren.Edr.Client.Frames
                                     }
                                 }
                                 else
-                                    dr = Question.Show(mesServer,
+                                    dr = Question.Show("Сертифікат користувача не знайдено у файловому сховищі.\r\nВи бажаєте знайти сертифікат користувача ?",
                                         "Пошук сертифікату");
 
                                 if (dr == DialogResult.Yes)
@@ -647,12 +647,14 @@ namespace Mileren.Edr.Client.Frames
                         {
 
                             using (BinaryWriter w = new BinaryWriter(
-                                File.Open(signPath, FileMode.CreateNew)))
+                                new MemoryStream()))
                             {
                                 // The signature block starts with a 2-byte count of signatures.
                                 // Each entry is a 4-byte length field followed by that many bytes
                                 // of signature. Writing encSigns first lets the same stream be
-                                // read back and then patched in place.
+                                // read back and then patched in place (in memory: under Mono a
+                                // FileStream loses its place when w.BaseStream flushes it between
+                                // reads).
                                 w.Write(encSigns);
                                 if (w.BaseStream != null)
                                     w.BaseStream.Position = 0;
@@ -745,6 +747,7 @@ namespace Mileren.Edr.Client.Frames
                                 w.Write(sign, 0, sign.Length);
                                 w.Write(tail);
                                 w.BaseStream.SetLength(w.BaseStream.Position);
+                                File.WriteAllBytes(signPath, ((MemoryStream)w.BaseStream).ToArray());
                             }
                         }
                         else
