@@ -13,9 +13,10 @@ namespace Mileren.Edr.Client.Controls
 
         
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle) {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // The text box cell's base would put Mono's own text box in place of this editor.
             CertificateEditControl ctl = DataGridView.EditingControl as CertificateEditControl;
             if (ctl != null) {
+                ctl.ApplyCellStyleToEditingControl(dataGridViewCellStyle);
                 ctl.NeedUpdateURL = NeedUpdateURL;
                 // A row index below zero means a shared row, whose Value cannot be read for one
                 // row, so the editor starts empty.

@@ -26,6 +26,13 @@ namespace Mileren.Edr.Client
 
             regFolders = new FrameRegFolders();
             regFolders.Dock = DockStyle.Fill;
+            // The task boxes: the user's own data, the registration cards (grouped; the page hides
+            // them outside the card installation), the financial statements and the folder actions.
+            regFolders.LoadMainActions();
+            if (AppConfig.Instance.IfRegCard)
+                regFolders.LoadStaticRegActions();
+            regFolders.LoadStaticRegFinActions();
+            regFolders.LoadStaticDocActions();
             Controls.Add(regFolders);
             Controls.Add(mainMenu);
             regFolders.AttachMenu();
