@@ -205,12 +205,6 @@ namespace Mileren.Edr.Client.Commands
             return true;
         }
 
-        // CommandOperation пропонує заповнити реєстраційну картку лише після прийнятої картки
-        protected override void DoOkResult()
-        {
-            ParamSet.Add("Ok", true, false, true);
-        }
-
 		// формуємо колекцію помилок для зазначених змін
 		private IDataClassCollection checkSubjectChanges(IDataClass subject, IDataClassCollection branches, IDataClass operation)
 		{

@@ -126,7 +126,7 @@ namespace Mileren.Edr.Client.Frames
             // 
             // listFounders
             // 
-            this.listFounders.AllowedActions = AllowedActions.None | AllowedActions.Remove;
+            this.listFounders.AllowedActions = AllowedActions.Add | AllowedActions.Remove;
             this.listFounders.AllowEdit = true;
             this.listFounders.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
