@@ -167,9 +167,7 @@ namespace Mileren.Edr.Client.Controls
                 {
                     if (attrib[i] != "")
                     {
-                        // These flags are written on the outer data, while loading and Changed use
-                        // SUBJECT.
-                        mSubjectData[attrib[i]] =
+                        param[attrib[i]] =
                             cbChanges.GetItemChecked(i) ? "1" : "0";
                     }
                 }

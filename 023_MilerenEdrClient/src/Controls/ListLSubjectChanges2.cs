@@ -90,11 +90,14 @@ namespace Mileren.Edr.Client.Controls
 
         protected override void ApplyToSubjectData()
         {
-            // The base writes all nine flags on the outer data, not on SUBJECT.
-            base.ApplyToSubjectData();
             if (mSubjectData == null) return;
             ParamCollection subject = mSubjectData["PARAMSET"] as ParamCollection;
             if (subject == null) return;
+            // The base writes the flags on SUBJECT, as loading and Changed do.
+            IDataClass saved = mSubjectData;
+            mSubjectData = subject["SUBJECT"].Value as IDataClass;
+            try { base.ApplyToSubjectData(); }
+            finally { mSubjectData = saved; }
             if (subject.Exists("CHECK_LIST"))
                 subject.Remove("CHECK_LIST");
             IDataClass check = DataClassFactory.CreateHashtable();

@@ -235,7 +235,7 @@ namespace Mileren.Edr.Client.Frames
             this.frameBlankChanges.Name = "frameBlankChanges";
             this.frameBlankChanges.Size = new System.Drawing.Size(800, 181);
             this.frameBlankChanges.TabIndex = 3;
-            this.frameBlankChanges.Tag = "REQUEST";
+            this.frameBlankChanges.Tag = "SUBJECT";
             this.frameBlankChanges.StateChanged += new System.EventHandler(this.frameBlankChanges_StateChanged);
             // 
             // frameBlankNaturalSubjectInfo

@@ -50,6 +50,9 @@ namespace Mileren.Edr.Client.Forms
         {
             mOnlyOneButton = value;
             btnOK.Visible = !value;
+            // A hidden OK must not take Enter from the frame's own fields.
+            if (value && AcceptButton == btnOK)
+                AcceptButton = null;
         }
 
         public void SetOkText(string text)
