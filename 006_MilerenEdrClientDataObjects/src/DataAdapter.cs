@@ -731,10 +731,10 @@ namespace Mileren.Edr.Client.DataObjects
                             }
                         }
                     }
-                    // The default DateTime.ToString format contains colons, which are not allowed
-                    // in Windows file names, so they are replaced with underscores. The rest of
-                    // the format still follows the current culture.
-                    fileName.Append(DateTime.Now.ToString().Replace(":", "_"));
+                    // The time is written as dd.MM.yyyy HH:mm:ss whatever the culture (a culture
+                    // with '/' in its dates would make folders of the name); the colons, not
+                    // allowed in Windows file names, are replaced with underscores.
+                    fileName.Append(DateTime.Now.ToString(Consts.DateTimeFormat).Replace(":", "_"));
                 }
                 else
                 {
@@ -2339,9 +2339,9 @@ namespace Mileren.Edr.Client.DataObjects
                         {
                             sbj = paramSet[paramName].Value as IDataClass;
                         }
-                        // A subject without Sbj_type is taken as not filled in and is left out of
-                        // the shared card.
-                        if (sbj == null || sbj["Sbj_type"] == null)
+                        // A subject without Sbj_type, or one its frame emptied, is taken as not
+                        // filled in and is left out of the shared card.
+                        if (sbj == null || sbj["Sbj_type"] == null || sbj.IsEmpty)
                         {
                             continue;
                         }

@@ -434,7 +434,7 @@ namespace Mileren.Edr.Client.Controls
                     if (File.Exists((string)obj["full_name"]))
                     {
                         File.Delete((string)obj["full_name"]);
-                        Grid.Rows.Remove(row);
+                        ((IDataClassCollection)Grid.DataSource).Remove(obj);
                     }
                     if (File.Exists(Path.ChangeExtension((string)obj["full_name"], ".isf")))
                     {

@@ -25,10 +25,8 @@ namespace Mileren.Edr.Client.Controls
         /// </summary>
         private string additionalPattern;
         public DataGridViewNotesColumn()
+            : base(new DataGridViewNotesCell())
         {
-            // This cell is created and then dropped, so the column's CellTemplate stays null until
-            // it is set or Clone runs.
-            DataGridViewNotesCell cell = new DataGridViewNotesCell();
         }
 
         public override DataGridViewCell CellTemplate

@@ -22,10 +22,8 @@ namespace Mileren.Edr.Client.Controls
         /// </summary>
         private const string defaultPattern =@"^\(?-?\d{0,12}((\.|\,)\d{0,5})?\)?$";
         public DataGridViewNumberColumn()
+            : base(new DataGridViewNumberCell())
         {
-            // As with the notes column, this cell is dropped and the template is set only through
-            // CellTemplate or Clone.
-            DataGridViewNumberCell cell = new DataGridViewNumberCell();
         }
 
         public override DataGridViewCell CellTemplate
@@ -161,7 +159,9 @@ namespace Mileren.Edr.Client.Controls
                     input = InsertZero(input.IndexOf('.'), input);
                 // The other separator is swapped for the culture's currency decimal separator.
                 // Cultures using other separators fall through to the base converter with the
-                // original value.
+                // original value. A null culture means the current one (the grid passes none).
+                if (culture == null)
+                    culture = System.Globalization.CultureInfo.CurrentCulture;
                 switch (culture.NumberFormat.NumberDecimalSeparator)
                 {
                     case ".":

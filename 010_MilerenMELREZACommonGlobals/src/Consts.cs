@@ -4,7 +4,7 @@ namespace Mileren.MELREZA.Common.Globals
 {
     public static class Consts
     {
-        public const string UKR_CL_STATE_ID = "УКРАЇНА";
+        public const string UKR_CL_STATE_ID = "804";
         public const string READ_ONLY = "VIEW_ONLY";
 
         public static bool IsUkrainianAddress(double? countryId)

@@ -40,6 +40,7 @@ namespace Mileren.Edr.Client
             Text = AppConfig.Instance.AppTitle;
             Size = new System.Drawing.Size(1000, 650);
             StartPosition = FormStartPosition.CenterScreen;
+            WindowState = FormWindowState.Maximized;
         }
 
         /// <summary>

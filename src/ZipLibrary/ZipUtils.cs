@@ -37,7 +37,17 @@ namespace ZipLibrary
         public static Hashtable ExtractZipFile(byte[] zip)
         {
             Hashtable result = new Hashtable();
-            using (ZipArchive archive = new ZipArchive(new MemoryStream(zip), ZipArchiveMode.Read))
+            ZipArchive archive;
+            try
+            {
+                archive = new ZipArchive(new MemoryStream(zip), ZipArchiveMode.Read);
+            }
+            catch (InvalidDataException)
+            {
+                // A damaged archive gives null: the callers then treat the file as no card.
+                return null;
+            }
+            using (archive)
             {
                 foreach (ZipArchiveEntry entry in archive.Entries)
                 {

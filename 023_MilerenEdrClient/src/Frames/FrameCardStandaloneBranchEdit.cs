@@ -109,13 +109,7 @@ namespace Mileren.Edr.Client.Frames
                 //проставим состояние чекбоксов
                 changed(-1, AllowEdit);
 
-                if (OperationType == 19)
-                {
-                    //Разрешаем добавлять виды деятельности и подписантов
-                    this.frameBlankSubjectActivities.listOfSubjectActivities.AllowedActions = AllowedActions.Add;
-                    this.frameBlankSigners.listSigners.AllowedActions = AllowedActions.Add;
-                }
-                else if (OperationType == 17)
+                if (OperationType == 17)
                 {
                     this.frameBlankStandaloneBranch.AllowEditEDRPOU = false;
                 }
@@ -125,6 +119,14 @@ namespace Mileren.Edr.Client.Frames
                 if (ParamSet.Exists("ALLOWED_ACTIONS"))
                     this.frameBlankSubjectActivities.listOfSubjectActivities.AllowedActions =
                         (AllowedActions)ParamSet["ALLOWED_ACTIONS"].Value;
+            }
+
+            // Operation 19 only adds new branches, which are edited without the checklist.
+            if (OperationType == 19 && AllowEdit)
+            {
+                //Разрешаем добавлять виды деятельности и подписантов
+                this.frameBlankSubjectActivities.listOfSubjectActivities.AllowedActions = AllowedActions.Add;
+                this.frameBlankSigners.listSigners.AllowedActions = AllowedActions.Add;
             }
 
             // The legal entity frame is always read-only here, whichever branch ran above.

@@ -68,7 +68,9 @@ namespace Mileren.Edr.Client.Frames
             // The path must be set before raising events is turned on in StartSystemWatcher; the
             // designer also sets EnableRaisingEvents, but only after the path is assigned is the
             // folder watched.
-            fileSystemWatcher.Path = Globals.GetLocationFromParam(UserSettings.Settings["WorkFolder", "Folder"]);
+            // The watcher does not map backslashes the way file access under MONO_IOMAP does, so the
+            // path is given with the platform's separator.
+            fileSystemWatcher.Path = Globals.GetLocationFromParam(UserSettings.Settings["WorkFolder", "Folder"]).Replace('\\', Path.DirectorySeparatorChar);
             fileSystemWatcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.DirectoryName
                                              | NotifyFilters.LastWrite | NotifyFilters.CreationTime;
             // The watcher is created in InitializeComponent, so it is already set when these
