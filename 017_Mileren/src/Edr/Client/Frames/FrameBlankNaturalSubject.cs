@@ -412,7 +412,8 @@ namespace Mileren.Edr.Client.Frames
 						dc["Passport"] = null;
 					}
 
-					if (dc["Sbj_type"] == null)
+					// SUBJECT_DATA reads an unset type as 0.
+					if (dc["Sbj_type"] == null || Convert.ToDouble(dc["Sbj_type"]) == 0)
 						dc["Sbj_type"] = 1;
 					if (dc["Sbj_role"] == null)
 						dc["Sbj_role"] = (int)SubjRole;
