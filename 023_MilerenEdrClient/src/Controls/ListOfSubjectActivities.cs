@@ -466,8 +466,9 @@ namespace Mileren.Edr.Client.Controls
 
       private void gridView_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
       {
-         // Guards against header clicks (-1) and indices past the row count.
-         if (e.RowIndex < 0 || e.RowIndex >= gridView.Rows.GetRowCount(DataGridViewElementStates.None))
+         // Guards against header clicks (-1) and indices past the row count (Rows.Count: Mono's
+         // GetRowCount(None) counts no rows).
+         if (e.RowIndex < 0 || e.RowIndex >= gridView.Rows.Count)
          {
             return;
          }
@@ -541,7 +542,7 @@ namespace Mileren.Edr.Client.Controls
       {
          if (e.ColumnIndex != clRemove.Index ||
             e.RowIndex < 0 ||
-            e.RowIndex >= gridView.Rows.GetRowCount(DataGridViewElementStates.None))
+            e.RowIndex >= gridView.Rows.Count)
          {
             return;
          }
