@@ -2361,7 +2361,7 @@ namespace Mileren.Edr.Client.DataObjects
                 members.Remove(sbj);
                 if (sbj["sbj_role"] != null)
                 {
-                    if (((object)sbj["sbj_role"]).ToString() == ((int)(SubjectRole.Spd)).ToString())
+                    if (((object)sbj["sbj_role"]).ToString() == ((int)(SubjectRole.None)).ToString())
                     {
                         members.Add(sbj);
                     }

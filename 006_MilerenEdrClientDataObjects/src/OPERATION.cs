@@ -15,10 +15,7 @@ namespace Mileren.Edr.Client.DataObjects
 		private DateTime? reg_folder_date;
 		private IDataClass op_type_ex;
 
-		/// <summary>
-		/// Properties without a DataView attribute, such as this one and the certificate fields,
-		/// are not part of the DEFAULT view.
-		/// </summary>
+		[DataView("DEFAULT", "reg_folder_date", FTEnum.ftDate, StreamerAccess.ReadWrite)]
 		public DateTime? Reg_folder_date {
 			get {
 				return reg_folder_date;
@@ -65,6 +62,7 @@ namespace Mileren.Edr.Client.DataObjects
 			}
 		}
 
+		[DataView("DEFAULT", "cert_sr", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Cert_sr {
 			get {
 				return cert_sr;
@@ -74,6 +72,7 @@ namespace Mileren.Edr.Client.DataObjects
 			}
 		}
 
+		[DataView("DEFAULT", "cert_num", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Cert_num {
 			get {
 				return cert_num;
@@ -83,6 +82,7 @@ namespace Mileren.Edr.Client.DataObjects
 			}
 		}
 
+		[DataView("DEFAULT", "old_cert_sr", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Old_cert_sr {
 			get {
 				return old_cert_sr;
@@ -92,6 +92,7 @@ namespace Mileren.Edr.Client.DataObjects
 			}
 		}
 
+		[DataView("DEFAULT", "old_cert_num", FTEnum.ftString, StreamerAccess.ReadWrite)]
 		public string Old_cert_num {
 			get {
 				return old_cert_num;
