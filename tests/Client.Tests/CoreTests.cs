@@ -127,5 +127,29 @@ namespace Client.Tests
             Assert.False(binding.IsSorted);
             Assert.Equal(ListChangedType.Reset, events[2].ListChangedType);
         }
+
+        [Fact]
+        public void ReadFieldsAreFilledAndCopiedWhileWriteFieldsAreReadOnly()
+        {
+            // A server error is filled through the indexer, as the bridges do; its fields are Read.
+            IDataClass error = DataClassFactory.CreateError();
+            error["ctl_path"] = "CARD:3.editCode";
+            error["err_message"] = "Не заповнено код";
+            Assert.Equal("Не заповнено код", ((IDataClass)error.Clone())["err_message"]);
+
+            // The error list copies it by Assign and writes its skipping mark back into it.
+            var item = new InteractiveErrorListItem(error);
+            Assert.Equal("CARD", item.FrameTagValue);
+            Assert.Equal(3, item.SubjectRoleInt);
+            item.Skipping = 1;
+            Assert.Equal(1d, error["skipping"]);
+
+            // A Write field is only written out (a looked-up entry): a grid shows it read-only.
+            IDataClassCollection reasons = DCFactory.CreateDataClassCollection();
+            reasons.Add(new InterventionReason(1, 2, 3, 4));
+            PropertyDescriptorCollection columns = ((ITypedList)DCFactory.CreateBindableDataClassCollection(reasons)).GetItemProperties(null);
+            Assert.True(columns.Find("IrTypeEx", true).IsReadOnly);
+            Assert.False(columns.Find("IrType", true).IsReadOnly);
+        }
     }
 }
