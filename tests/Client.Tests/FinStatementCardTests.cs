@@ -2,16 +2,19 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Mileren.Edr.Client;
 using Mileren.Edr.Client.DataObjects;
 using Mileren.Edr.Client.Forms;
 using Mileren.Edr.Client.Frames;
+using Mileren.Edr.Client.Messages;
 using Xunit;
 
 namespace Client.Tests
 {
     /// <summary>
     /// The financial statements (operation 77): a figure typed into the balance grid and the
-    /// balance date are accepted into the work folder and come back when the card opens again.
+    /// balance date are accepted into the work folder and come back when the card opens again; a
+    /// card left without them is refused with the card's own messages.
     /// </summary>
     public class FinStatementCardTests
     {
@@ -67,6 +70,27 @@ namespace Client.Tests
                 Assert.Equal(1500.5, line.Value1);
                 Assert.Equal("(1500.5)", line.FValue1.Replace(',', '.'));
                 Assert.Equal(date, saved);
+            }
+            finally
+            {
+                CardSteps.Uninstall(dir);
+            }
+        }
+
+        [Fact]
+        public void BalanceWithoutFiguresOrDateIsRefusedWithTheCardsOwnMessages()
+        {
+            string dir = CardSteps.Install();
+            try
+            {
+                string[] shown = null;
+                CardSteps.Run(() => CardSteps.Start(77),
+                    () => Application.OpenForms.OfType<DialogRegCards>().Last().btnOK.PerformClick(),
+                    () => shown = CardSteps.Find<ListView>(Application.OpenForms.OfType<WarningForm>().Last())
+                        .Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+                Assert.Contains(string.Format(MessageConsts.NoItemsInReport, "Баланс"), shown);
+                Assert.Contains(string.Format(MessageConsts.NoDate, "Баланс на"), shown);
+                Assert.Empty(Directory.GetFiles(dir, "*.zip"));
             }
             finally
             {
