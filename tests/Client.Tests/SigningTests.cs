@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using GostSecurityLibrary;
 using OblaNo;
 using Xunit;
@@ -8,7 +7,7 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>
-    /// Signing, verifying and enveloping a card through GostSecurity and the signing-library stand-in,
+    /// Signing and verifying a card through GostSecurity and the signing-library stand-in,
     /// with the test keys of stubs/keys (key files in Keys/, the signers' certificates in Certificates/
     /// beside the program; the stamp's certificate is left out of the store).
     /// </summary>
@@ -72,20 +71,6 @@ namespace Client.Tests
         {
             GostSecurityException e = Assert.Throws<GostSecurityException>(() => ReadKey(new GostSecurity(), device, password));
             Assert.Equal(unchecked((int)code), e.ErrorCode);
-        }
-
-        [Fact]
-        public void EnvelopeOpensOnlyWithTheServerKey()
-        {
-            GostSecurity library = new GostSecurity();
-            byte[] card = new byte[3000];
-            new Random(1).NextBytes(card);
-            ICertificate server = library.Instance.CertificateFromBin(File.ReadAllBytes(Path.Combine(Keys, "server.cer")));
-            byte[] envelope = library.EncryptData(ReadKey(library, "ivanenko", "Test1234"), new[] { server }, card);
-
-            Assert.Equal(card, GostSecurityLibrary.LibraryClass.OpenEnvelope(envelope, Path.Combine(Keys, "server.pfx"), "Server1234"));
-            COMException e = Assert.Throws<COMException>(() => GostSecurityLibrary.LibraryClass.OpenEnvelope(envelope, Path.Combine(Keys, "petrenko.pfx"), "Test1234"));
-            Assert.Equal(unchecked((int)0x80040025), e.ErrorCode);
         }
     }
 }

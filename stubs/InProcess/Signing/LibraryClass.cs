@@ -16,8 +16,7 @@
 //   its owner's certificate is in the store.
 // Errors are COMExceptions with the library's codes (OblaNo.ErrorCode): end of a list is returned as
 // 0x80040007; wrong password 0x80040018; certificate not in the store 0x80040033; bad signature
-// 0x80040023; not a receiver 0x80040025. Test keys: stubs/keys (README there). The register's server
-// (the web-service stand-in) opens the envelopes with the static OpenEnvelope and its PKCS#12 key file.
+// 0x80040023; not a receiver 0x80040025. Test keys: stubs/keys (README there).
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -151,24 +150,6 @@ namespace GostSecurityLibrary
             senderCert = null;
             timeStamp = null;
             return Develop(envelope, Key(privateKey).Key);
-        }
-
-        /// <summary>
-        /// Opens an envelope made by EnvelopData with a receiver's PKCS#12 key file, as the register's
-        /// server does with its own key (used by the web-service stand-in).
-        /// </summary>
-        public static byte[] OpenEnvelope(byte[] envelope, string keyFile, string password)
-        {
-            X509Certificate2 key;
-            try
-            {
-                key = new X509Certificate2(keyFile, password);
-            }
-            catch (CryptographicException)
-            {
-                throw Error(ErrorCode.euErrKeyBadPrivateKey);
-            }
-            return Develop(envelope, key);
         }
 
         // Members that only the project's unused wrappers (sessions, iterators, version) call.
