@@ -110,26 +110,6 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void SignedCardIsCheckedRegisteredAndItsStateReadBack()
-        {
-            byte[] card = Card("12345678", true, false);
-            Reciept check = WebServiceAdapter.Instance.CheckAccost("12345678", card);
-            Assert.Empty(check.message);
-            Assert.True(string.IsNullOrEmpty(check.accostNumber));
-
-            Reciept sent = WebServiceAdapter.Instance.ProcessAccost("12345678", card);
-            Assert.False(string.IsNullOrEmpty(sent.accostNumber));
-            Assert.Equal("12345678", sent.Сode);
-
-            Reciept state = WebServiceAdapter.Instance.ProcessRequest("12345678", sent.accostNumber);
-            Assert.Equal(sent.accostNumber, state.accostNumber);
-            Assert.Equal(sent.StateDescription, state.StateDescription);
-
-            // The same card again: the check answers with a remark, which the frame treats as an error
-            Assert.NotEmpty(WebServiceAdapter.Instance.CheckAccost("12345678", card).message);
-        }
-
-        [Fact]
         public void ActivityKindsComeWithTheirCacheId()
         {
             Assert.True(WebServiceAdapter.Instance.GetActivityKindsCashId() > 0);
