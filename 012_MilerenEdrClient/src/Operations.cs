@@ -276,7 +276,7 @@ namespace Mileren.Edr.Client
         static Operations()
         {
             foreach (long op in new long[] { FR2L04, FR2P0 })
-                if (System.IO.File.Exists(Globals.GetLocationFromRegistry() + Consts.GetFileName(op, true) + Consts.ZipFileExtension))
+                if (DataObjects.DataAdapter.CommonDataFileExist(op))
                     operationsList[op] = op;
         }
         public static HybridDictionary OperationsList

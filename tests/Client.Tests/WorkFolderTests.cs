@@ -29,33 +29,6 @@ namespace Client.Tests
     public class WorkFolderTests
     {
         private static readonly string Base = AppDomain.CurrentDomain.BaseDirectory;
-        private static string folder;
-
-        /// <summary>
-        /// The program's files are found beside the tests (Globals reads the install location from
-        /// the registry under a test run); the dictionaries come from a copy of the shipped cache.
-        /// </summary>
-        private static void install()
-        {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\edrRkClient"))
-                key.SetValue("Location", Base.TrimEnd('/') + "/");
-            Globals.IsNUnitRunned = true;
-            AppConfig.Reload();
-            DCFactory.FileName = Path.Combine(Base, "Data", "DataObjects.xml");
-            string cache = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".mdb");
-            File.Copy(Path.Combine(Base, "Data", "dictionaries.mdb"), cache);
-            DataAdapter.CachePath = cache;
-            DataAdapter.LogOn();
-            UserSettings.Load();
-            folder = UserSettings.Settings["WorkFolder", "Folder"];
-        }
-
-        private static void uninstall()
-        {
-            UserSettings.Settings["WorkFolder", "Folder"] = folder;
-            Globals.IsNUnitRunned = false;
-            AppConfig.Reload();
-        }
 
         /// <summary>A card archive: its XML and, when signed, the signature block (Int16 count first).</summary>
         private static void card(string path, int signs)
@@ -84,62 +57,9 @@ namespace Client.Tests
             Assert.True(done());
         }
 
-        private static T find<T>(Control root, Func<T, bool> match = null) where T : Control
-        {
-            foreach (Control c in root.Controls)
-            {
-                T t = c as T;
-                if (t != null && (match == null || match(t)))
-                    return t;
-                t = find(c, match);
-                if (t != null)
-                    return t;
-            }
-            return null;
-        }
-
         private static T open<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().Last();
-        }
-
-        /// <summary>
-        /// Runs main, which opens a modal window, while the steps run one a timer tick inside the
-        /// modal loops; a step may open another one (a timer does not tick again while its own
-        /// tick runs, so each tick gets a new timer). Windows still open afterwards are closed.
-        /// </summary>
-        private static void run(Action main, params Action[] steps)
-        {
-            int i = 0;
-            bool finished = false;
-            Exception failure = null;
-            Action next = null;
-            next = () =>
-            {
-                Timer timer = new Timer { Interval = 300 };
-                timer.Tick += delegate
-                {
-                    timer.Dispose();
-                    if (finished)
-                        return;
-                    next();
-                    if (i < steps.Length && failure == null)
-                    {
-                        try { steps[i++](); }
-                        catch (Exception e) { failure = e; }
-                    }
-                    else
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                            f.Close();
-                };
-                timer.Start();
-            };
-            next();
-            try { main(); }
-            finally { finished = true; }
-            if (failure != null)
-                throw failure;
-            Assert.Equal(steps.Length, i);
         }
 
         /// <summary>The main window over the given work folder, and its page.</summary>
@@ -149,7 +69,7 @@ namespace Client.Tests
             form = new MainForm();
             form.Show();
             Application.DoEvents();
-            return find<FrameRegFolders>(form);
+            return CardSteps.Find<FrameRegFolders>(form);
         }
 
         /// <summary>The page keeps its idle handler for the life of the program; a closed test window drops it.</summary>
@@ -185,22 +105,22 @@ namespace Client.Tests
             card(Path.Combine(dir, "sub", "FR2P01_2_b.zip"), 2);
             card(Path.Combine(dir, "sub", "deep", "FR2P01_3_c.zip"), 0);
             File.WriteAllText(Path.Combine(dir, "note.txt"), "-");
-            install();
+            string installed = CardSteps.Install();
             Form form = null;
             FrameRegFolders regFolders = null;
             try
             {
                 regFolders = page(dir, out form);
-                DataGridView grid = find<DataGridView>(regFolders);
+                DataGridView grid = CardSteps.Find<DataGridView>(regFolders);
                 // The top folder and one level down.
                 Assert.Equal(new Dictionary<string, string> { { "FR2L04_1_a.zip", "-" }, { "FR2P01_2_b.zip", "Підписаний (2)" } }, rows(grid));
 
                 // The task boxes: the operation groups of OP_TYPE_GROUP, the folder actions of DOC_ACTION.
-                TaskBox start = find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки");
+                TaskBox start = CardSteps.Find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки");
                 Assert.Equal(new[] { "Юридичні особи", "Фізичні особи-підприємці" }, start.LinkGroup.Select(g => g.GroupText));
                 Assert.All(start.LinkGroup, g => Assert.NotEmpty(g.Controls.OfType<LinkLabel>()));
                 Assert.Equal(new[] { "Видалити", "Друк", "Підписати", "Зчитати особистий ключ", "Відправити", "Перевірити відправлення", "Відкрити робочу папку", "Перегляд підписувачів" },
-                    find<TaskBox>(regFolders, b => b.HeaderText == "Операції").LinkLabels.Select(l => l.Text));
+                    CardSteps.Find<TaskBox>(regFolders, b => b.HeaderText == "Операції").LinkLabels.Select(l => l.Text));
                 Assert.Equal(8, menu(form, "&Дії", "Операції").DropDownItems.Count);
 
                 // A new card appears, its signing shows, its removal takes the row away.
@@ -217,15 +137,15 @@ namespace Client.Tests
                 Assert.Equal("True", UserSettings.Settings["StaticRegActionsGroupsCollapsed", "Group[1]"]);
                 close(form, regFolders);
                 regFolders = page(dir, out form);
-                Assert.True(find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки").LinkGroup[0].Collapsed);
-                Assert.False(find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки").LinkGroup[1].Collapsed);
+                Assert.True(CardSteps.Find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки").LinkGroup[0].Collapsed);
+                Assert.False(CardSteps.Find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки").LinkGroup[1].Collapsed);
             }
             finally
             {
                 UserSettings.Settings["StaticRegActionsGroupsCollapsed", "Group[1]"] = "";
                 if (form != null)
                     close(form, regFolders);
-                uninstall();
+                CardSteps.Uninstall(installed);
                 Directory.Delete(dir, true);
             }
         }
@@ -243,13 +163,13 @@ namespace Client.Tests
             string copy = Path.Combine(dir + "-out", "copy.zip");
             Directory.CreateDirectory(Path.GetDirectoryName(copy));
             File.WriteAllBytes(copy, new byte[100000]);
-            install();
+            string installed = CardSteps.Install();
             Form form = null;
             FrameRegFolders regFolders = null;
             try
             {
                 regFolders = page(dir, out form);
-                DataGridView grid = find<DataGridView>(regFolders);
+                DataGridView grid = CardSteps.Find<DataGridView>(regFolders);
                 Action<string> select = name =>
                 {
                     DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => ((FileObject)r.DataBoundItem).Name == name);
@@ -261,11 +181,11 @@ namespace Client.Tests
                 // DELETE_FILES asks first; "No" keeps the card.
                 select("FR2L04_1_x.zip");
                 string asked = null;
-                run(() => menu(form, "&Дії", "Операції", "Видалити").PerformClick(),
-                    () => { Question q = open<Question>(); asked = find<Label>(q, l => l.Text.Contains("видалити")).Text; q.DialogResult = DialogResult.No; });
+                CardSteps.Run(() => menu(form, "&Дії", "Операції", "Видалити").PerformClick(),
+                    () => { Question q = open<Question>(); asked = CardSteps.Find<Label>(q, l => l.Text.Contains("видалити")).Text; q.DialogResult = DialogResult.No; });
                 Assert.Contains("FR2L04_1_x.zip", asked);
                 Assert.True(File.Exists(x));
-                run(() => menu(form, "&Дії", "Операції", "Видалити").PerformClick(),
+                CardSteps.Run(() => menu(form, "&Дії", "Операції", "Видалити").PerformClick(),
                     () => open<Question>().DialogResult = DialogResult.Yes);
                 Assert.False(File.Exists(x) || File.Exists(Path.ChangeExtension(x, ".isf")) || File.Exists(Path.ChangeExtension(x, ".xsd")));
                 // Only its row goes, now and once the folder's change has come in.
@@ -277,14 +197,14 @@ namespace Client.Tests
                 // OPEN_PATH saves a copy where the user says; an existing longer file is replaced whole.
                 select("FR2L04_2_y.zip");
                 string proposed = null;
-                run(() => menu(form, "&Дії", "Операції", "Відкрити робочу папку").PerformClick(),
+                CardSteps.Run(() => menu(form, "&Дії", "Операції", "Відкрити робочу папку").PerformClick(),
                     () =>
                     {
                         Form dlg = Application.OpenForms.Cast<Form>().Last(f => f.Modal);
-                        ComboBox name = find<ComboBox>(dlg, c => c.Text == "FR2L04_2_y");
+                        ComboBox name = CardSteps.Find<ComboBox>(dlg, c => c.Text == "FR2L04_2_y");
                         proposed = name.Text;
                         name.Text = Path.ChangeExtension(copy, null);
-                        find<Button>(dlg, b => b.Text == "Save").PerformClick();
+                        CardSteps.Find<Button>(dlg, b => b.Text == "Save").PerformClick();
                     },
                     () => open<Question>().DialogResult = DialogResult.Yes);
                 Assert.Equal("FR2L04_2_y", proposed);
@@ -294,7 +214,7 @@ namespace Client.Tests
             {
                 if (form != null)
                     close(form, regFolders);
-                uninstall();
+                CardSteps.Uninstall(installed);
                 Directory.Delete(dir, true);
                 Directory.Delete(dir + "-out", true);
             }
@@ -310,7 +230,7 @@ namespace Client.Tests
             string cwd = Environment.CurrentDirectory;
             // AppConfig works on the Client.exe.config of the current folder.
             Environment.CurrentDirectory = dir;
-            install();
+            string installed = CardSteps.Install();
             Form form = null;
             FrameRegFolders regFolders = null;
             try
@@ -323,11 +243,11 @@ namespace Client.Tests
                 DataGridView grid = null;
                 Func<string, DataGridViewCell> cell = key =>
                     grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == key).Cells[2];
-                run(() => menu(form, "&Файл", "&Налаштування...").PerformClick(),
+                CardSteps.Run(() => menu(form, "&Файл", "&Налаштування...").PerformClick(),
                     () =>
                     {
                         dialog = open<Dialog3Buttons>();
-                        grid = find<DataGridView>(dialog.AttachFrame);
+                        grid = CardSteps.Find<DataGridView>(dialog.AttachFrame);
                         cell("EdrRkService").Value = "abc";
                         cell("ProxyServerPort").Value = "12a";
                         cell("ServerCertPath").Value = Path.Combine(dir, "none.cer");
@@ -336,7 +256,7 @@ namespace Client.Tests
                     () =>
                     {
                         Form warnings = Application.OpenForms.Cast<Form>().Last(f => f.Modal);
-                        messages = find<ListView>(warnings).Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+                        messages = CardSteps.Find<ListView>(warnings).Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
                         warnings.Close();
                     },
                     () =>
@@ -382,7 +302,7 @@ namespace Client.Tests
                 if (form != null)
                     close(form, regFolders);
                 Environment.CurrentDirectory = cwd;
-                uninstall();
+                CardSteps.Uninstall(installed);
                 Directory.Delete(dir, true);
             }
         }
@@ -394,7 +314,7 @@ namespace Client.Tests
             try { DataAdapter.LoadFiles(new ParamCollection()); }
             catch (Exception e) { error = e; }
             string body = null, type = null, stack = null;
-            run(() => MessageExceptionBase.ShowException(error),
+            CardSteps.Run(() => MessageExceptionBase.ShowException(error),
                 () =>
                 {
                     MessageExceptionBase dlg = open<MessageExceptionBase>();
@@ -417,7 +337,7 @@ namespace Client.Tests
 
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            install();
+            string installed = CardSteps.Install();
             Form form = null;
             FrameRegFolders regFolders = null;
             try
@@ -431,7 +351,7 @@ namespace Client.Tests
             {
                 if (form != null)
                     close(form, regFolders);
-                uninstall();
+                CardSteps.Uninstall(installed);
                 Directory.Delete(dir, true);
             }
         }
