@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using CryptoTools;
-using Microsoft.Win32;
 using Mileren.Edr.Client;
 using Mileren.Edr.Client.Controls;
 using Mileren.Edr.Client.DataObjects;
