@@ -754,6 +754,9 @@ namespace Mileren.Edr.Client.DataObjects {
               case "own_type":
                 if (matches[0].InnerText.ToLower() == "none") {
                   tmp = null;
+                } else {
+                  // An id is read as any other number.
+                  goto default;
                 }
                 break;
 

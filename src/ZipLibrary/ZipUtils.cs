@@ -37,30 +37,28 @@ namespace ZipLibrary
         public static Hashtable ExtractZipFile(byte[] zip)
         {
             Hashtable result = new Hashtable();
-            ZipArchive archive;
             try
             {
-                archive = new ZipArchive(new MemoryStream(zip), ZipArchiveMode.Read);
+                using (ZipArchive archive = new ZipArchive(new MemoryStream(zip), ZipArchiveMode.Read))
+                {
+                    foreach (ZipArchiveEntry entry in archive.Entries)
+                    {
+                        // Folder entries have no name and no content.
+                        if (entry.Name.Length == 0)
+                            continue;
+                        using (Stream input = entry.Open())
+                        using (MemoryStream output = new MemoryStream())
+                        {
+                            input.CopyTo(output);
+                            result.Add(entry.FullName, output.ToArray());
+                        }
+                    }
+                }
             }
             catch (InvalidDataException)
             {
-                // A damaged archive gives null: the callers then treat the file as no card.
-                return null;
-            }
-            using (archive)
-            {
-                foreach (ZipArchiveEntry entry in archive.Entries)
-                {
-                    // Folder entries have no name and no content.
-                    if (entry.Name.Length == 0)
-                        continue;
-                    using (Stream input = entry.Open())
-                    using (MemoryStream output = new MemoryStream())
-                    {
-                        input.CopyTo(output);
-                        result.Add(entry.FullName, output.ToArray());
-                    }
-                }
+                // A damaged archive holds nothing: the callers find in it neither data nor signatures.
+                result.Clear();
             }
             return result;
         }

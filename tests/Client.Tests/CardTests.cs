@@ -27,7 +27,12 @@ namespace Client.Tests
             return Application.OpenForms.OfType<DialogRegCards>().Last();
         }
 
-        /// <summary>The own data: the blank's fields by tag and the address in its editor, accepted.</summary>
+        private static ComboBoxDictionary OwnType()
+        {
+            return CardSteps.Find<ComboBoxDictionary>(Card(), c => c.Name == "comboOwnType");
+        }
+
+        /// <summary>The own data: the blank's fields by tag (and of a legal entity its form of ownership) and the address in its editor, accepted.</summary>
         private static void OwnData(double opType, params string[] tagsAndTexts)
         {
             CardSteps.Run(() => CardSteps.Start(opType),
@@ -35,6 +40,8 @@ namespace Client.Tests
                 {
                     for (int i = 0; i < tagsAndTexts.Length; i += 2)
                         CardSteps.Type(Card(), tagsAndTexts[i], tagsAndTexts[i + 1]);
+                    if (opType == 100)
+                        OwnType().SelectedItemById = 10200;
                     CardSteps.Find<Button>(CardSteps.Find<EditATU>(Card()), b => b.Name == "buttonOpenAddress").PerformClick();
                 },
                 () =>
@@ -48,8 +55,8 @@ namespace Client.Tests
             Assert.True(Operations.OperationsList.Contains((long)opType));
         }
 
-        /// <summary>Two steps: "Додати" of the activity kinds, then the kind picked in its dialog.</summary>
-        private static Action[] ActivityKind(string code)
+        /// <summary>Two steps: "Додати" of the activity kinds, then the kind picked in its dialog, which no longer offers a kind listed.</summary>
+        private static Action[] ActivityKind(string code, string listed = null)
         {
             return new Action[]
             {
@@ -63,6 +70,7 @@ namespace Client.Tests
                 {
                     DialogOkCancel dialog = CardSteps.Dialog<FrameActivitiesSelection>();
                     DataGridView grid = CardSteps.Find<DataGridView>(dialog);
+                    Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => ((IDataClass)r.DataBoundItem)["code"].Equals(listed));
                     grid.ClearSelection();
                     grid.Rows.Cast<DataGridViewRow>().Single(r => code.Equals(((IDataClass)r.DataBoundItem)["code"])).Selected = true;
                     dialog.btnOK.PerformClick();
@@ -90,9 +98,9 @@ namespace Client.Tests
             return subject;
         }
 
-        private static object KindCode(IDataClassCollection kinds)
+        private static object[] KindCodes(IDataClassCollection kinds)
         {
-            return ((IDataClass)kinds.Cast<IDataClass>().Single()["EXTENDED", "activity_type"])["code"];
+            return kinds.Cast<IDataClass>().Select(k => ((IDataClass)k["EXTENDED", "activity_type"])["code"]).OrderBy(c => c).ToArray();
         }
 
         private static void Uninstall(string dir)
@@ -106,14 +114,16 @@ namespace Client.Tests
         }
 
         [Fact]
-        public void LegalEntityCardWithFounderAndActivityKindIsSavedAndOpensAgain()
+        public void LegalEntityCardWithOwnershipFounderAndActivityKindsIsSavedAndOpensAgain()
         {
             string dir = CardSteps.Install();
             try
             {
                 OwnData(100, "code", "12345678", "name", "ТОВ АЛЬФА");
-                Action[] kind = ActivityKind("62.01.0");
+                Action[] kind = ActivityKind("62.01.0"), second = ActivityKind("01.11.0", "62.01.0");
+                int shownOwnType = 0;
                 CardSteps.Run(() => CardSteps.Start(16),
+                    () => shownOwnType = OwnType().SelectedItemById,
                     () => CardSteps.Add(CardSteps.Find<FounderList>(Card())),
                     () =>
                     {
@@ -123,15 +133,17 @@ namespace Client.Tests
                         CardSteps.Type(dialog, "code", "1234567890");
                         dialog.btnOK.PerformClick();
                     },
-                    kind[0], kind[1],
+                    kind[0], kind[1], second[0], second[1],
                     () => Card().btnSome.PerformClick());
+                Assert.Equal(10200, shownOwnType);
 
                 IDataClassCollection members, kinds;
                 IDataClass subject = Reopen(dir, "RC.Legal_Entity_Registration_12345678_", out members, out kinds);
                 Assert.Equal("ТОВ АЛЬФА", subject["name"]);
                 Assert.Equal("01001", subject["address.zip_code"]);
                 Assert.Equal("Петренко Петро Петрович", members.Find("Sbj_role", (int)SubjectRole.FOUNDER).Cast<IDataClass>().Single()["name"]);
-                Assert.Equal("62.01.0", KindCode(kinds));
+                Assert.Equal(10200d, subject["own_type"]);
+                Assert.Equal(new object[] { "01.11.0", "62.01.0" }, KindCodes(kinds));
             }
             finally
             {
@@ -160,7 +172,7 @@ namespace Client.Tests
                 Assert.Equal("Іваненко", subject["last_name"]);
                 Assert.Equal("01001", subject["address.zip_code"]);
                 Assert.Equal("0441234567", subject["phone_num1"]);
-                Assert.Equal("01.11.0", KindCode(kinds));
+                Assert.Equal(new object[] { "01.11.0" }, KindCodes(kinds));
             }
             finally
             {

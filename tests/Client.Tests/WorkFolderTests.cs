@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -84,6 +85,16 @@ namespace Client.Tests
                 .ToDictionary(f => f.Name, f => f.Status);
         }
 
+        /// <summary>The task boxes of the side panel lie one under another, the given one as high as its content.</summary>
+        private static void stacked(TaskBox box)
+        {
+            Application.DoEvents();
+            TaskBox[] boxes = box.Parent.Controls.OfType<TaskBox>().Where(b => b.Visible).OrderBy(b => b.Top).ToArray();
+            for (int i = 1; i < boxes.Length; i++)
+                Assert.Equal(boxes[i - 1].Bottom, boxes[i].Top);
+            Assert.Equal(box.GetPreferredSize(Size.Empty).Height, box.Height);
+        }
+
         private static ToolStripMenuItem menu(Form form, params string[] path)
         {
             ToolStripItemCollection items = form.MainMenuStrip.Items;
@@ -104,6 +115,9 @@ namespace Client.Tests
             card(Path.Combine(dir, "sub", "FR2P01_2_b.zip"), 2);
             card(Path.Combine(dir, "sub", "deep", "FR2P01_3_c.zip"), 0);
             File.WriteAllText(Path.Combine(dir, "note.txt"), "-");
+            // A damaged archive: a card cut short after its zip header.
+            string broken = Path.Combine(dir, "broken.zip");
+            File.WriteAllBytes(broken, File.ReadAllBytes(Path.Combine(dir, "FR2L04_1_a.zip")).Take(60).ToArray());
             string installed = CardSteps.Install();
             Form form = null;
             FrameRegFolders regFolders = null;
@@ -112,7 +126,10 @@ namespace Client.Tests
                 regFolders = page(dir, out form);
                 DataGridView grid = CardSteps.Find<DataGridView>(regFolders);
                 // The top folder and one level down.
-                Assert.Equal(new Dictionary<string, string> { { "FR2L04_1_a.zip", "-" }, { "FR2P01_2_b.zip", "Підписаний (2)" } }, rows(grid));
+                Assert.Equal(new Dictionary<string, string> { { "FR2L04_1_a.zip", "-" }, { "broken.zip", "-" }, { "FR2P01_2_b.zip", "Підписаний (2)" } }, rows(grid));
+                // Opened, the damaged archive is refused with a message that names its missing data file.
+                BaseSystemException refused = Assert.Throws<BaseSystemException>(() => DataAdapter.LoadCardFromFile(broken, new ParamCollection()));
+                Assert.Contains("broken.xml", refused.Message);
 
                 // The task boxes: the operation groups of OP_TYPE_GROUP, the folder actions of DOC_ACTION.
                 TaskBox start = CardSteps.Find<TaskBox>(regFolders, b => b.HeaderText == "Заповнення реєстраційної картки");
@@ -130,6 +147,12 @@ namespace Client.Tests
                 waitFor(() => rows(grid)["FR2L04_4_d.zip"] == "Підписаний (3)");
                 File.Delete(Path.Combine(dir, "FR2L04_1_a.zip"));
                 waitFor(() => !rows(grid).ContainsKey("FR2L04_1_a.zip"));
+
+                // Folded and unfolded, the box takes the height of its groups and the boxes below move with it.
+                start.LinkGroup[0].Collapsed = true;
+                stacked(start);
+                start.LinkGroup[0].Collapsed = false;
+                stacked(start);
 
                 // A collapsed group is kept in the user's settings and comes back so.
                 start.LinkGroup[0].Collapsed = true;

@@ -203,10 +203,11 @@ namespace Mileren.Edr.Client.Controls
 
          if (this.ActualityDate != null)
          {
-            form.AttachFrame.ParamSet.Add("ACTUALITY_DATE", this.ActualityDate);
+            form.AttachFrame.ParamSet.Add("ACTUALITY_DATE", this.ActualityDate, false, true);
          }
-         // Rows already in the list are passed as EXCLUDE_ITEMS, so the dialog can leave them out.
-         this.ParamSet.Add("EXCLUDE_ITEMS", coll);
+         // Rows already in the list are passed as EXCLUDE_ITEMS, so the dialog can leave them out;
+         // each click replaces the values of the last one.
+         this.ParamSet.Add("EXCLUDE_ITEMS", coll, false, true);
          form.AttachFrame.ParamSet = this.ParamSet;
          if (form.ShowDialog() == DialogResult.OK)
          {
