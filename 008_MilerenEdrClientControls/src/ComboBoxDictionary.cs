@@ -755,7 +755,6 @@ namespace Mileren.Edr.Client.Controls
             this.combo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.combo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.combo.FormattingEnabled = true;
-            this.combo.ItemHeight = 13;
             this.combo.Location = new System.Drawing.Point(97, 0);
             this.combo.Margin = new System.Windows.Forms.Padding(1);
             this.combo.Name = "combo";

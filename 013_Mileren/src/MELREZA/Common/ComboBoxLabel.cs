@@ -222,7 +222,6 @@ namespace Mileren.MELREZA.Common
             combo.Dock = DockStyle.Fill;
             combo.DropDownStyle = ComboBoxStyle.DropDownList;
             combo.FormattingEnabled = true;
-            combo.ItemHeight = 13;
             combo.Location = new Point(97, 0);
             combo.Margin = new Padding(1);
             combo.Name = "combo";

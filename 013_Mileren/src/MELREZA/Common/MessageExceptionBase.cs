@@ -33,6 +33,14 @@ namespace Mileren.MELREZA.Common
     public MessageExceptionBase()
     {
       InitializeComponent();
+      // Mono's LinkLabel clips its text once more by the left padding, which hides the first
+      // letters; there the padding (the room of the link's image) is taken into the bounds.
+      if (Type.GetType("Mono.Runtime") != null)
+        foreach (LinkLabel link in new LinkLabel[] { hlContextHelp, llSendMail, llShowMessage })
+        {
+          link.SetBounds(link.Left + link.Padding.Left, link.Top, link.Width - link.Padding.Left, link.Height);
+          link.Padding = new Padding(0, link.Padding.Top, link.Padding.Right, link.Padding.Bottom);
+        }
     }
 
     public MessageExceptionBase(Exception exception) : this()
