@@ -18,6 +18,7 @@ namespace Mileren.MELREZA.Common
         private PropertyDescriptor index;
         private ListSortDirection sortDirection;
         private PropertyDescriptorCollection propColl;
+        private bool propCollFromRecords;
         private readonly ListChangedEventArgs resetEvent =
             new ListChangedEventArgs(ListChangedType.Reset, -1);
 
@@ -92,9 +93,9 @@ namespace Mileren.MELREZA.Common
 
         public void ApplySort(string propertyName, ListSortDirection direction)
         {
-            // The columns are built once and then cached. If the first call sees an empty list,
-            // only Id and Name are offered, even after records are added.
-            if (this.propColl == null)
+            // The columns are cached once built from records. While the list is empty, only Id
+            // and Name are offered.
+            if (this.propColl == null || !this.propCollFromRecords)
                 this.propColl = this.GetItemProperties(null);
 
             PropertyDescriptor prop = (this.propColl.Find(propertyName, true));
@@ -110,7 +111,7 @@ namespace Mileren.MELREZA.Common
         /// </summary>
         public override void Sort(ParamCollection Params)
         {
-            if (this.propColl == null)
+            if (this.propColl == null || !this.propCollFromRecords)
                 this.propColl = this.GetItemProperties(null);
 
             if (Params == null)
@@ -202,7 +203,7 @@ namespace Mileren.MELREZA.Common
         public PropertyDescriptorCollection GetItemProperties(
             PropertyDescriptor[] listAccessors)
         {
-            if (this.propColl != null)
+            if (this.propColl != null && (this.propCollFromRecords || this.InnerList.Count == 0))
                 return this.propColl;
 
             if (listAccessors != null)
@@ -232,6 +233,7 @@ namespace Mileren.MELREZA.Common
                 descCollection.Add(desc);
             }
             this.propColl = new PropertyDescriptorCollection(descCollection.ToArray(), true);
+            this.propCollFromRecords = this.InnerList.Count > 0;
 
             return this.propColl;
         }
