@@ -80,7 +80,7 @@ namespace Mileren.MELREZA.Common
 
         public bool SupportsFiltering
         {
-            get { return true; }
+            get { return false; }
         }
         #endregion
     }
