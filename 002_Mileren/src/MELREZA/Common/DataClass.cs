@@ -78,6 +78,10 @@ namespace Mileren.MELREZA.Common
                         {
                             newVal = value.ToString();
                         }
+                        else if (value == DBNull.Value)
+                        {
+                            newVal = null;
+                        }
                         else if (
                             (value != DBNull.Value) &&
                             (value != null) &&
@@ -205,8 +209,8 @@ namespace Mileren.MELREZA.Common
         }
 
         /// <summary>
-        /// Cached by PropertyInfo alone. The view of the first call decides the answer for every
-        /// view after it.
+        /// Cached by PropertyInfo for the DEFAULT view only. Other views are looked up on every
+        /// call.
         /// </summary>
         private static Dictionary<PropertyInfo, bool> readOnlyCache;
 
@@ -219,7 +223,7 @@ namespace Mileren.MELREZA.Common
             if (readOnlyCache == null)
                 readOnlyCache = new Dictionary<PropertyInfo, bool>();
 
-            if (readOnlyCache.ContainsKey(pi))
+            if (viewName == "DEFAULT" && readOnlyCache.ContainsKey(pi))
                 return readOnlyCache[pi];
 
             foreach (DataViewAttribute item in pi.GetCustomAttributes(typeof(DataViewAttribute), true))
@@ -229,11 +233,13 @@ namespace Mileren.MELREZA.Common
                     // Write marks a field that is only written out (a computed lookup): it cannot
                     // be set. Read and ReadWrite fields are read in, so they can.
                     bool readOnly = item.AccessMode == StreamerAccess.Write;
-                    readOnlyCache.Add(pi, readOnly);
+                    if (viewName == "DEFAULT")
+                        readOnlyCache.Add(pi, readOnly);
                     return readOnly;
                 }
             }
-            readOnlyCache.Add(pi, false);
+            if (viewName == "DEFAULT")
+                readOnlyCache.Add(pi, false);
             return false;
         }
 
@@ -272,8 +278,8 @@ namespace Mileren.MELREZA.Common
                                 IDataClass objSource = DCUtils.ConvertToDC(
                                     p.GetValue(this, tIndex));
                                 // A DEPENDANT field that is null gives a null objSource, which
-                                // throws here and is wrapped below.
-                                IDataClass objCopy = (IDataClass)objSource.Clone();
+                                // is copied as null.
+                                IDataClass objCopy = objSource == null ? null : (IDataClass)objSource.Clone();
                                 p.SetValue(result, objCopy, tIndex);
                                 resultDC.FireAttributeChanged(attr.ViewName, p.Name, objCopy);
                             }
