@@ -171,7 +171,7 @@ namespace Mileren.MELREZA.Common
         public IDataClassCollection AsReadOnly()
         {
             IList<IDataClass> roColl = this.coll.AsReadOnly();
-            return (IDataClassCollection)roColl;
+            return new DataClassCollection(new List<IDataClass>(roColl));
         }
 
         private ListChangedEventHandler onListChanged;
