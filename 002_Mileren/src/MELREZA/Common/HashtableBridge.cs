@@ -234,9 +234,9 @@ namespace Mileren.MELREZA.Common
                                 if (!(fieldvalue is string) || !string.IsNullOrEmpty(fieldvalue as string))
                                 {
                                     // Example: PName "ords", item 2, field "num" gives the key
-                                    // "P.ORDS.2.num".
+                                    // "P.ORDS.2.NUM".
                                     ht.Add(string.Format("P.{0}.{1}.{2}",
-                                        PName.ToUpper(), i.ToString(), ((DataViewAttribute)viewProperties[key]).FieldName), fieldvalue);
+                                        PName.ToUpper(), i.ToString(), ((DataViewAttribute)viewProperties[key]).FieldName.ToUpper()), fieldvalue);
                                 }                               
                             }                            
                         }
@@ -316,6 +316,7 @@ namespace Mileren.MELREZA.Common
                         {
                             btrch = new HashtableBridge();
                             btrch.Params.Add(PARAM_NAME,  PName + "." +fieldname);
+                            btrch.Params.Add(PARAM_PREFIX, param_prefix);
                             btrch.ApplyData(subdct, dcInstance, viewName);
                         }
                         dc[viewName, fieldname] = dcInstance;
@@ -326,6 +327,7 @@ namespace Mileren.MELREZA.Common
                 {
                     btrch = new HashtableBridge();
                     btrch.Params.Add(PARAM_NAME,  PName + "." + fieldname);
+                    btrch.Params.Add(PARAM_PREFIX, param_prefix);
                     IDataClassCollection dcColl = dc[viewName, fieldname] as IDataClassCollection;
                     // The collection is filled in place, so the field must already hold a
                     // collection; if it is null, the called ApplyData returns without changes.
