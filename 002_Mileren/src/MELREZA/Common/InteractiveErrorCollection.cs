@@ -100,6 +100,7 @@ namespace Mileren.MELREZA.Common
                     frmParent.FormClosed+=new FormClosedEventHandler(Instance.FrameForm_FormClosed);
                     frmParent.Shown +=new EventHandler(Instance.FrameForm_Shown);
                     Forms.Add(frmParent);
+                    frmParent.Disposed += (s, ev) => Forms.Remove(s);
                 }
             }
 
@@ -162,8 +163,10 @@ namespace Mileren.MELREZA.Common
         private void mainform_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Removing a new delegate works because delegates compare equal by target and method.
-            MainForm.FormClosed -= new FormClosedEventHandler(mainform_FormClosed);
-            FreeControls();
+            Form closedForm = (Form)sender;
+            closedForm.FormClosed -= new FormClosedEventHandler(mainform_FormClosed);
+            if (closedForm == MainForm)
+                FreeControls();
         }
 
         private void FrameForm_Shown(object sender, EventArgs e)
@@ -180,6 +183,10 @@ namespace Mileren.MELREZA.Common
         {
             Form frameForm = (Form)sender;
             DetachFormControls(frameForm);
+            // A closed form is let go; its frames register it again when they load next time.
+            frameForm.FormClosed -= new FormClosedEventHandler(FrameForm_FormClosed);
+            frameForm.Shown -= new EventHandler(FrameForm_Shown);
+            Forms.Remove(frameForm);
         }
         #endregion
 
@@ -235,8 +242,8 @@ namespace Mileren.MELREZA.Common
         private void AssignControl(Control.ControlCollection controls, InteractiveErrorListItem errItem, Form ParentForm)
         {
             // A frame is matched by its Tag, ignoring case, and then by role when the path carries
-            // one. A role mismatch, or a frame with no SubjRole value, returns at once, so the
-            // remaining siblings and the grid search at that level are skipped.
+            // one. A role mismatch, or a frame with no SubjRole value, skips that frame, and the
+            // search goes on with the remaining siblings and the grid search at that level.
             foreach (Control c in controls)
             {
                 #region Assign Controlr By Frame
@@ -268,9 +275,9 @@ namespace Mileren.MELREZA.Common
                                         errItem.ParentForm = ParentForm;
                                     }
                                 }
-                                else { return; }
+                                else { continue; }
                             }
-                            else { return; }                                             
+                            else { continue; }                                             
                         }
                         #endregion
                         else
