@@ -26,11 +26,15 @@ namespace Mileren.MELREZA.Common
         public void Assign(IDataClass dc)
         {
             base.Assign(dc);
-            // When copying another item, the source row is kept from the first Assign, so Skipping
-            // keeps writing back to the original row.
+            // When copying another item, the source row is kept from the first Assign (a new item
+            // takes the copied item's row), so Skipping keeps writing back to the original row.
             if (!(dc is InteractiveErrorListItem))
             {
                 errorInstance = dc;
+            }
+            else if (errorInstance == null)
+            {
+                errorInstance = ((InteractiveErrorListItem)dc).errorInstance;
             }
         }
 
