@@ -95,6 +95,8 @@ namespace Mileren.MELREZA.Common
 			if (ci == null)
 				throw new Mileren.MELREZA.Common.BaseSystemException("Тип {0} не містить конструктора за умовчанням", dctype.Name);
 			object[] pars = new object[] { };
+			if (data == null)
+				return;
 
 			// Exact type comparison, so subclasses of these types match neither branch.
 			if (data.GetType() == typeof(Mileren.MELREZA.Common.Parameters.ParamCollection[]))
