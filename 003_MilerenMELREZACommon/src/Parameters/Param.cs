@@ -132,10 +132,12 @@ namespace Mileren.MELREZA.Common.Parameters {
 			[System.Diagnostics.DebuggerStepThrough]
 			get { return value; }
 			// Neither checks the new value's type nor updates ValueType. A Param that was never
-			// added to a collection throws NullReferenceException here.
+			// added to a collection raises no change notification.
 			set {
 				this.value = value;
-				collection.FireParamChanged(this);
+				if (collection!=null) {
+					collection.FireParamChanged(this);
+				}
 			}
 		}
 
