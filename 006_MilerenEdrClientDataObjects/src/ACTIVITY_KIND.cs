@@ -144,9 +144,13 @@ namespace Mileren.Edr.Client.DataObjects
 		
 		public override int GetHashCode()
 		{
-			// The hash comes from the base class and ignores the fields compared in Equals, so two
-			// equal objects may hash differently in hashed collections.
-			return base.GetHashCode();
+			// The hash combines the fields compared in Equals, so equal objects hash alike.
+			unchecked
+			{
+				int hash = Activity_type.GetHashCode();
+				hash = hash * 31 + Change_type.GetHashCode();
+				return hash * 31 + Primary_activity.GetHashCode();
+			}
 		}		
     }
 }
