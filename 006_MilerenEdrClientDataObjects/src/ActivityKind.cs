@@ -127,9 +127,17 @@ namespace Mileren.Edr.Client.DataObjects
 		
 		public override int GetHashCode()
 		{
-			// The base hash does not follow the fields used in Equals, so equal objects are not
-			// guaranteed the same hash.
-			return base.GetHashCode();
+			// The hash is built from the same fields that Equals compares, so equal objects get the
+			// same hash.
+			unchecked
+			{
+				int hash = Id.GetHashCode();
+				hash = hash * 31 + Name.GetHashCode();
+				hash = hash * 31 + Parent_id.GetHashCode();
+				hash = hash * 31 + RV_end_date.GetHashCode();
+				hash = hash * 31 + RV_start_date.GetHashCode();
+				return hash;
+			}
 		}		
     }
 }
