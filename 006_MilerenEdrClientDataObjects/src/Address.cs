@@ -334,9 +334,9 @@ namespace Mileren.Edr.Client.DataObjects
             if (this.ad_type == ADDRESS.DenormalizedAddress) // Ненормоаний тип адреси;
             {
                 text += (this.getComma(text) + additional);
-                // Tests the cached country_ex field, not Country_ex, so the country is appended
-                // only if the reference object was already loaded earlier.
-                if (country_ex != null) // last level
+                // Reads Country_ex, which loads the reference object on demand, so the country is
+                // appended whenever it is set and resolves.
+                if (country != null && Country_ex != null) // last level
                 {
                     string cnt = this.country.ToString();
                     if (!string.IsNullOrEmpty(cnt))
