@@ -857,11 +857,12 @@ namespace Mileren.Edr.Client.DataObjects
 
         return olf_type;
       }
-      // This setter does not reset olf_type_ex, unlike the other coded fields, so Olf_type_ex
-      // keeps its first lookup after Olf_type changes.
+      // Like the other coded fields, this setter resets olf_type_ex, so Olf_type_ex looks up the
+      // new code on its next read.
       set
       {
         olf_type = value;
+        olf_type_ex = null;
       }
     }
 
