@@ -97,6 +97,8 @@ namespace Mileren.Edr.Client.DataObjects
 							{
 								string sVal = "";
 								IDataClassCollection val = (IDataClassCollection)dc[viewName, dva.FieldName];
+								if(val == null)
+									continue;
 								
 								string prevName = null;
 
