@@ -82,12 +82,13 @@ namespace Mileren.Edr.Client.DataObjects
 
 
 		/// <summary>
-		/// Uses the cached field, not IrTypeEx, so it throws unless IrTypeEx has been read and
-		/// returned non-null first.
+		/// Reads IrTypeEx, which looks the entry up when it is not cached; returns empty text
+		/// when no entry is found.
 		/// </summary>
 		public override string ToString()
 		{
-			return irTypeEx.ToString();
+			IDataClass type = IrTypeEx;
+			return type != null ? type.ToString() : string.Empty;
 		}
 
 
