@@ -108,8 +108,8 @@ namespace Mileren.MELREZA.Common
             {
                 if (atu_type_ex == null)
                 {
-                    // With no type code the getter returns null without caching.
-                    if (!atu_type.HasValue)
+                    // With no type code or no level code the getter returns null without caching.
+                    if (!atu_type.HasValue || !atu_level.HasValue)
                     {
                         return null;
                     }
