@@ -46,8 +46,11 @@ namespace Mileren.Edr.Client.DataObjects
 			// Cached after the first read and never reset, so a later change to Type does not
 			// update this text. The result is taken from the OP_TYPE dictionary.
 			get {
-				if(type_ex == null)
-					type_ex = ((DataAdapter.GetDictInstance("OP_TYPE", type) as DomainEntity).Abbreviation);
+				if(type_ex == null) {
+					DomainEntity de = DataAdapter.GetDictInstance("OP_TYPE", type) as DomainEntity;
+					if (de != null)
+						type_ex = de.Abbreviation;
+				}
 				return type_ex;
 			}
 		}
