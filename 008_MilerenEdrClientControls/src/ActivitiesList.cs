@@ -173,8 +173,8 @@ namespace Mileren.Edr.Client.Controls
 
         public void ApplyFilter(string what) {
 
-            // An empty text drops the filter, reloads the full list and clears the stored prefix,
-            // so the next filter starts from the full list.
+            // An empty text drops the filter, reloads the list less EXCLUDE_ITEMS and clears the
+            // stored prefix, so the next filter starts from that list.
             if (string.IsNullOrEmpty(what)) {
                 this.RemoveFilter();
                 lastFilter = string.Empty;
@@ -185,12 +185,15 @@ namespace Mileren.Edr.Client.Controls
             // то данные извлекаются из грида, иначе извлекаются заново
             IDataClassCollection source;
             // A longer text that starts with the previous one can only narrow the result, so it is
-            // filtered from the rows already shown; any other text reloads the full list. Example:
+            // filtered from the rows already shown; any other text reloads the list less
+            // EXCLUDE_ITEMS. Example:
             // "01.1" after "01" filters the "01" result, while "02" reloads.
             if (!string.IsNullOrEmpty(lastFilter) && what.StartsWith(lastFilter))
                 source = dataGridView.DataSource as IDataClassCollection;
-            else
-                source = DataAdapter.LoadActivityKinds(ActualityDate);
+            else {
+                reload();
+                source = dataGridView.DataSource as IDataClassCollection;
+            }
 
             // Stored only after the source is chosen, so the prefix test above compares against
             // the filter that produced the rows now in the grid.
@@ -246,7 +249,7 @@ namespace Mileren.Edr.Client.Controls
         }
 
         public void RemoveFilter() {
-            dataGridView.DataSource = DataClassFactory.CreateBindableDataClassCollection(DataAdapter.LoadActivityKinds(ActualityDate));
+            reload();
         }
 
         public event EventHandler Selected {
