@@ -36,6 +36,11 @@ namespace Mileren.Edr.Client.Controls
         /// </summary>
         private ParamCollection mParamSet;
 
+        /// <summary>
+        /// Действие, на изменения которого подписана кнопка
+        /// </summary>
+        private ICommand mSubscribedCommand;
+
 		#endregion Поля
 		#region Свойства
 		#region public ParamCollection ParamSet ([Browsable(false)],S)
@@ -172,12 +177,18 @@ namespace Mileren.Edr.Client.Controls
 
         private void AssignFromAction()
         {
+            if (mSubscribedCommand != null)
+            {
+                mSubscribedCommand.OnChanged -= new EventHandler(Change);
+                mSubscribedCommand = null;
+            }
             Change(this, EventArgs.Empty);
             if (mCommand != null && !DesignerDetector.IsComponentInDesignMode(this))
             {
                 // Keeps the button in step with later changes to the command's caption, visibility
                 // or enabled state.
                 mCommand.OnChanged += new EventHandler(Change);
+                mSubscribedCommand = mCommand;
             }
         }
         #endregion
@@ -190,6 +201,19 @@ namespace Mileren.Edr.Client.Controls
             :base()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Освобождение ресурсов
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (mSubscribedCommand != null)
+            {
+                mSubscribedCommand.OnChanged -= new EventHandler(Change);
+                mSubscribedCommand = null;
+            }
+            base.Dispose(disposing);
         }
 
         #region Константы
