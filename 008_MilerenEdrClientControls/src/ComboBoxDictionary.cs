@@ -221,8 +221,9 @@ namespace Mileren.Edr.Client.Controls
             }
             set
             {
-                combo.AutoCompleteSource = AutoCompleteSource.ListItems;
-                combo.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
+                combo.AutoCompleteMode = AutoCompleteMode.None;
+                combo.AutoCompleteSource = value ? AutoCompleteSource.ListItems : AutoCompleteSource.None;
+                combo.AutoCompleteMode = value ? AutoCompleteMode.SuggestAppend : AutoCompleteMode.None;
             }
         }
 
