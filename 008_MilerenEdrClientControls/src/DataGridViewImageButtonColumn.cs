@@ -202,7 +202,7 @@ namespace Mileren.Edr.Client.Controls
                 if (buttonImage != null)
                 {
                     ButtonRenderer.DrawButton(graphics, buttonArea, buttonImage, actualImageBounds,
-                        (this.State & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected, state);
+                        (elementState & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected, state);
                 }
                 else
                     ButtonRenderer.DrawButton(graphics, buttonArea, state);
