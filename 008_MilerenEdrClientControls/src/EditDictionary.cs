@@ -251,6 +251,11 @@ namespace Mileren.Edr.Client.Controls
           FireStateChanged();
           textBox.Text = dcl[0].ToString();
         }
+        else
+        {
+          textBox.Text = string.Empty;
+          FireStateChanged();
+        }
       }
     }
 
@@ -356,8 +361,8 @@ namespace Mileren.Edr.Client.Controls
         textBox.TabStop = value;
         base.TabStop = value;
         button.TabStop = false;
-        // When value is false, Parent must already be set, since its back colour is read.
-        ControlBase.SetBackColorSilent(textBox, value ? SystemColors.Window : this.Parent.BackColor);
+        // When value is false, the parent's back colour is used, or this control's own if there is no parent yet.
+        ControlBase.SetBackColorSilent(textBox, value ? SystemColors.Window : (this.Parent != null ? this.Parent.BackColor : this.BackColor));
         textBox.ForeColor = value ? SystemColors.ControlText : SystemColors.ControlDark;
       }
     }
