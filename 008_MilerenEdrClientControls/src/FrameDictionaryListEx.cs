@@ -43,8 +43,7 @@ namespace Mileren.Edr.Client.Controls
         // This also removes the empty placeholder row added in InitializeComponent.
         listView.Items.Clear();
         Hashtable sitems = null;
-        // A Hashtable must be stored under "SelectedItems", since it is used below without a null
-        // check.
+        // Rows are marked as selected only when a Hashtable is stored under "SelectedItems".
         if(ParamSet.Exists("SelectedItems"))
           sitems = ParamSet["SelectedItems"].Value as Hashtable;
         for(int i = 0 ; i < cl.Count; i++)
@@ -55,7 +54,7 @@ namespace Mileren.Edr.Client.Controls
           lvitem.SubItems.Add(cl[i].ToString());
           lvitem.SubItems.Add(id.ToString());
           // Keys are compared as Id text, so only a table keyed by strings marks rows as selected.
-          if(sitems.ContainsKey(id.ToString()))
+          if(sitems != null && sitems.ContainsKey(id.ToString()))
           {
             lvitem.Selected = true;
           }
