@@ -231,7 +231,6 @@ namespace Mileren.Edr.Client.Controls
 					AppConfig.Instance.SetDefaults();
 					//загружаем настройки
 					this.DataSource = AppConfig.Instance.AppSettings;
-					this.SourceToProperties();
 					return false;
 			}
 			return base.AreYouReady(dr);
