@@ -73,32 +73,32 @@ namespace Mileren.Edr.Client
 		/// </summary>		
 		public Image GetEmptyImage(int width, int height)
 		{
-			// The blank image is cached under one key regardless of size, so only the first call's
-			// width and height take effect; later calls get that same bitmap whatever size they
-			// ask for.
-			if ( imageCache.ContainsKey(EMPTY_IMAGE) )
+			// The blank image is cached under a key that includes its width and height, so each
+			// size gets its own bitmap.
+			string emptyKey = EMPTY_IMAGE + "_" + width + "x" + height;
+			if ( imageCache.ContainsKey(emptyKey) )
 			{
-				return (Image)imageCache[EMPTY_IMAGE];
+				return (Image)imageCache[emptyKey];
 			}
 
 			// Width and height must be positive, or the Bitmap constructor throws before anything
 			// is cached.
 			Bitmap image = new Bitmap(width, height, PixelFormat.Format1bppIndexed);
 			Color bgColor = Color.White;
-			// MakeTransparent runs before the pixels are filled with the same colour, so the
-			// result is a white image with white marked transparent.
+			// MakeTransparent runs first, which leaves a non-indexed bitmap that accepts SetPixel;
+			// the pixels are then filled with a transparent colour.
 			image.MakeTransparent(bgColor);
 
 			for (int i = 0; i < width; i++)
 			{
 				for (int j = 0; j < height; j++)
 				{
-					image.SetPixel(i, j, bgColor);
+					image.SetPixel(i, j, Color.Transparent);
 				}
 			}
 
 			// Hashtable.Add throws on a duplicate key, so the cache check must stay before this.
-			imageCache.Add(EMPTY_IMAGE, image);
+			imageCache.Add(emptyKey, image);
 
 			return image;
 		}
