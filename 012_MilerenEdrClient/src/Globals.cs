@@ -130,7 +130,7 @@ namespace Mileren.Edr.Client
             string fileName = Path.GetDirectoryName(
                     Path.GetFullPath(System.Windows.Forms.Application.ExecutablePath)) + "\\" + param;
             
-            if (Directory.Exists(fileName))
+            if (string.IsNullOrEmpty(param) || !Directory.Exists(fileName))
             {
                 fileName = Path.GetDirectoryName(
                     Path.GetFullPath(System.Windows.Forms.Application.ExecutablePath)) + "\\" + "Files";
