@@ -129,7 +129,10 @@ namespace Mileren.MELREZA.Common
           return ExceptionType.etCOMException;
 
         // TargetSite is the method that threw. An exception with no TargetSite, such as one that
-        // was never thrown, fails here.
+        // was never thrown, falls back to the generic user-error layout.
+        if (exc.TargetSite == null)
+          return ExceptionType.etUser;
+
         if (exc.TargetSite.ToString().Contains("LogOn("))
           return ExceptionType.etLogon;
 
