@@ -29,8 +29,8 @@ namespace Mileren.MELREZA.Common
       {
         this.Text = "Exception:" + exception.Source;
         tbExceptionMessage.Lines = exception.Message.Split('\r','\n');
-        // StackTrace is null for an exception that was never thrown; Split would then throw.
-        tbExceptionStack.Lines = exception.StackTrace.Split('\r','\n');
+        // StackTrace is null for an exception that was never thrown; an empty trace is shown then.
+        tbExceptionStack.Lines = (exception.StackTrace ?? string.Empty).Split('\r','\n');
 
         StringBuilder StrBuild = new StringBuilder();
         // The loop starts at the outer exception itself, so the tab lists the top message first,
@@ -45,7 +45,7 @@ namespace Mileren.MELREZA.Common
         tbInnerException.Lines = StrBuild.ToString().Split('\r','\n');
 
         lblExceptionType.Text = "Type: " + exception.GetType().ToString();
-        lblTargetSite.Text = "TargetSite: " + exception.TargetSite.ToString();
+        lblTargetSite.Text = "TargetSite: " + Convert.ToString(exception.TargetSite);
         pgExceptionProperties.SelectedObject = exception;
       }
     }
