@@ -58,7 +58,7 @@ namespace Mileren.MELREZA.Common
 
         #endregion
 
-        private void buttonOK_MouseClick(object sender, MouseEventArgs e)
+        private void buttonOK_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -162,7 +162,7 @@ namespace Mileren.MELREZA.Common
             this.buttonOK.TabIndex = 2;
             this.buttonOK.Text = "OK";
             this.buttonOK.UseVisualStyleBackColor = true;
-            this.buttonOK.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonOK_MouseClick);
+            this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
             // Infolabel
             // 
