@@ -181,7 +181,7 @@ namespace Mileren.MELREZA.Common
                 else
                 {
                     // set gray shaded colors for a non-editable textbox
-                    ControlBase.SetBackColorSilent(this, Parent.BackColor);
+                    ControlBase.SetBackColorSilent(this, Parent != null ? Parent.BackColor : SystemColors.Control);
                 }
             }
         }
