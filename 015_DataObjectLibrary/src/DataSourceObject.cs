@@ -27,8 +27,8 @@ namespace DataObjectLibrary
 
 		/// <summary>
 		/// With sender true even the same instance counts as a clash, which suits a new object not
-		/// yet in the list; with false the object itself is skipped so an update does not clash
-		/// with itself.
+		/// yet in the list; with false the object itself, or a stored one with equal keys, is
+		/// skipped so an update does not clash with itself.
 		/// </summary>
 		public virtual bool CheckUnique(DataSourceObject dataObject, bool sender, out string uniqueField)
 		{
@@ -40,13 +40,13 @@ namespace DataObjectLibrary
 				{
 					if(obj.GetType() == dataObject.GetType())
 					{
-						if(sender || (obj != dataObject))
+						if(sender || (obj != dataObject && !(dataObject.KeyProperties.Length > 0 && obj.EqualKeys(dataObject))))
 						{
                             foreach (string s in props)
 							{
 								// The first unique property whose value matches decides; a null
-								// stored value makes Equals throw.
-								if(obj.GetProperty(s).Equals(dataObject.GetProperty(s)))
+								// stored value never matches.
+								if(obj.GetProperty(s) != null && obj.GetProperty(s).Equals(dataObject.GetProperty(s)))
 								{
 									uniqueField = s;
 									return false;
@@ -248,9 +248,9 @@ namespace DataObjectLibrary
 			if(finded != null)
 			{
 				string uniqueProperty;
-				// The stored child is checked, not the incoming object, and only among this node's
+				// The incoming object is checked, and only among this node's
 				// children, not from the root.
-				if(!CheckUnique(finded, false, out uniqueProperty))
+				if(!CheckUnique(dataObject, false, out uniqueProperty))
 				{
 					string info = string.Format("Співпало поле: {0}, яке має бути унікальним", uniqueProperty);
 					throw new ChangeException(info, uniqueProperty);
