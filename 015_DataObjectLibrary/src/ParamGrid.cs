@@ -284,17 +284,18 @@ namespace DataObjectLibrary
         {
             int keyMax = 0;
 
+            pnlNameData.DockPadding.Top = 0;
+            pnlValueData.DockPadding.Top = 0;
+
             foreach (KeyField keyField in valuesEditors.Values)
             {
                 if (keyMax < keyField.Bottom)
                     keyMax = keyField.Bottom;
             }
 
-            pnlNameData.DockPadding.Top = 0;
-            pnlValueData.DockPadding.Top = 0;
-
             vScrollBar.Visible = pnlValueData.Height < keyMax;
             vScrollBar.Minimum = 0;
+            vScrollBar.Value = 0;
             vScrollBar.Maximum = keyMax - pnlValueData.Height + 10;
         }
 
