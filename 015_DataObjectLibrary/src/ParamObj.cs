@@ -172,9 +172,9 @@ namespace DataObjectLibrary
 				// With crypted set, the stored text is encrypted and the setter decrypts it on
 				// load, so Crypted must be set before ValueForSave is assigned.
 				if(crypted)
-					return CryptoTools.CryptoHelper.Instasnce.EncryptString(paramValue.ToString());
+					return CryptoTools.CryptoHelper.Instasnce.EncryptString(Convert.ToString(paramValue));
 				else
-					return paramValue.ToString();
+					return Convert.ToString(paramValue);
 			}
 			set
 			{
@@ -287,6 +287,9 @@ namespace DataObjectLibrary
 			get 
 			{
 				if(base.Empty)
+					return true;
+
+				if(!(this.Value is System.Data.DataTable))
 					return true;
 				
 				if(this.AsTable.Columns.Count == 0)
