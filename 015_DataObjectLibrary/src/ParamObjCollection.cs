@@ -45,7 +45,10 @@ namespace DataObjectLibrary
 		{
 			string[] names = ParamName.Split(cSeparators, 2);
 			if (names.Length > 1)
-				return GetParamBySimpleName(names[0])[names[1]];
+			{
+				ParamObj po = GetParamBySimpleName(names[0]);
+				return po == null ? null : po[names[1]];
+			}
 
 			return GetParamBySimpleName(ParamName);
 		}
