@@ -75,7 +75,7 @@ namespace DataObjectLibrary
 		/// </summary>
 		public override string ToString()
 		{
-			return description ?? data.ToString();
+			return description ?? (data != null ? data.ToString() : string.Empty);
 		}
 	}
 
