@@ -157,12 +157,16 @@ namespace Mileren.MELREZA.Common
 
 			if (dg.ShowDialog()==DialogResult.OK)
 			{
-				// On OK a null result still replaces the stored address while the old text stays
-				// shown, and the Address getter then returns null.
+				// On OK a null result still replaces the stored address and clears the shown text,
+				// and the Address getter then returns null.
 				mAddr=frmAddress.Address;
 				if (mAddr!=null)
 				{
 					textBox.Text = mAddr.ToString();
+				}
+				else
+				{
+					textBox.Text = "";
 				}
 			}
 		}
