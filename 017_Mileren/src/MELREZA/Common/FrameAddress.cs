@@ -702,6 +702,8 @@ namespace Mileren.MELREZA.Common
                     addr["ad_house_type"] = null;
                     addr["house"] = null;
                     addr["region"] = null;
+                    addr["district"] = null;
+                    addr["settlement"] = null;
                     addr["ad_num_type"] = null;
                     addr["num"] = null;
                 }
