@@ -177,8 +177,7 @@ namespace FactoryUtil
 			bool recursive)
 		{
 			// Setup load path for re-entrant load code
-			AppDomain.CurrentDomain.SetupInformation.PrivateBinPath += 
-				string.Format(";{0}", searchPath);
+			AppDomain.CurrentDomain.AppendPrivatePath(searchPath);
 			
 			// Load all dll assemblies.
 			foreach (string file in Directory.GetFiles(searchPath, "*.dll"))
