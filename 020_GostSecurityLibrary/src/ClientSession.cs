@@ -62,9 +62,9 @@ namespace GostSecurityLibrary
             {
                 ICertificate serverCert;
                 byte[] transmitBuf = clientSession.Step2(recieveData, out serverCert);
-                // The certificate wrapper is built even if the COM call returns no certificate;
+                // The certificate wrapper is built only if the COM call returns a certificate;
                 // only the overload without the out parameter checks for that.
-                serverSertificate = new Certificate(serverCert);
+                serverSertificate = serverCert == null ? null : new Certificate(serverCert);
                 return transmitBuf;
             }
             catch (System.Runtime.InteropServices.COMException e)
