@@ -108,7 +108,7 @@ namespace Mileren.Edr.Client.Controls
                         }
                         if (mSubjectData[attrib[i]] != null)
                         {
-                            cbChanges.SetItemCheckState(i, mSubjectData[attrib[i]].ToString() == "1" ? CheckState.Checked : CheckState.Unchecked);
+                            SetItemCheckState(i, mSubjectData[attrib[i]].ToString() == "1" ? CheckState.Checked : CheckState.Unchecked);
                         }
                     }
                 }
