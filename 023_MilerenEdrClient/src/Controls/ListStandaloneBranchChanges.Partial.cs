@@ -230,7 +230,7 @@ namespace Mileren.Edr.Client.Controls
 		#region Обработка событий
 
 		/// <summary>
-		/// Boss and founders rows are read straight from the checklist; every other row is read
+		/// Boss, signers and founders rows are read straight from the checklist; every other row is read
 		/// from the branch flags.
 		/// </summary>
 		public override bool GetItemChecked(int idx)
@@ -238,6 +238,7 @@ namespace Mileren.Edr.Client.Controls
 			switch (idx)
 			{
 				case CHANGE_LSUBJ_IDX_BOSS:
+				case CHANGE_LSUBJ_IDX_SIGNERS:
 				case CHANGE_LSUBJ_IDX_FOUNDERS:
 					return cbChanges.GetItemChecked(idx);
 			}
