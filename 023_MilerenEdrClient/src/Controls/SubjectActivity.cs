@@ -99,8 +99,12 @@ namespace Mileren.Edr.Client.Controls
 			{
 				activityKind = value;
 
-				// Assigning null keeps the previous text in the box.
-				if (value != null)
+				// Assigning null clears the text in the box.
+				if (value == null)
+				{
+					regularTextBox.Text = string.Empty;
+				}
+				else
 				{
 					StringBuilder text = new StringBuilder();
 					if (activityKind["code"] != null)
@@ -165,7 +169,7 @@ namespace Mileren.Edr.Client.Controls
 
 		void regularTextBox_KeyDown(object sender, KeyEventArgs args)
 		{
-			// Typing is blocked; only Back and Delete get through, and they clear the selection.
+			// Typing is blocked; only Back and Delete get through when editing is allowed, and they clear the selection.
 			args.SuppressKeyPress = true;
 			if (handleControlKey(args))
 				args.SuppressKeyPress = false;
@@ -174,15 +178,17 @@ namespace Mileren.Edr.Client.Controls
 		private bool handleControlKey(KeyEventArgs args)
 		{
 			bool result = false;
+			if (!allowEdit)
+				return result;
 			switch (args.KeyData)
 			{
 				case Keys.Back:
 				case Keys.Delete:
 					regularTextBox.SelectAll();
 
-					// Only the field is cleared, so the text stays until the next assignment and
-					// no state change is fired.
-					activityKind = null;
+					// The selection and its text are cleared and a state change is fired.
+					ActivityKind = null;
+					FireStateChanged();
 
 					result = true;
 					break;
