@@ -70,6 +70,7 @@ namespace Mileren.Edr.Client.Controls {
 		private void btn_Click( object sender, EventArgs e ) {
 			this.CreateFrame();
 			this.CreateForm();
+			this.mForm.ShowDialog( this );
 		}
 		private void editText_Load( object sender, EventArgs e ) {
 			// Caption is copied only when the field loads, so later Caption changes are not shown.
