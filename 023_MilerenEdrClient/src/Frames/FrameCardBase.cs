@@ -17,7 +17,8 @@ namespace Mileren.Edr.Client.Frames
             // Form Designer.
             InitializeComponent();
 
-            // Starts with operation type 0; ApplyToControls does not assign this property.
+            // Starts with operation type 0; ApplyToControls stores REQUEST's op_type when no
+            // op_type parameter is given.
             OperationType = 0;
         }
 
@@ -50,6 +51,7 @@ namespace Mileren.Edr.Client.Frames
                     // not an IDataClass gives null and throws here.
                     IDataClass request = ParamSet["REQUEST"].Value as IDataClass;
                     double d = Double.Parse(request["op_type"].ToString());
+                    OperationType = (int)d;
                 }
                 else
                     throw new MissingParamException("op_type");
