@@ -156,7 +156,7 @@ namespace Mileren.Edr.Client.Frames
                     this.frameBlankFounders.AllowEdit = allowEdit;
                     break;
                 default:
-                    if (!ParamSet.Exists("VIEW_ONLY"))
+                    if (!ParamSet.Exists("VIEW_ONLY") || !(bool)ParamSet["VIEW_ONLY"].Value)
                     {
                         // Items 0 and 1 are the full and short name; 2 capital, 3 executive power,
                         // 6 activity kinds, 7 other, 8 managing papers, matching
