@@ -71,8 +71,8 @@ namespace Mileren.Edr.Client.Frames
         /// </summary>
         protected void ManageControls()
         {
-            // A VIEW_ONLY entry with value false leaves viewOnly false, yet the check below still
-            // locks the editors, because that check looks only at whether the key exists.
+            // A VIEW_ONLY entry with value false leaves viewOnly false, and the editors stay
+            // governed by the checklist.
             viewOnly = ParamSet.Exists("VIEW_ONLY") && bool.Parse(ParamSet["VIEW_ONLY"].Value.ToString());
             
             frameBlankNaturalSubject.ShowCitizenship = true;
@@ -82,7 +82,7 @@ namespace Mileren.Edr.Client.Frames
             frameBlankNaturalSubjectInfo.ShowCitizenship = true;
             frameBlankNaturalSubjectInfo.AllowEdit = false;
 
-            if (ParamSet.Exists("VIEW_ONLY"))
+            if (viewOnly)
             {
                 frameBlankContactInfo.AllowEdit = false;
                 frameBlankSubjectActivities.AllowEdit = false;
@@ -110,8 +110,8 @@ namespace Mileren.Edr.Client.Frames
             if (DesignerDetector.IsComponentInDesignMode(this))
                 return;
 
-            // Presence of the VIEW_ONLY key alone disables every editor, whatever is ticked.
-            if (ParamSet.Exists("VIEW_ONLY"))
+            // View-only mode disables every editor, whatever is ticked.
+            if (viewOnly)
             {
                 frameBlankNaturalSubject.AllowEditPIB = false;
                 frameBlankNaturalSubject.AllowEditAddress = false;
