@@ -156,6 +156,7 @@ namespace Mileren.Edr.Client.Frames
             this.Controls.Add(this.shapeRectDash1);
             this.Name = "FrameCardParams";
             this.Size = new System.Drawing.Size(488, 406);
+            this.Load += new System.EventHandler(this.FrameCardParams_Load);
             this.gpBoxFormat.ResumeLayout(false);
             this.gpBoxFormat.PerformLayout();
             this.ResumeLayout(false);
