@@ -131,7 +131,7 @@ namespace Mileren.Edr.Client.Frames
 		public bool ShowAdditional
 		{
 			get { return groupBoxAdditional.Visible; }
-			set { groupBoxAdditional.Visible = false; }
+			set { groupBoxAdditional.Visible = value; }
 		}
 
 		/// <summary>
