@@ -94,16 +94,18 @@ namespace Mileren.Edr.Client.Commands
             if (frame != null && ParamSet.Exists("Files"))
             {
                Boolean IsSign = false;
+               Boolean AllSigned = true;
                using (CursorStack cs = new CursorStack())
                {
                    foreach (IDataClass data in ParamSet["Files"].Value as IDataClassCollection)
                    {
-                       // IsSign keeps only the result of the last file, so the message below
-                       // reflects that file alone.
+                       // IsSign keeps the result of the last file; AllSigned records whether
+                       // every file was signed, so the message below reflects all of them.
                        IsSign = frame.SignFile(data["full_name"].ToString());
+                       AllSigned = AllSigned && IsSign;
                    }
 
-                   if (IsSign)
+                   if (IsSign && AllSigned)
                    {
                        MessageOk ok = new MessageOk("Файли підписано");
                        ok.Show();
