@@ -35,7 +35,7 @@ namespace Mileren.Edr.Client.Frames
             {
                 // Each certificate gets one root node, added to the list before its fields are
                 // filled so failed entries still appear. An empty CertificateInfo builds no nodes,
-                // and SetTree then leaves the previous tree shown.
+                // and SetTree then clears the tree.
                 TreeNode rootNode = new TreeNode();
                 nodes.Add(rootNode);
 
@@ -110,8 +110,8 @@ namespace Mileren.Edr.Client.Frames
         // Формируем дерево
         public void SetTree(List<TreeNode> nodes)
         {
-            // Если не указали узлы - выходим
-            if (nodes.Count == 0) return;
+            // Если не указали узлы - очищаем дерево и выходим
+            if (nodes.Count == 0) { trvCertifidateInfo.Nodes.Clear(); return; }
 
             // Устанавливаем ImageList
             trvCertifidateInfo.ImageList = imageList1;
