@@ -126,9 +126,9 @@ namespace Mileren.Edr.Client.VersionUtils
       
         foreach(DictionaryEntry vProjectFileInfo in vFilesToCheckTable)
         {
-          // The file path is lowercased, and the expected version is lowercased on the next line
-          // before comparing.
-          string vFileVersion = GetFileVersionStr((aProjectDirectory + "\\" + vProjectFileInfo.Key).ToLower());
+          // The expected version is lowercased on the next line before comparing; the path keeps
+          // its case, as file names are case-sensitive outside Windows.
+          string vFileVersion = GetFileVersionStr(aProjectDirectory + "\\" + vProjectFileInfo.Key);
           if(!VersionCheck.IsVersionEqual(vFileVersion, ((string)vProjectFileInfo.Value).ToLower(), aIsIgnoreBuildNumber))
             vVersionMismatch = string.Format("{0}{4}{1}: new_version={2}/{3}", 
               vVersionMismatch, 
@@ -138,6 +138,8 @@ namespace Mileren.Edr.Client.VersionUtils
               Environment.NewLine);
         }
        
+        if(vVersionMismatch != "")
+          throw new VersionException(vVersionMismatch);
         return vProjVersion;
       }
       finally
