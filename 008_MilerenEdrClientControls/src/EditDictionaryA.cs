@@ -33,6 +33,8 @@ namespace Mileren.Edr.Client.Controls
         SelectedItems.Add(idx, dcl[0].ToString());
         textBox.Text = dcl[0]["code"].ToString() + " " + dcl[0]["name"].ToString();
       }
+      else
+        textBox.Text = string.Empty;
     }
     #endregion Public Methods
 
