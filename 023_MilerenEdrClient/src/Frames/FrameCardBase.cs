@@ -60,10 +60,9 @@ namespace Mileren.Edr.Client.Frames
             // Base controls are filled first so the VIEW_ONLY lock below applies last.
             base.ApplyToControls();
 
-            if (ParamSet.Exists("VIEW_ONLY"))
+            if (ParamSet.Exists("VIEW_ONLY") && (bool)ParamSet["VIEW_ONLY"].Value)
             {
-                // Any VIEW_ONLY parameter, whatever its value, makes every registered frame
-                // read-only.
+                // A true VIEW_ONLY parameter makes every registered frame read-only.
                 foreach (FrameData frame in ListFrames)
                     frame.AllowEdit = false;
             }

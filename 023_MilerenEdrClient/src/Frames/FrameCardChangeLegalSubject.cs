@@ -130,12 +130,11 @@ namespace Mileren.Edr.Client.Frames
 		/// <summary>
 		/// Check-list indices map to tabs: 3 is the head, 4 the signers, 5 the branches, and any
 		/// other index re-reads items 0 to 2 (address, activities, contacts) directly, so allowEdit
-		/// is ignored there. If the VIEW_ONLY key exists at all, every tab is locked whatever its
-		/// value.
+		/// is ignored there. A true VIEW_ONLY locks every tab.
 		/// </summary>
 		private void changed(int idx, bool allowEdit)
 		{
-			if (! ParamSet.Exists(ParamConst.VIEW_ONLY))
+			if (! ParamSet.Exists(ParamConst.VIEW_ONLY) || ! (bool)ParamSet[ParamConst.VIEW_ONLY].Value)
 			{
 				switch (idx)
 				{

@@ -123,9 +123,9 @@ namespace Mileren.MELREZA.Common
 
 			using (CursorStack cs=new CursorStack())
 			{
-				// Editing needs a non-empty parameter set with neither VIEW_ONLY nor
+				// Editing needs a non-empty parameter set with neither a true VIEW_ONLY nor
 				// ARCHIVE_OPERATION, and AllowEdit on.
-				mCanEdit = (ParamSet.Count!=0 && !ParamSet.Exists("VIEW_ONLY") && !ParamSet.Exists("ARCHIVE_OPERATION") && AllowEdit);
+				mCanEdit = (ParamSet.Count!=0 && !(ParamSet.Exists("VIEW_ONLY") && (bool)ParamSet["VIEW_ONLY"].Value) && !ParamSet.Exists("ARCHIVE_OPERATION") && AllowEdit);
 
 				frmAddress = new FrameAddress(addr, !mUkraineOnly, enableDenormalizedAddress, AllowEdit,mCanEdit);
 
