@@ -125,7 +125,7 @@ namespace Mileren.Edr.Client.Controls
             {
                 base.AllowEdit = value;
                 // change background color
-                ControlBase.SetBackColorSilent(cbChanges, value ? SystemColors.Window : Parent.BackColor, cbChanges.BackColor);
+                ControlBase.SetBackColorSilent(cbChanges, value ? SystemColors.Window : (Parent != null ? Parent.BackColor : SystemColors.Control), cbChanges.BackColor);
                 cbChanges.Enabled = value;
             }
         }
