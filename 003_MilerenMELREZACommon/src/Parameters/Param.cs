@@ -161,8 +161,10 @@ namespace Mileren.MELREZA.Common.Parameters {
 		/// </summary>
 		public bool Validate() {
 			// Returns true whenever every handler returns. A handler rejects a value only by
-			// throwing, and that exception reaches the caller.
-			collection.FireValidate(this);
+			// throwing, and that exception reaches the caller. A Param in no collection has none.
+			if (collection!=null) {
+				collection.FireValidate(this);
+			}
 			return true;
 		}
 
