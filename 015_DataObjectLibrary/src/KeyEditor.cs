@@ -28,7 +28,7 @@ namespace DataObjectLibrary
                 // The handler is attached before Text is set, so the initial assignment already
                 // writes the text form of the value back into paramObj.Value.
                 ctrlValue.TextChanged += new EventHandler(OnEterText);
-                ctrlValue.Text = paramObj.Value.ToString();
+                ctrlValue.Text = Convert.ToString(paramObj.Value);
 
                 if (paramObj.Crypted)
                 {
