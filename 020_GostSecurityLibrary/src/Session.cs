@@ -45,8 +45,9 @@ namespace GostSecurityLibrary
                 ICertificate tmpCert;
                 byte[] sendData = serverSession.Step1(privateKey, recieveData, out tmpCert);
                  
-                // The client certificate comes back from the handshake step and is wrapped here.
-                clientCertificate = new Certificate(tmpCert);
+                // The client certificate comes back from the handshake step and is wrapped here
+                // when the step returns one.
+                clientCertificate = tmpCert == null ? null : new Certificate(tmpCert);
                 return sendData;
             }
             catch (COMException COMEx)
