@@ -417,6 +417,7 @@ namespace Mileren.Edr.Client.DataObjects {
             }
             set {
                 this.legal_olf = value;
+                this.legal_olf_ex = null;
             }
         }
         
@@ -426,8 +427,7 @@ namespace Mileren.Edr.Client.DataObjects {
         [DataViewAttribute("EXTENDED", "legal_olf", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Legal_olf_ex {
             get {
-                // The dictionary entry is fetched once and then reused. Assigning Legal_olf
-                // afterwards does not clear this cache.
+                // The dictionary entry is fetched once and reused until Legal_olf is assigned.
                 if ((this.legal_olf_ex == null)) {
                     this.legal_olf_ex = DataAdapter.GetDictInstance("OLF_TYPE", this.legal_olf);
                 }
@@ -755,14 +755,15 @@ namespace Mileren.Edr.Client.DataObjects {
             }
             set {
                 this.op_type = value;
+                this.op_type_ex = null;
             }
         }
         
         [DataViewAttribute("EXTENDED", "op_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Op_type_ex {
             get {
-                // The first read fetches the OP_TYPE entry for the current Op_type and caches it.
-                // Later reads return that cached entry even if Op_type has been reassigned since.
+                // The first read fetches the OP_TYPE entry for the current Op_type and caches it
+                // until Op_type is assigned.
                 if ((this.op_type_ex == null)) {
                     this.op_type_ex = DataAdapter.GetDictInstance("OP_TYPE", this.op_type);
                 }
@@ -777,14 +778,15 @@ namespace Mileren.Edr.Client.DataObjects {
             }
             set {
                 this.way_of_receipt = value;
+                this.way_of_receipt_ex = null;
             }
         }
         
         [DataViewAttribute("EXTENDED", "way_of_receipt", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Way_of_receipt_ex {
             get {
-                // Cached after the first read in the same way as Op_type_ex. Changing
-                // Way_of_receipt later does not refresh it.
+                // Cached after the first read in the same way as Op_type_ex, until Way_of_receipt
+                // is assigned.
                 if ((this.way_of_receipt_ex == null)) {
                     this.way_of_receipt_ex = DataAdapter.GetDictInstance("WAY_OF_RECEIPT", this.way_of_receipt);
                 }
@@ -814,14 +816,14 @@ namespace Mileren.Edr.Client.DataObjects {
             }
             set {
                 this.sender_type = value;
+                this.sender_type_ex = null;
             }
         }
         
         [DataViewAttribute("EXTENDED", "sender_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Sender_type_ex {
             get {
-                // Cached after the first read. A later change to Sender_type is not reflected
-                // here.
+                // Cached after the first read, until Sender_type is assigned.
                 if ((this.sender_type_ex == null)) {
                     this.sender_type_ex = DataAdapter.GetDictInstance("SENDER_TYPE", this.sender_type);
                 }
@@ -882,13 +884,14 @@ namespace Mileren.Edr.Client.DataObjects {
             }
             set {
                 this.trust_type = value;
+                this.trust_type_ex = null;
             }
         }
         
         [DataViewAttribute("EXTENDED", "trust_type", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Trust_type_ex {
             get {
-                // Cached after the first read. A later change to Trust_type is not reflected here.
+                // Cached after the first read, until Trust_type is assigned.
                 if ((this.trust_type_ex == null)) {
                     this.trust_type_ex = DataAdapter.GetDictInstance("TRUST_TYPE", this.trust_type);
                 }
@@ -933,14 +936,14 @@ namespace Mileren.Edr.Client.DataObjects {
             }
             set {
                 this.req_status = value;
+                this.req_status_ex = null;
             }
         }
         
         [DataViewAttribute("EXTENDED", "req_status", FTEnum.ftNone, StreamerAccess.Read)]
         public Mileren.MELREZA.Common.IDataClass Req_status_ex {
             get {
-                // Cached after the first read, so a status change made through Req_status will not
-                // show here on this instance.
+                // Cached after the first read, until Req_status is assigned.
                 if ((this.req_status_ex == null)) {
                     this.req_status_ex = DataAdapter.GetDictInstance("REQ_STATUS", this.req_status);
                 }

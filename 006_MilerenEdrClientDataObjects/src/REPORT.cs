@@ -36,15 +36,15 @@ namespace Mileren.Edr.Client.DataObjects
 		[DataView("DEFAULT", "type", FTEnum.ftDouble, StreamerAccess.ReadWrite)]
 		public double? Type {
 			get { return type; }
-			set { type = value; }
+			set { type = value; type_ex = null; }
 		}
 
 		private string type_ex;
 		
 		[DataView("EXTENDED", "type_ex", FTEnum.ftString, StreamerAccess.Write)]
 		public string Type_ex {
-			// Cached after the first read and never reset, so a later change to Type does not
-			// update this text. The result is taken from the OP_TYPE dictionary.
+			// Cached after the first read until Type is assigned. The result is taken from the
+			// OP_TYPE dictionary.
 			get {
 				if(type_ex == null) {
 					DomainEntity de = DataAdapter.GetDictInstance("OP_TYPE", type) as DomainEntity;
