@@ -1188,7 +1188,7 @@ namespace Mileren.Edr.Client.DataObjects
       {
         // The legal form name is used only when the include_olf flag equals 1 and the form code is
         // set.
-        if (include_olf.HasValue && include_olf.Value == 1 && olf_type != null && Olf_type_ex["Name"] != null)
+        if (include_olf.HasValue && include_olf.Value == 1 && olf_type != null && Olf_type_ex != null && Olf_type_ex["Name"] != null)
           resStr = Olf_type_ex["Name"].ToString();
 
         if (name != null)

@@ -109,7 +109,7 @@ namespace Mileren.Edr.Client.DataObjects
 		public override string ToString()
 		{
 			string res = string.Empty;
-			if (op_type != null)
+			if (op_type != null && Op_type_ex != null)
 				res += Op_type_ex.ToString();
 			return res;
 		}
