@@ -719,9 +719,9 @@ namespace Mileren.Edr.Client.DataObjects
 		
 		public override int GetHashCode()
 		{
-			// The base hash ignores the fields compared in Equals, so equal addresses may land in
-			// different buckets.
-			return base.GetHashCode();
+			// Built from two of the fields that Equals compares, so equal addresses get the same
+			// hash.
+			unchecked { return Zip_code.GetHashCode() * 31 + Additional.GetHashCode(); }
 		}		
     }
 }

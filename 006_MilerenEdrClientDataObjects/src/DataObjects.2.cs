@@ -131,12 +131,12 @@ namespace Mileren.Edr.Client.DataObjects
     }
 
     /// <summary>
-    /// This keeps the base hash although Equals compares content, so equal objects can hash
-    /// differently; dictionary or set lookups by value are not reliable.
+    /// Built from the change type that Equals compares (its collections compare by reference), so
+    /// equal objects get the same hash.
     /// </summary>
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      return Change_type;
     }
 
   }
@@ -1257,12 +1257,11 @@ namespace Mileren.Edr.Client.DataObjects
     }
 
     /// <summary>
-    /// The base hash is kept while Equals compares content, with the same effect on hashed lookups
-    /// as in SUBJECT.
+    /// Built from two of the fields that Equals compares, so equal objects get the same hash.
     /// </summary>
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      unchecked { return Code.GetHashCode() * 31 + Name.GetHashCode(); }
     }
   }
 }

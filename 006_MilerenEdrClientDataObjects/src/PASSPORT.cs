@@ -91,7 +91,8 @@ namespace Mileren.Edr.Client.DataObjects
 		
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			// Built from the fields that Equals compares, so equal passports get the same hash.
+			unchecked { return (Num.GetHashCode() * 31 + Publisher.GetHashCode()) * 31 + Sr.GetHashCode(); }
 		}
 		
 		
