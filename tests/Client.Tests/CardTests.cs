@@ -71,6 +71,13 @@ namespace Client.Tests
                     DialogOkCancel dialog = CardSteps.Dialog<FrameActivitiesSelection>();
                     DataGridView grid = CardSteps.Find<DataGridView>(dialog);
                     Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => ((IDataClass)r.DataBoundItem)["code"].Equals(listed));
+                    // Also when filtered by the start of its code and cleared again.
+                    TextBox filter = CardSteps.Find<TextBox>(dialog, t => t.Name == "editActivity");
+                    foreach (string text in listed == null ? new string[0] : new[] { listed.Substring(0, 2), "" })
+                    {
+                        filter.Text = text;
+                        Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => ((IDataClass)r.DataBoundItem)["code"].Equals(listed));
+                    }
                     grid.ClearSelection();
                     grid.Rows.Cast<DataGridViewRow>().Single(r => code.Equals(((IDataClass)r.DataBoundItem)["code"])).Selected = true;
                     dialog.btnOK.PerformClick();

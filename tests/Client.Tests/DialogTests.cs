@@ -128,6 +128,17 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void MessageClosesWithEnterAsWithAClick()
+        {
+            using (MessageOk message = new MessageOk("Файли підписано"))
+            {
+                bool open = true;
+                Drive(message, () => { message.AcceptButton.PerformClick(); open = message.Visible; });
+                Assert.False(open);
+            }
+        }
+
+        [Fact]
         public void WarningsListActivatesTheControlItsErrorPointsAt()
         {
             FrameBase frame = new FrameBase { Size = new Size(400, 200) };

@@ -1,14 +1,17 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
+using Mileren.Edr.Client;
 using Mileren.Edr.Client.Commands;
 using Mileren.Edr.Client.DataObjects;
 using Mileren.Edr.Client.Frames;
+using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
 using Xunit;
 using ZipLibrary;
@@ -129,6 +132,46 @@ namespace Client.Tests
             finally
             {
                 Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>Runs READ_SIGN with a key loaded on the cards chosen on the page; whether it told that the files are signed.</summary>
+        private static bool SignedNotice(params string[] cards)
+        {
+            ICommand command = Builder.CreateCommand("READ_SIGN");
+            command.ParamSet.Add("op_type", 81.0);
+            IDataClassCollection files = DCFactory.CreateDataClassCollection();
+            foreach (string card in cards)
+                files.Add(new FileObject { Full_name = card, Name = Path.GetFileName(card) });
+            command.ParamSet.Add("Files", files);
+            command.Execute();
+            MessageOk notice = Application.OpenForms.OfType<MessageOk>().SingleOrDefault();
+            if (notice != null)
+                notice.Close();
+            return notice != null;
+        }
+
+        [Fact]
+        public void SigningChosenCardsTellsTheyAreSignedOnlyWhenEachIs()
+        {
+            string dir = CardSteps.Install();
+            try
+            {
+                const string text = "<root><SUBJECT><code>12345678</code></SUBJECT></root>";
+                Directory.CreateDirectory(Path.Combine(dir, "a"));
+                Directory.CreateDirectory(Path.Combine(dir, "b"));
+                // An archive without the card's data cannot be signed; the card after it can.
+                string note = Path.Combine(dir, "note.txt");
+                File.WriteAllText(note, "-");
+                string noData = Path.Combine(dir, "nodata.zip");
+                ZipUtils.PackFiles(new[] { note }, noData);
+                KeyKeeper.PrivKey = DataAdapter.SignLibrary.KeyCarriers.FindKeyCarrier("Файлова система (каталог Keys)", "ivanenko").ReadPrivateKey("", "Test1234");
+                Assert.False(SignedNotice(noData, Card(Path.Combine(dir, "a"), text, null)));
+                Assert.True(SignedNotice(Card(Path.Combine(dir, "b"), text, null)));
+            }
+            finally
+            {
+                CardSteps.Uninstall(dir);
             }
         }
 

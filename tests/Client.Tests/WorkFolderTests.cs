@@ -14,6 +14,7 @@ using Mileren.Edr.Client.Controls;
 using Mileren.Edr.Client.DataObjects;
 using Mileren.Edr.Client.Forms;
 using Mileren.Edr.Client.Frames;
+using Mileren.Edr.Client.VersionUtils;
 using Mileren.MELREZA.Common;
 using Mileren.MELREZA.Common.Parameters;
 using Xunit;
@@ -330,6 +331,23 @@ namespace Client.Tests
         }
 
         [Fact]
+        public void WorkFolderNamedBesideTheProgramIsThatFolderAndAnEmptyOneIsFiles()
+        {
+            string exe = Path.GetDirectoryName(Path.GetFullPath(Application.ExecutablePath));
+            string name = Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(Path.Combine(exe, name));
+            try
+            {
+                Assert.Equal(exe + "\\" + name, Globals.GetLocationFromParam(name));
+                Assert.Equal(exe + "\\Files", Globals.GetLocationFromParam(""));
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(exe, name));
+            }
+        }
+
+        [Fact]
         public void AnErrorIsShownWithItsDetailsAndTheTitleCarriesTheProjectVersion()
         {
             Exception error = null;
@@ -368,6 +386,12 @@ namespace Client.Tests
                 string version = XDocument.Load(Path.Combine(Base, "proj_ver.xml")).Descendants("param")
                     .Single(p => (string)p.Attribute("name") == "proj_version").Attribute("value").Value;
                 Assert.Equal("Реєстраційні картки ЄДР (" + version + ")", form.Text);
+
+                // A program file whose version is not the one the project lists is refused.
+                File.Copy(Path.Combine(Base, "Client.exe"), Path.Combine(dir, "Client.exe"));
+                File.WriteAllText(Path.Combine(dir, "proj_ver.xml"), File.ReadAllText(Path.Combine(Base, "proj_ver.xml"))
+                    .Replace("name=\"Client.exe\" value=\"" + version, "name=\"Client.exe\" value=\"9.9.9.9"));
+                Assert.Throws<VersionException>(() => VersionCheck.CheckProjectComponentVersion("proj_ver.xml", dir + "/", false));
             }
             finally
             {
