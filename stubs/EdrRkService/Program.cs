@@ -2,7 +2,7 @@
 // the client's WebService.EdrRkService proxy (src/WebService) calls at the address of appSettings key
 // "EdrRkService". It listens with HttpListener on 127.0.0.1, speaks SOAP 1.1 document/literal in the
 // proxy's namespace, answers the operations the client calls, and refuses with a SOAP fault whose
-// <detail><MessageText> carries the text (the fault contract of 014 CustomExceptionLibrary.Web).
+// <detail><MessageText> carries the text (the fault contract of CustomExceptionLibrary.Web).
 // The work itself is in Register.cs.
 using System;
 using System.Configuration;

@@ -9,7 +9,7 @@ using Xunit;
 namespace Client.Tests
 {
     /// <summary>
-    /// The dictionaries every card reads come from the local cache (001 ClientCache), opened by
+    /// The dictionaries every card reads come from the local cache (ClientCache), opened by
     /// DataAdapter.LogOn on a copy of the shipped Data\dictionaries.mdb.
     /// </summary>
     public class DictionaryTests

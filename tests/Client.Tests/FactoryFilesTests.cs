@@ -61,7 +61,7 @@ namespace Client.Tests
                 foreach (string use in byName.Where(u => u.StartsWith(e.GetAttribute("class") + ":")))
                     wanted.Add(Tuple.Create(use.Split(':')[1], e.GetAttribute("name")));
             // A card file names its collection items by their class and its nested objects by their field
-            // (006 XmlBridge), down from every data object a card holds.
+            // (XmlBridge), down from every data object a card holds.
             var todo = new Queue<Type>(Objects("DataObjects.xml").Values.SelectMany(e => Client.GetTypes().Where(t => t.Name == e.GetAttribute("class"))));
             for (var seen = new HashSet<Type>(); todo.Count > 0;)
             {

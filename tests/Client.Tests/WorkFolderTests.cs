@@ -23,8 +23,8 @@ using Timer = System.Windows.Forms.Timer;
 namespace Client.Tests
 {
     /// <summary>
-    /// The work-folder page (024 FrameRegFolders over 008 ActionDataModule), its folder actions,
-    /// the settings dialog (008 FrameSettings over 012 AppConfig), the error dialogs (013) and the
+    /// The work-folder page (FrameRegFolders over ActionDataModule), its folder actions,
+    /// the settings dialog (FrameSettings over AppConfig), the error dialogs (MessageExceptionBase) and the
     /// version in the title, as the main window uses them.
     /// </summary>
     public class WorkFolderTests

@@ -1,5 +1,5 @@
 // Stands in for System.Data.OleDb with the Jet 4.0 provider (Microsoft.Jet.OLEDB.4.0), which Mono
-// does not have (every OleDb constructor throws there). Only the members that 001 ClientCache uses
+// does not have (every OleDb constructor throws there). Only the members that ClientCache uses
 // are here, in ClientCache's own namespace so that its code binds to them; the work is handed on to
 // SQLite through Mono.Data.Sqlite. The cache file keeps its .mdb name but is an SQLite database.
 using System;

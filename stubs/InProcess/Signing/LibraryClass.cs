@@ -1,5 +1,5 @@
-// Stand-in for the outside signing library: the COM coclass OblaNo.LibraryClass (021_OblaNo), which
-// Mono cannot create. GostSecurity (020) is in this namespace, so its `LibraryClass` finds this class
+// Stand-in for the outside signing library: the COM coclass OblaNo.LibraryClass (src/OblaNo), which
+// Mono cannot create. GostSecurityLibrary is in this namespace, so its `LibraryClass` finds this class
 // before the one its `using OblaNo;` brings in. Only the members the project calls are here; they do the
 // work with the framework's cryptography:
 // - signatures are CMS SignedData (detached unless bInternal) carrying the signer certificate and a

@@ -1,7 +1,7 @@
 // Stand-in for the outside themed-controls library SteepValley.Windows.Forms.ThemedControls,
-// which is not served. Only what the project uses: the ThemeStyle names (002 FrameTaskPage,
-// 024 FrameRegFolders) and the IThemed interface that FrameTaskPage sets on the side-panel
-// controls (implemented by 008 TaskBox).
+// which is not served. Only what the project uses: the ThemeStyle names (FrameTaskPage,
+// FrameRegFolders) and the IThemed interface that FrameTaskPage sets on the side-panel
+// controls (implemented by TaskBox).
 namespace SteepValley.Windows.Forms.ThemedControls
 {
     /// <summary>Colour schemes of the Windows XP / Office task panes.</summary>
