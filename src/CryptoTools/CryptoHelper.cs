@@ -128,7 +128,7 @@ namespace CryptoTools
 
     #region Свойства
 
-	public static CryptoHelper Instasnce
+	public static CryptoHelper Instance
 	{
 	    get
 	    {

@@ -9,7 +9,7 @@ namespace CustomExceptionLibrary
 	{
 		Critical,
 		Normal,
-		Inforamation,
+		Information,
 		Error
 	}
 

@@ -172,14 +172,14 @@ namespace DataObjectLibrary
 				// With crypted set, the stored text is encrypted and the setter decrypts it on
 				// load, so Crypted must be set before ValueForSave is assigned.
 				if(crypted)
-					return CryptoTools.CryptoHelper.Instasnce.EncryptString(Convert.ToString(paramValue));
+					return CryptoTools.CryptoHelper.Instance.EncryptString(Convert.ToString(paramValue));
 				else
 					return Convert.ToString(paramValue);
 			}
 			set
 			{
 				if(crypted)
-					paramValue = CryptoTools.CryptoHelper.Instasnce.DecryptString(value);
+					paramValue = CryptoTools.CryptoHelper.Instance.DecryptString(value);
 				else
 					paramValue = value;
 			}

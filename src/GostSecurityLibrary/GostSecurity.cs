@@ -519,7 +519,7 @@ namespace GostSecurityLibrary
             }
         }
 
-        public string CertStroragePath
+        public string CertStoragePath
         {
             // This comes from the appSettings key "PathToStore" and is null when the key is
             // absent.

@@ -315,7 +315,7 @@ namespace Client.Tests
                 Assert.Equal("3128", value("ProxyServerPort"));
                 Assert.Equal(Path.Combine(Base, "server.cer"), value("ServerCertPath"));
                 Assert.NotEqual("пароль 1", value("ProxyUserPassword"));
-                Assert.Equal("пароль 1", CryptoHelper.Instasnce.DecryptString(value("ProxyUserPassword")));
+                Assert.Equal("пароль 1", CryptoHelper.Instance.DecryptString(value("ProxyUserPassword")));
                 Assert.NotNull(saved.Root.Element("runtime"));
                 AppConfig.Reload();
                 Assert.Equal("пароль 1", AppConfig.Instance.ProxyUserPassword);

@@ -77,26 +77,26 @@ namespace Mileren.Edr.Client
 
         public string ServiceName
         {
-            get { return GerProperty(serviceName); }
+            get { return GetProperty(serviceName); }
             set { SetProperty(serviceName, value); }
         }
 
 
         public string ProxyServer
         {
-            get { return GerProperty(proxyServer); }
+            get { return GetProperty(proxyServer); }
             set { SetProperty(proxyServer, value); }
         }
 
         public string ProxyServerPort
         {
-            get { return GerProperty(proxyServerPort); }
+            get { return GetProperty(proxyServerPort); }
             set { SetProperty(proxyServerPort, value); }
         }
 
         public string ProxyUserName
         {
-            get { return GerProperty(proxyUserName); }
+            get { return GetProperty(proxyUserName); }
             set { SetProperty(proxyUserName, value); }
         }
 
@@ -106,23 +106,23 @@ namespace Mileren.Edr.Client
                 try {
                     // The stored password is normally encrypted; a value that cannot be decrypted
                     // is returned as stored.
-                    return CryptoHelper.Instasnce.DecryptString(GerProperty(proxyUserPassword));
+                    return CryptoHelper.Instance.DecryptString(GetProperty(proxyUserPassword));
                 }
                 catch { 
-                    return GerProperty(proxyUserPassword);
+                    return GetProperty(proxyUserPassword);
                 }
             }
             // The setter always encrypts, so the stored value differs from what was assigned.
-            set { SetProperty(proxyUserPassword, CryptoHelper.Instasnce.EncryptString(value)); }
+            set { SetProperty(proxyUserPassword, CryptoHelper.Instance.EncryptString(value)); }
         }
         public string ServerCertPath
         {
-            get { return GerProperty(serverCertPath); }
+            get { return GetProperty(serverCertPath); }
             set { SetProperty(serverCertPath, value); }
         }
         public string CertUpdateURL
         {
-            get { return GerProperty(certUpdateURL); }
+            get { return GetProperty(certUpdateURL); }
             set { SetProperty(certUpdateURL, value); }
         }
         /// <summary>
@@ -264,7 +264,7 @@ namespace Mileren.Edr.Client
             return dr[0];
         }
 
-        private string GerProperty(string section)
+        private string GetProperty(string section)
         {
             if (GetRow(section) == null)
             {

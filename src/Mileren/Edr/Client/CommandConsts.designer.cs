@@ -16,7 +16,7 @@ namespace Mileren.Edr.Client {
         public const String REG_FOLDER_VIEW = "REG_FOLDER_VIEW";
         public const String OPERATION_WRAPPER = "OPERATION_WRAPPER";
         public const String PRINT = "PRINT";
-        public const String PRINT_GARD = "PRINT_CARD";
+        public const String PRINT_CARD = "PRINT_CARD";
         public const String SHOW_REPORT = "SHOW_REPORT";
         public const String BUILD_REPORT = "BUILD_REPORT";
     }

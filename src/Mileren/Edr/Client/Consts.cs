@@ -51,7 +51,7 @@ namespace Mileren.Edr.Client
         public const string RC_Legal_Entity_Stopping_by_reorganization = "RC.Legal_Entity_Stopping_by_reorganization";
         public const string RC_Legal_Entity_Bankrupt = "RC.Legal_Entity_Bankrupt";
         public const string RC_Legal_Entity_Registration_Decision_on_division = "RC.Legal_Entity_Registration_Decision_on_division";
-        public const string RC_Legal_Entity_Registration_Сancel_its_decision = "RC_Legal_Entity_Registration_Сancel_its_decision";
+        public const string RC_Legal_Entity_Registration_Cancel_its_decision = "RC_Legal_Entity_Registration_Сancel_its_decision";
         public const string RC_Legal_Entity_Public_association = "RC.Legal_Entity_Public_association";
 
         public const string RC_Physical_Person_businessman_Registration = "RC.Physical_Person-businessman_Registration";
@@ -105,7 +105,7 @@ namespace Mileren.Edr.Client
                 case 77: return RC_Legal_Entity_Fin_Report;
                 case 78: return RC_Legal_Entity_Fin_Balance;
                 case 86: return RC_Legal_Entity_Fin_Report;
-                case 60: return RC_Legal_Entity_Registration_Сancel_its_decision;
+                case 60: return RC_Legal_Entity_Registration_Cancel_its_decision;
                 case 39: return RC_Legal_Entity_Public_association;
                 case 70: return RC_Legal_Entity_Registration_Decision_on_division;
                 case 4: return RC_Physical_Person_businessman_change_decision;

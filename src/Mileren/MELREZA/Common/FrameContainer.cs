@@ -89,9 +89,9 @@ namespace Mileren.MELREZA.Common
                 case System.Windows.Forms.DialogResult.Cancel:
                     if (! mEasyClose)
                     {
-                        System.Windows.Forms.DialogResult ansvr = Question.Show("Ви впевнені, що бажаєте закрити форму?");
+                        System.Windows.Forms.DialogResult answer = Question.Show("Ви впевнені, що бажаєте закрити форму?");
                         // Answering anything but Yes keeps the form open without raising Cancel.
-                        return (ansvr == System.Windows.Forms.DialogResult.Yes) ? OnDataEvent(DataEventKind.Cancel) : false;
+                        return (answer == System.Windows.Forms.DialogResult.Yes) ? OnDataEvent(DataEventKind.Cancel) : false;
                     }
                     else
                     {

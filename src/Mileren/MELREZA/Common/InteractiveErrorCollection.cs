@@ -84,12 +84,12 @@ namespace Mileren.MELREZA.Common
                 errorList=CreateInteractiveErrorList(); 
             } 
 
-            IDataClass interialDataObj = frameData.InternalData;
+            IDataClass internalData = frameData.InternalData;
             // Frames without an Id get -1, -2 and so on, distinct from each other within this
             // list's lifetime.
             Instance.CurrentInd = Instance.CurrentInd + 1;
-            if (interialDataObj["Id"] == null)
-                interialDataObj["Id"] = -1 * Instance.CurrentInd;
+            if (internalData["Id"] == null)
+                internalData["Id"] = -1 * Instance.CurrentInd;
 
             Form frmParent = FindParentForm(frameData);
             if (frmParent != null)

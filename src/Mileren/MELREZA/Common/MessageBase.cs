@@ -58,7 +58,7 @@ namespace Mileren.MELREZA.Common
         private static string mBody = string.Empty;
 
 
-        public static string MessssageBody
+        public static string MessageBody
         {
             get { return MessageBase.mBody; }
             set { MessageBase.mBody = value; }

@@ -82,9 +82,9 @@ namespace Mileren.MELREZA.Common
         case ExceptionType.etCOMException:
         case ExceptionType.etUser:
           lblMessageBody.Text = "Рекомендуємо Вам за можливістю перестартувати АРМ, а якщо повідомлення\nбуде повторюватись - звернутись до системного адміністратора\nабо служби підтримки. Просимо вибачення за тимчасові незручності.";
-          // The body is also stored in MessageBase.MessssageBody. Only COM and user errors fill
+          // The body is also stored in MessageBase.MessageBody. Only COM and user errors fill
           // it; every other type keeps the designer's default text.
-          MessageBase.MessssageBody = tbMessageBody.Text = String.Format("{0}", body);
+          MessageBase.MessageBody = tbMessageBody.Text = String.Format("{0}", body);
           break;
       }
     }

@@ -2010,23 +2010,23 @@ namespace Mileren.Edr.Client.Cache
 				cols = domainColumns();
 			else
 			{
-				List<string> exl = new List<string>();
+				List<string> keptColumns = new List<string>();
 				foreach( string tmp in domainColumns() )
 				{
 					// Builds the domain column list without the excluded names; for example,
 					// excluding ABBREVIATION and SORT_ORDER keeps the other six.
-					bool inExlcl = false;
+					bool isExcluded = false;
 					for( int i = 0; i < excludeColumns.Length; i++ )
 					{
-						inExlcl = excludeColumns[i] == tmp;
-						if( inExlcl )
+						isExcluded = excludeColumns[i] == tmp;
+						if( isExcluded )
 							break;
 					}
 
-					if( !inExlcl )
-						exl.Add( tmp );
+					if( !isExcluded )
+						keptColumns.Add( tmp );
 				}
-				cols = exl.ToArray();
+				cols = keptColumns.ToArray();
 			}
 			foreach( DataRow id in ids.Rows )
 			{

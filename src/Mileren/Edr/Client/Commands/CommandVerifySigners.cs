@@ -164,13 +164,13 @@ namespace Mileren.Edr.Client.Commands
                                 // entry carries the error code and text in CommonName.
                                 try
                                 {
-                                    ICertificate cret = DataAdapter.SignLibrary.Instance.GetSignerInfo(cert);
-                                    cret.GetSubjectInfo(
+                                    ICertificate signerCert = DataAdapter.SignLibrary.Instance.GetSignerInfo(cert);
+                                    signerCert.GetSubjectInfo(
                                         out ci.CommonName, out ci.Country, out ci.State, out ci.Locality, out ci.OrgName, out ci.OrgUnitName, out ci.Title,
                                         out ci.SurName, out ci.GivenName, out ci.Address, out ci.Email, out ci.DnsName, out ci.Phone, out ci.SpecialCode, out ci.DrfoCode);
-                                    ci.Serial = cret.GetSerial();
-                                    ci.Issuer = cret.GetIssuer();
-                                    ci.Stamp = DataAdapter.IsStamp(cret);
+                                    ci.Serial = signerCert.GetSerial();
+                                    ci.Issuer = signerCert.GetIssuer();
+                                    ci.Stamp = DataAdapter.IsStamp(signerCert);
                                     // The signature is checked against the card's data.
                                     ci.Valid = DataAdapter.VerifyFile(data, cert) != null;
 

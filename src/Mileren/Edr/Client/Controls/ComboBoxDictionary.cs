@@ -69,7 +69,7 @@ namespace Mileren.Edr.Client.Controls
         #region public void ApplyFilter()
         public void ApplyFilter()
         {
-            AssignFromDictionaty();
+            AssignFromDictionary();
         }
         #endregion
 
@@ -116,7 +116,7 @@ namespace Mileren.Edr.Client.Controls
                     // and any earlier entries are discarded.
                     ParamSet.Add("Dictionary", mDictionary, false);
 
-                    AssignFromDictionaty();
+                    AssignFromDictionary();
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace Mileren.Edr.Client.Controls
                 mCanBeEmpty = value;
                 // Reloads even when the value is unchanged, so the empty entry is added at the top
                 // of the list or dropped from it.
-                AssignFromDictionaty();
+                AssignFromDictionary();
             }
         }
 
@@ -519,7 +519,7 @@ namespace Mileren.Edr.Client.Controls
         /// <summary>
         /// Обновление данных
         /// </summary>
-        private void AssignFromDictionaty()
+        private void AssignFromDictionary()
         {
             Change(this, EventArgs.Empty);
         }
@@ -650,7 +650,7 @@ namespace Mileren.Edr.Client.Controls
 
         protected override void ActualityDateChanged()
         {
-            AssignFromDictionaty();
+            AssignFromDictionary();
         }
 
         #endregion ActualityDateChanged

@@ -43,19 +43,19 @@ namespace Mileren.Edr.Client.Controls
                 // Items are listed by Name, ascending.
                 dataSet.Sort("Name", DataClassCollectionSortMode.Ascending);
                 checkedListBox.Items.Clear();
-                Hashtable coincidense = null;
+                Hashtable selectedItems = null;
                 if (ParamSet.Exists("SelectedItems"))
                 {
                     // Only key presence matters. Keys must be boxed int ids: a string "5" or a
                     // long 5 does not match the int 5.
-                    coincidense = ParamSet["SelectedItems"].Value as Hashtable;
+                    selectedItems = ParamSet["SelectedItems"].Value as Hashtable;
                 }
 
                 for (int i = 0; i < dataSet.Count; i++)
                 {
                     // A non-numeric Id throws FormatException.
                     int key = int.Parse(dataSet[i][@"Id"].ToString());
-                    bool isChecked = (coincidense != null) && coincidense.ContainsKey(key);
+                    bool isChecked = (selectedItems != null) && selectedItems.ContainsKey(key);
 
                     checkedListBox.Items.Add(dataSet[i], isChecked);
                 }

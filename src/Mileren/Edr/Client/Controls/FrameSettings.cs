@@ -127,7 +127,7 @@ namespace Mileren.Edr.Client.Controls
                             // The password is stored encrypted and shown decrypted. If decryption
                             // fails for any reason, the value becomes empty instead of stopping
                             // the load.
-                            dr["value"] = CryptoTools.CryptoHelper.Instasnce.DecryptString(dr["value"].ToString());
+                            dr["value"] = CryptoTools.CryptoHelper.Instance.DecryptString(dr["value"].ToString());
                         }
                         catch
                         {

@@ -59,7 +59,7 @@ namespace Mileren.Edr.Client.Controls
 			this.pnlList.Controls.Clear();
 		}
 
-		protected void AssignFromDictionaty()
+		protected void AssignFromDictionary()
 		{
 			this.Change(this, EventArgs.Empty);
 		}

@@ -33,7 +33,7 @@ namespace Mileren.Edr.Client.Controls
 				ParamSet = new Mileren.MELREZA.Common.Parameters.ParamCollection();
 				ParamSet.Add("Dictionary", mDictionary, false);
 				//мы никак не храним изменения от пользователя, только справочник
-				AssignFromDictionaty();
+				AssignFromDictionary();
 			}
 
 			get
@@ -54,7 +54,7 @@ namespace Mileren.Edr.Client.Controls
 			set
 			{
 				mChoiseKind = value;
-				AssignFromDictionaty();
+				AssignFromDictionary();
 			}
 
 			get
@@ -64,7 +64,7 @@ namespace Mileren.Edr.Client.Controls
 		}
 
 		// --------------------------------------------------------------------
-		private void AssignFromDictionaty()
+		private void AssignFromDictionary()
 		{
 			// Every change of dictionary, kind or actuality date rebuilds the whole list, and the
 			// user's previous checks are lost.
@@ -134,7 +134,7 @@ namespace Mileren.Edr.Client.Controls
 
 		protected override void ActualityDateChanged()
 		{
-			AssignFromDictionaty();
+			AssignFromDictionary();
 		}
 
 		// --------------------------------------------------------------------

@@ -58,7 +58,7 @@ namespace Mileren.Edr.Client.DataObjects
 
         public static bool AllCertificates = false;
 
-        public static bool SertficateError = false;
+        public static bool CertificateError = false;
 
         private static IDataClassCollection defaultAddress;
 
@@ -247,9 +247,9 @@ namespace Mileren.Edr.Client.DataObjects
             {
                 return false;
             }
-            // SertficateError is static and is never cleared in this class. After one COM
+            // CertificateError is static and is never cleared in this class. After one COM
             // verification failure, every later call to this method returns false without trying.
-            if (SertficateError)
+            if (CertificateError)
             {
                 return false;
             }
@@ -331,7 +331,7 @@ namespace Mileren.Edr.Client.DataObjects
                     }
                     catch (System.Runtime.InteropServices.COMException ex)
                     {
-                        SertficateError = true;
+                        CertificateError = true;
                         StringBuilder strB1 = new StringBuilder();
                         strB1.AppendLine("Виникла помилка при перевірці підпису");
                         strB1.AppendLine(GetLibErrorDesc(ex));
@@ -348,7 +348,7 @@ namespace Mileren.Edr.Client.DataObjects
                     }
                     catch (System.Runtime.InteropServices.COMException ex)
                     {
-                        SertficateError = true;
+                        CertificateError = true;
                         StringBuilder strB1 = new StringBuilder();
                         strB1.AppendLine("Виникла помилка при перевірці підпису");
                         strB1.AppendLine(GetLibErrorDesc(ex));
@@ -378,7 +378,7 @@ namespace Mileren.Edr.Client.DataObjects
                         }
                         catch (System.Runtime.InteropServices.COMException ex)
                         {
-                            SertficateError = true;
+                            CertificateError = true;
                             StringBuilder strB1 = new StringBuilder();
                             strB1.AppendLine("Виникла помилка при перевірці підпису");
                             strB1.AppendLine(GetLibErrorDesc(ex));
@@ -394,7 +394,7 @@ namespace Mileren.Edr.Client.DataObjects
                     }
                     catch (System.Runtime.InteropServices.COMException ex)
                     {
-                        SertficateError = true;
+                        CertificateError = true;
                         StringBuilder strB1 = new StringBuilder();
                         strB1.AppendLine("Виникла помилка при перевірці підпису");
                         strB1.AppendLine(GetLibErrorDesc(ex));
@@ -454,8 +454,8 @@ namespace Mileren.Edr.Client.DataObjects
             catch (System.Runtime.InteropServices.COMException)
             {
                 // On a library failure the caller receives null instead of a CertificateInfo, and
-                // the static SertficateError flag is set for the path-based overload too.
-                SertficateError = true;                
+                // the static CertificateError flag is set for the path-based overload too.
+                CertificateError = true;                
 
                 return null;
             }

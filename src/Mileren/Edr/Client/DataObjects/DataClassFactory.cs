@@ -195,11 +195,11 @@ namespace Mileren.Edr.Client.DataObjects
 		{
 			return new REP_XML_PARAM();
 		}
-		public static IDataClass CreateRepXmlRaramStatic()
+		public static IDataClass CreateRepXmlParamStatic()
 		{
 			return new PARAM_STATIC();
 		}
-		public static IDataClass CreateRepXmlRaramModify()
+		public static IDataClass CreateRepXmlParamModify()
 		{
 			return new PARAM_MODIFY();
 		}

@@ -45,7 +45,7 @@ namespace Mileren.Edr.Client.DataObjects
 		}
 
 		[DataViewAttribute("DEFAULT", "rf_id", FTEnum.ftInt32, StreamerAccess.Read)]
-		public double? RegFolderfId
+		public double? RegFolderId
 		{
 			get { return this.rfId; }
 			set { rfId = value; }

@@ -363,7 +363,7 @@ namespace Mileren.Edr.Client.Frames
                 DialogResult dr = ofDialog.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
-                    string dirName = DataAdapter.SignLibrary.CertStroragePath;
+                    string dirName = DataAdapter.SignLibrary.CertStoragePath;
                     if (Directory.Exists(dirName) == false)
                         Directory.CreateDirectory(dirName);
 
@@ -582,12 +582,12 @@ namespace Mileren.Edr.Client.Frames
                                 if (DataAdapter.Repeat == false)
                                 {
                                     sign = DataAdapter.SignLibrary.SignData(KeyKeeper.PrivKey, data);
-                                    DataAdapter.SertficateError = false;
+                                    DataAdapter.CertificateError = false;
                                 }
                                 else if (ReadKey())
                                 {
                                     sign = DataAdapter.SignLibrary.SignData(KeyKeeper.PrivKey, data);
-                                    DataAdapter.SertficateError = false;
+                                    DataAdapter.CertificateError = false;
                                 }
                                 else
                                     return false;

@@ -44,13 +44,13 @@ namespace Mileren.Edr.Erc.Messages
         /// </summary>
         private IDataClassCollection RequestUserMessages()
         {
-            Hashtable userId = new Hashtable();
-            userId.Add((object)"USERID", (object)this.userId);
+            Hashtable parameters = new Hashtable();
+            parameters.Add((object)"USERID", (object)this.userId);
             IDataBridge bridge = DataBridgeFactory.CreateBridge("HASHTABLE");
             bridge.Params.Add("PARAM_NAME", (object)"MESSAGES");
             bridge.Params.Add("PARAM_PREFIX", (object)"");
             IDataClassCollection collection = DCFactory.CreateDataClassCollection();
-            bridge.ApplyData((object)userId, collection, typeof(ErcMessages.MessageInfo));
+            bridge.ApplyData((object)parameters, collection, typeof(ErcMessages.MessageInfo));
             return collection;
         }
 
