@@ -287,7 +287,7 @@ namespace Mileren.Edr.Client.Commands
 
 			IDataClass operation_ = operation as IDataClass;
             long OpType = (long)Convert.ToDouble(operation_["op_type"]);
-            if ((OpType != (long)Operations.FR2L04_01) && (OpType != (long)Operations.FR2L06))
+            if ((OpType != Operations.FR2L04_01) && (OpType != Operations.FR2L06))
 				return null;
 			
 			IDataClassCollection members = subject["Members"] as IDataClassCollection;
@@ -413,7 +413,7 @@ namespace Mileren.Edr.Client.Commands
         private void AssignSubject(IDataClass source, IDataClass dest)
         {
             // FOP
-            if (Operations.OperationsList.Contains((long)Operations.FR2L04)) {
+            if (Operations.OperationsList.Contains(Operations.FR2L04)) {
                 dest["name"] = source["name"];
                 dest["short_name"] = source["short_name"];
                 dest["olf_type"] = source["olf_type"];
@@ -421,7 +421,7 @@ namespace Mileren.Edr.Client.Commands
                 dest["include_olf"] = source["include_olf"];
             }
             // FIZ
-            if (Operations.OperationsList.Contains((long)Operations.FR2P0))
+            if (Operations.OperationsList.Contains(Operations.FR2P0))
             {
                 dest["first_middle_name"] = source["first_middle_name"];
                 dest["last_name"] = source["last_name"];
@@ -510,7 +510,7 @@ namespace Mileren.Edr.Client.Commands
                     replaceData = true;
                 }
             }
-            else if (Operations.OperationsList.Contains((long)Operations.FR2L04) || Operations.OperationsList.Contains((long)Operations.FR2P0))
+            else if (Operations.OperationsList.Contains(Operations.FR2L04) || Operations.OperationsList.Contains(Operations.FR2P0))
             {// обробка операцій у блоці "Я"
                 ReplaceSubjectData(pc);
             }
@@ -679,7 +679,7 @@ namespace Mileren.Edr.Client.Commands
                 {
                     // Foundation cards (and type 21) keep the edited record as SUBJECT_COPY
                     // without asking. All other types ask whether to restore the original data.
-                    if ((operationType == (int)Operations.FR2L04_01) || (operationType == 21))
+                    if ((operationType == (int)Operations.FR2L04_01) || (operationType == (int)Operations.FR2L11))
                     {
                         paramCollection.Add("SUBJECT_COPY", copy);
                     }

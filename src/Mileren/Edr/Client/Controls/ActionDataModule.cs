@@ -345,7 +345,7 @@ namespace Mileren.Edr.Client.Controls
                 command.ParamSet.Add("ALREADY_BUILD", 1);
             // op_type 86 first gets the selected row's FILE_OBJECT. The click's own parameters are
             // merged after it.
-            if ((param_set["op_type"].Value != null && ((double)param_set["op_type"].Value) == 86) && Grid.SelectedRows.Count > 0)
+            if ((param_set["op_type"].Value != null && ((double)param_set["op_type"].Value) == Operations.FR2F3) && Grid.SelectedRows.Count > 0)
             {
                 IDataClass regFolder = Grid.SelectedRows[0].DataBoundItem as IDataClass;
                 ParamCollection regFolderParameters = GetRegistrationCardsParameters(regFolder);

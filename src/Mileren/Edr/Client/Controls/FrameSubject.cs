@@ -339,7 +339,7 @@ namespace Mileren.Edr.Client.Controls
 				for (int i = 0; i < cblSubjectType.ComboBox.Items.Count; i++)
 				{
 					IDataClass dc = cblSubjectType.ComboBox.Items[i] as IDataClass;
-					if ((dc != null) && dc["id"] != null && ((string)dc["Id"].ToString()).CompareTo(seekedSbjType) == 0)
+					if ((dc != null) && dc["id"] != null && dc["Id"].ToString().CompareTo(seekedSbjType) == 0)
 					{
 						cblSubjectType.ComboBox.SelectedIndex = i;
 						break;

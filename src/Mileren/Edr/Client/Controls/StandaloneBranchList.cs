@@ -111,7 +111,7 @@ namespace Mileren.Edr.Client.Controls
 				AllowedActions aa = AllowedActions;
 				// For op_type 19 the list's own AllowedActions is used; otherwise the permissions
 				// from the card's MEMBERS parameter apply when present.
-				if (paramset.Exists("op_type") && paramset["op_type"].Value != null && double.Parse(paramset["op_type"].Value.ToString()) != 19 && paramset.Exists("MEMBERS"))
+				if (paramset.Exists("op_type") && paramset["op_type"].Value != null && double.Parse(paramset["op_type"].Value.ToString()) != Operations.FR2L06 && paramset.Exists("MEMBERS"))
 				{
 					Mileren.MELREZA.Common.IDataClass old_members = paramset["MEMBERS"].Value as Mileren.MELREZA.Common.IDataClass;
 					if (old_members != null && old_members["ALLOWED_ACTIONS"] != null)
@@ -236,12 +236,12 @@ namespace Mileren.Edr.Client.Controls
 					buttonEdit.Enabled = AllowEdit;
 					buttonRemove.Enabled = AllowEdit;
 
-					if (op_type == 19)
+					if (op_type == Operations.FR2L06)
 					{
 						buttonEdit.Visible = false;
 						buttonRemove.Visible = false;
 					}
-					if (op_type == 17)
+					if (op_type == Operations.FR2L08)
 					{
 						buttonAdd.Text = "Редагувати";
 						buttonEdit.Visible = false;

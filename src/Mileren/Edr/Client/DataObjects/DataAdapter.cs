@@ -707,7 +707,7 @@ namespace Mileren.Edr.Client.DataObjects
                 // carries no subject code or timestamp, they are saved under the registry location
                 // rather than the work folder, and the OPERATION parameter is dropped before
                 // serialising.
-                if (optype != 100 && optype != 101)
+                if (optype != Operations.FR2L04 && optype != Operations.FR2P0)
                 {
                     fileName.Append("_");
                     if (parameters.Exists("SUBJECT"))
@@ -755,7 +755,7 @@ namespace Mileren.Edr.Client.DataObjects
                 RemoveOldCard(oldCardName);
             }
             string fullFileName;
-            if ((optype != 100) && (optype != 101))
+            if ((optype != Operations.FR2L04) && (optype != Operations.FR2P0))
                 fullFileName = Globals.GetLocationFromParam(UserSettings.Settings["WorkFolder", "Folder"]) + fileName;
             else
                 fullFileName = Globals.GetLocationFromRegistry() + fileName;
@@ -782,7 +782,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
 
             ZipUtils.PackSingleFile(xmlname, fullFileName);
-            if ((optype == 100) || (optype == 101))
+            if ((optype == Operations.FR2L04) || (optype == Operations.FR2P0))
                 Operations.OperationsList[optype] = optype;
         }
 
@@ -1480,7 +1480,7 @@ namespace Mileren.Edr.Client.DataObjects
             IDataClassCollection coll = LoadDomainDictionary(domain, null);
             foreach (IDataClass dc in coll)
             {
-                string stringValue = ((object)dc["Id"]).ToString();
+                string stringValue = dc["Id"].ToString();
                 long longValue;
                 // The first entry whose Id is not an integer ends the search with null, even if a
                 // matching entry comes later.
@@ -1793,7 +1793,7 @@ namespace Mileren.Edr.Client.DataObjects
                     {
                         // Units are stored under "Level" plus their ATU_LEVEL, for example Level3.
                         // Two units with the same level overwrite each other.
-                        result["Level" + ((object)d[ATU_LEVEL]).ToString()] = d;
+                        result["Level" + d[ATU_LEVEL].ToString()] = d;
                     }
                     return result;
                 }
@@ -1815,7 +1815,7 @@ namespace Mileren.Edr.Client.DataObjects
                     IDataClass result = DataClassFactory.CreateATU();
                     foreach (IDataClass d in coll)
                     {
-                        result["Level" + ((object)d[ATU_LEVEL]).ToString()] = d;
+                        result["Level" + d[ATU_LEVEL].ToString()] = d;
                     }
                     return result;
                 }
@@ -2041,7 +2041,7 @@ namespace Mileren.Edr.Client.DataObjects
             {
                 throw new MissingParamException("параметр operation не може бути null");
             }
-            return LoadDocTypes(((object)operation["Id"]).ToString());
+            return LoadDocTypes(operation["Id"].ToString());
         }
 
         private static IDataClassCollection LoadDocTypesInt(string operationId)
@@ -2361,7 +2361,7 @@ namespace Mileren.Edr.Client.DataObjects
                 members.Remove(sbj);
                 if (sbj["sbj_role"] != null)
                 {
-                    if (((object)sbj["sbj_role"]).ToString() == ((int)(SubjectRole.None)).ToString())
+                    if (sbj["sbj_role"].ToString() == ((int)(SubjectRole.None)).ToString())
                     {
                         members.Add(sbj);
                     }
@@ -2427,7 +2427,7 @@ namespace Mileren.Edr.Client.DataObjects
             }
             // The result is discarded. The call only makes a non-integer op_type throw before the
             // database is queried.
-            int.Parse(((object)operation["op_type"]).ToString());
+            int.Parse(operation["op_type"].ToString());
             if (operation["Id"] == null)
             {
                 throw new ParamIsNullException("OPERATION[\"ID\"]");
@@ -2554,7 +2554,7 @@ namespace Mileren.Edr.Client.DataObjects
                     {
                         // A flag is cleared only when it parses to 0. Any non-integer value makes
                         // int.Parse throw.
-                        if (dc[attr] != null && int.Parse(((object)dc[attr]).ToString()) == 0)
+                        if (dc[attr] != null && int.Parse(dc[attr].ToString()) == 0)
                         {
                             dc[attr] = null;
                         }

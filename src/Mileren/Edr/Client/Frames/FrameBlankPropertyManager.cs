@@ -30,15 +30,15 @@ namespace Mileren.Edr.Client.Frames
 		public override bool IsEmpty()
 		{
 			if (
-				(((String)this.editSurname.Text == null) || (this.editSurname.Text.Length == 0)) &&
-				(((String)this.editName.Text == null) || (this.editName.Text.Length == 0))
+				((this.editSurname.Text == null) || (this.editSurname.Text.Length == 0)) &&
+				((this.editName.Text == null) || (this.editName.Text.Length == 0))
 			)
 			{
 				if ((this.checkBoxRelig.Checked && 
-					(((String)this.editPassportSer.Text == null || this.editPassportSer.Text.Length == 0)) &&
-					(((String)this.editPassportNum.Text == null || this.editPassportNum.Text.Length == 0))) ||
+					((this.editPassportSer.Text == null || this.editPassportSer.Text.Length == 0)) &&
+					((this.editPassportNum.Text == null || this.editPassportNum.Text.Length == 0))) ||
 					(!this.checkBoxRelig.Checked &&
-					(((String)this.editCode.Text == null || this.editCode.Text.Length == 0)))
+					((this.editCode.Text == null || this.editCode.Text.Length == 0)))
 				)
 				{
 					if((this.editSubjATU.Address == null))

@@ -100,7 +100,7 @@ namespace Mileren.Edr.Client.Frames
             frameBlankLegalSubjectBase.AllowEditAddress = false;
             // VIEW_ONLY is parsed from its string form here but cast directly to bool in
             // ManageControls and the Load handler, so its value must be a bool whose text parses.
-            viewOnly = ParamSet.Exists("VIEW_ONLY") && bool.Parse(((object)ParamSet["VIEW_ONLY"].Value).ToString());
+            viewOnly = ParamSet.Exists("VIEW_ONLY") && bool.Parse(ParamSet["VIEW_ONLY"].Value.ToString());
             ManageControls();
         }
 
