@@ -93,10 +93,9 @@ namespace Mileren.MELREZA.Common
 
         public void ApplySort(string propertyName, ListSortDirection direction)
         {
-            // The columns are cached once built from records. While the list is empty, only Id
-            // and Name are offered.
-            if (this.propColl == null || !this.propCollFromRecords)
-                this.propColl = this.GetItemProperties(null);
+            // GetItemProperties keeps the columns once built from records. While the list is
+            // empty, only Id and Name are offered.
+            this.propColl = this.GetItemProperties(null);
 
             PropertyDescriptor prop = (this.propColl.Find(propertyName, true));
             if (prop != null)
@@ -111,8 +110,7 @@ namespace Mileren.MELREZA.Common
         /// </summary>
         public override void Sort(ParamCollection Params)
         {
-            if (this.propColl == null || !this.propCollFromRecords)
-                this.propColl = this.GetItemProperties(null);
+            this.propColl = this.GetItemProperties(null);
 
             if (Params == null)
                 return;

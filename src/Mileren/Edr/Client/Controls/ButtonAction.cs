@@ -175,13 +175,18 @@ namespace Mileren.Edr.Client.Controls
 
         #region AssignFromAction
 
-        private void AssignFromAction()
+        private void Unsubscribe()
         {
             if (mSubscribedCommand != null)
             {
                 mSubscribedCommand.OnChanged -= new EventHandler(Change);
                 mSubscribedCommand = null;
             }
+        }
+
+        private void AssignFromAction()
+        {
+            Unsubscribe();
             Change(this, EventArgs.Empty);
             if (mCommand != null && !DesignerDetector.IsComponentInDesignMode(this))
             {
@@ -208,11 +213,7 @@ namespace Mileren.Edr.Client.Controls
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            if (mSubscribedCommand != null)
-            {
-                mSubscribedCommand.OnChanged -= new EventHandler(Change);
-                mSubscribedCommand = null;
-            }
+            Unsubscribe();
             base.Dispose(disposing);
         }
 
