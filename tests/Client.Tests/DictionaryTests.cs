@@ -65,6 +65,10 @@ namespace Client.Tests
             IDataClassCollection hierarchy = DataAdapter.LoadATUHierarchy(pc);
             Assert.Equal(new[] { "Київська", "Броварський", "Калинівка" },
                 new[] { hierarchy[0]["atu_name"], hierarchy[1]["atu_name"], hierarchy[2]["atu_name"] });
+            // The same hierarchy from the unit itself (its numeric id), and the units above a name
+            // that the address line shows.
+            Assert.Equal(3, DataAdapter.LoadATUHierarchy(settlements.Find("atu_name", "Калинівка")[0]).Count);
+            Assert.Equal("Київська", ((IDataClass)DataAdapter.LoadATU("Калинівка")["Level1"])["atu_name"]);
         }
 
         [Fact]

@@ -520,8 +520,7 @@ namespace Mileren.Edr.Client.Cache
 				OleDbCommand cmdSelSingleRecord = localConn.CreateCommand();
 				cmdSelSingleRecord.CommandText = sqlSelect;
 				// Despite the parameter name, the first lookup here is by NAME; later iterations
-				// bind the parent's numeric ATU_ATU_ID into the same text parameter and still
-				// compare it with NAME.
+				// look up the parent's numeric ATU_ATU_ID by ATU_ID.
 				cmdSelSingleRecord.Parameters.Add( "ATU_ID", OleDbType.BSTR ).Value = atuId;
 				res = new DataTable( ATU_TABLE_NAME );
 				checkAtuTable();
@@ -544,7 +543,11 @@ namespace Mileren.Edr.Client.Cache
 					if( newAtuIdRow["ATU_ATU_ID"] == DBNull.Value )
 						break;
 					else
+					{
+						cmdSelSingleRecord.CommandText = "SELECT * FROM " + ATU_TABLE_NAME + " where atu_id = ?";
+						cmdSelSingleRecord.Parameters["ATU_ID"].OleDbType = OleDbType.Currency;
 						cmdSelSingleRecord.Parameters["ATU_ID"].Value = newAtuIdRow["ATU_ATU_ID"];
+					}
 				}
 			}
 			finally
@@ -599,10 +602,11 @@ namespace Mileren.Edr.Client.Cache
 			FireCacheBeginWork();
 			try
 			{
-				// The first row comes from the NAME lookup; each ancestor is then loaded by
-				// numeric id and merged in. A missing ancestor discards the whole chain, so the
-				// result has no rows.
-				DataTable atu = GetAtu( parameters["ATU_ID"].Value.ToString() );
+				// The first row comes from the NAME lookup, or from the id lookup when ATU_ID holds
+				// a numeric id; each ancestor is then loaded by numeric id and merged in. A missing
+				// ancestor discards the whole chain, so the result has no rows.
+				object atuId = parameters["ATU_ID"].Value;
+				DataTable atu = atuId is double ? GetAtu( (double) atuId ) : GetAtu( atuId.ToString() );
 				// В полученном дереве есть выбранный элемент, а вышестоящие элементы вплоть до верхнего
 				// добавляются ниже
 				if( atu != null && atu.Rows.Count > 0 )
